@@ -8,8 +8,7 @@ using System.Data;
 using System.Windows.Forms;
 using System.Net.NetworkInformation;
 using System.IO;
-using Hydra_API.ArchivoEstado;
-using MySQLAdapterP;
+using MySqlAdapterP;
 using FTPManager;
 
 namespace Hydra_API

@@ -1,7 +1,7 @@
 using System;
 using System.Data;
 using MySql.Data.MySqlClient;
-using MySQLAdapterP;
+using MySqlAdapterP;
 
 namespace Hydra_API
 {

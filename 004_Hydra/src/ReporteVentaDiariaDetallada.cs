@@ -1,4 +1,3 @@
-using Gma.QrCodeNet.Encoding;
 using Hydra_API;
 using System;
 using System.Collections;

@@ -8,7 +8,6 @@ using System.Linq;
 using System.Net;
 using System.Windows.Forms;
 using cydeVex;
-using Gma.QrCodeNet.Encoding;
 using LibPrintTicket;
 using PDFManager;
 using Hydra_API;

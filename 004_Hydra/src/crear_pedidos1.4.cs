@@ -12,8 +12,6 @@ using System.Windows.Forms;
 using System.Media;
 using MySqlAdapterP;
 using Hydra_API;
-using Gma.QrCodeNet.Encoding;
-using Gma.QrCodeNet.Encoding.Windows.Render;
 using System.Linq.Expressions;
 using System.Drawing.Imaging;
 

@@ -10,7 +10,6 @@ using Hydra_API;
 using ExcelManager;
 using FTPManager;
 using PDFManager;
-using FacturaMySQLAdapter;
 using efV3;
 using System.Runtime.CompilerServices;
 

@@ -1,4 +1,3 @@
-using Hydra_Library;
 using System.Collections;
 using System.Data;
 using System.Data.OleDb;

@@ -2,7 +2,7 @@ using MySql.Data.MySqlClient;
 using System.Data;
 using System;
 
-namespace MySQLAdapterP
+namespace MySqlAdapterP
 {
     public class ConexionBD
     {

@@ -2,7 +2,6 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 
-using Hydra.BR;
 using Microsoft.Office.Interop.Word;
 
 namespace PDFManager
@@ -10,7 +9,7 @@ namespace PDFManager
     /// <summary>
     /// Todas las funciones que requieran interactuar con word desde aqui
     /// </summary>
-    class EditorWord
+    partial class EditorWord
     {
         
         #region Functions

@@ -5,7 +5,6 @@ using iTextSharp.text.pdf;
 using System.Data;
 using System.Collections;
 using System.Collections.Generic;
-using Hydra.BR;
 
 namespace PDFManager
 {
