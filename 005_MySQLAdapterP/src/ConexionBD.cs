@@ -8,6 +8,7 @@ namespace MySqlAdapterP
     {
         private static MySqlConnection
             bdConexion;
+        public static string CadenaConexion = System.Configuration.ConfigurationManager.AppSettings["ConexionImagenes"] + "Allow User Variables=True;Connection Timeout=300;POOLING=FALSE; CharSet=utf8;SslMode=none;";
 
         #region Métodos públicos
 
@@ -17,7 +18,7 @@ namespace MySqlAdapterP
 
             try
             {
-                bdConexion.ConnectionString = "Server=203.0.113.10;Uid=root;Pwd=<password>;Database=hydralite;Allow User Variables=True;Connection Timeout=300;POOLING=FALSE; CharSet=utf8;SslMode=none;";
+                bdConexion.ConnectionString = CadenaConexion;
                 bdConexion.Open();
             }
             catch (MySql.Data.MySqlClient.MySqlException ex)
