@@ -22,7 +22,7 @@ namespace Hydra_API
 		public static readonly string ARCHIVO_CONFIG = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Config_Hydra.dat";
 
 		private static string CONN_STRING_SUCURSAL;
-		public const string CONN_STRING_NUBE = "Server=203.0.113.10;Uid=<DB_USER>;Pwd=<DB_PASSWORD>;Database=hydradev;Allow User Variables=True;Connection Timeout=300;POOLING=FALSE; CharSet=utf8;";
+		public static readonly string CONN_STRING_NUBE = System.Configuration.ConfigurationManager.AppSettings["CONN_STRING_NUBE"];
 		
 		public static string CONN_STRING_LOCAL;
 		public static bool EstoyEnLocalHost = false;
