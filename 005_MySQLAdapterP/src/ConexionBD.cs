@@ -8,7 +8,7 @@ namespace MySqlAdapterP
     {
         private static MySqlConnection
             bdConexion;
-        public static string CadenaConexion = System.Configuration.ConfigurationManager.AppSettings["ConexionImagenes"] + "Allow User Variables=True;Connection Timeout=300;POOLING=FALSE; CharSet=utf8;SslMode=none;";
+        public static string CadenaConexion = System.Configuration.ConfigurationManager.AppSettings["ConexionBD"];
 
         #region Métodos públicos
 
