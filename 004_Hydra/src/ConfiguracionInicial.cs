@@ -8,9 +8,9 @@ namespace Hydra {
     /// Primer arranque: pide los datos del archivo de configuración y los guarda
     /// </summary>
     public class ConfiguracionInicial : Form {
-        private TextBox txtServidor, txtUsuarioBD, txtPassBD, txtNombreBD, txtSubdominio, txtImpresoraGenerica, txtUsuario;
-        private ComboBox cbImpresora;
-        private CheckBox chkTablet;
+        protected TextBox txtServidor, txtUsuarioBD, txtPassBD, txtNombreBD, txtSubdominio, txtImpresoraGenerica, txtUsuario;
+        protected ComboBox cbImpresora;
+        protected CheckBox chkTablet;
 
         public ConfiguracionInicial() {
             Text = "Configuración inicial";
