@@ -131,7 +131,7 @@ namespace Hydra
             dtpExpiracion = new DateTimePicker { Format = DateTimePickerFormat.Short };
             foreach (string campo in Textos)
             {
-                Control c = campo == "Tipo" ? (Control)new ComboBox { Items = { "Individual", "Empresarial" } } : new TextBox();
+                Control c = campo == "Tipo" ? (Control)new ComboBox { Items = { "Individual", "Multiple" } } : new TextBox();
                 campos[campo] = c;
                 tabla.Controls.Add(new Label { Text = campo, AutoSize = true, Anchor = AnchorStyles.Left });
                 tabla.Controls.Add(c);
