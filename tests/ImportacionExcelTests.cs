@@ -1,0 +1,116 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using ExcelManager;
+using Hydra_API;
+using Xunit;
+
+namespace Hydra.Tests
+{
+    // Herramientas > Importar Datos: SubirDesdeExcel en sus modos, con hojas escritas por EMExport y leídas por EMImportar
+    public class ImportacionExcelTests
+    {
+        private static string Id() => Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        private static string Importar(string tipo, params string[][] hoja)
+        {
+            DataTable tabla = new DataTable();
+            foreach (string columna in hoja[0]) tabla.Columns.Add(columna);
+            foreach (string[] renglon in hoja.Skip(1)) tabla.Rows.Add(renglon);
+            string ruta = Path.Combine(Path.GetTempPath(), "Importar" + Id() + ".xlsx");
+            EMExport.ExportarAExcel(tabla, new List<Hashtable>(), "Hoja1", ruta);
+
+            using (var forma = new SubirDesdeExcel(tipo))
+            {
+                forma.Show();
+                Func<string, object> campo = nombre => typeof(SubirDesdeExcel).GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(forma);
+                ((DataGridView)campo("dgItems")).DataSource = ((EMImportar)campo("Excel")).ImportarDesdeExcel(ruta);
+                typeof(SubirDesdeExcel).GetMethod("btnSubir_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(forma, new object[] { null, EventArgs.Empty });
+                return ((TextBox)campo("txtMensajes")).Text;
+            }
+        }
+
+        private static int Contar(string sql) => Convert.ToInt32(Sesion.Consultar(sql).Rows[0][0]);
+
+        [Fact]
+        public void AgentesSeImportanYElRepetidoSeNombra()
+        {
+            Sesion.Iniciar();
+            string apellido = "Imp" + Id();
+            string mensajes = Importar("Agentes", new[] { "Nombre", "ApellidoPaterno", "ApellidoMaterno", "Celular" },
+                new[] { "Rosa", apellido, "Díaz", "5511111111" }, new[] { "Ana", "Pérez", "López", "" }, new[] { "Juan", apellido, "Soto", "5522222222" });
+            Assert.Contains("Ana Pérez López- El Agente ya existe", mensajes);
+            Assert.Equal(2, Contar("SELECT COUNT(*) FROM agentes WHERE ApellidoPaterno='" + apellido + "' AND LicenciaId=" + Sesion.IdLicencia));
+        }
+
+        [Fact]
+        public void ClientesSeImportanYElRepetidoSeNombra()
+        {
+            Sesion.Iniciar();
+            string apellido = "Imp" + Id();
+            string mensajes = Importar("Clientes", new[] { "Nombre", "ApellidoPaterno", "ApellidoMaterno", "Email" },
+                new[] { "Eva", apellido, "Ríos", "eva@hydra.test" }, new[] { "Eva", apellido, "Ríos", "otra@hydra.test" }, new[] { "Iván", apellido, "Mora", "" });
+            Assert.Contains("Eva " + apellido + " Ríos -El cliente ya existe", mensajes);
+            Assert.Equal(2, Contar("SELECT COUNT(*) FROM clientes WHERE ApellidoPaterno='" + apellido + "' AND LicenciaId=" + Sesion.IdLicencia));
+        }
+
+        [Fact]
+        public void ProveedoresSeImportan()
+        {
+            Sesion.Iniciar();
+            string rfc = "IMP" + Id();
+            string mensajes = Importar("Proveedores", new[] { "Nombre", "Razon Social", "RFC", "Telefono Local 1", "Email Contacto" },
+                new[] { "Telas del Norte", "Telas del Norte SA", rfc, "8111111111", "ventas@telas.test" }, new[] { "Hilos Finos", "Hilos Finos SA", rfc, "", "" });
+            Assert.Equal("Datos subidos con éxito a la plataforma.", mensajes);
+            Assert.Equal(2, Contar("SELECT COUNT(*) FROM proveedores WHERE RFC='" + rfc + "' AND LicenciaId=" + Sesion.IdLicencia));
+            Assert.Equal(1, Contar("SELECT COUNT(*) FROM proveedores WHERE RFC='" + rfc + "' AND RazonSocial='Telas del Norte SA' AND TelefonoLocal1='8111111111'"));
+        }
+
+        [Fact]
+        public void ProductosSeImportanConSuAlmacenYLaMarcaInexistenteSeNombra()
+        {
+            Sesion.Iniciar();
+            string marca = "Marca" + Id(), codigo = "P" + Id();
+            HAgente.AgregarMarca(marca, "");
+            string mensajes = Importar("Productos", new[] { "CodPersonalizado", "QR", "Nombre", "Descripcion", "MarcaNombre" },
+                new[] { codigo + "1", codigo + "Q1", "Perfume", "100 ml", marca }, new[] { codigo + "2", codigo + "Q2", "Crema", "50 g", "Otra" + marca },
+                new[] { codigo + "3", codigo + "Q3", "Jabón", "", marca });
+            Assert.Contains(codigo + "Q2 -No se ha especificado una marca existente en el catálogo.", mensajes);
+            Assert.Equal(2, Contar("SELECT COUNT(*) FROM productos WHERE CodPersonalizado LIKE '" + codigo + "%' AND LicenciaId=" + Sesion.IdLicencia));
+            Assert.Equal(2, Contar("SELECT COUNT(*) FROM almacen_general a JOIN productos p ON p.Id=a.IdProducto WHERE p.CodPersonalizado LIKE '" + codigo + "%' AND a.IdSucursal=" + Sesion.IdSucursal));
+        }
+
+        [Fact]
+        public void ProductosSeEditanPorSuCodigo()
+        {
+            Sesion.Iniciar();
+            string marca = "Marca" + Id(), codigo = "E" + Id();
+            HAgente.AgregarMarca(marca, "");
+            Importar("Productos", new[] { "CodPersonalizado", "QR", "Nombre", "MarcaNombre" },
+                new[] { codigo + "1", codigo + "Q1", "Perfume", marca }, new[] { codigo + "2", codigo + "Q2", "Crema", marca });
+            string mensajes = Importar("Editar Productos", new[] { "Donde: CodPersonalizado", "PrecioUnico" }, new[] { codigo + "1", "150" }, new[] { codigo + "2", "80.5" });
+            Assert.Equal("Datos subidos con éxito a la plataforma.", mensajes);
+            Assert.Equal(150m, Convert.ToDecimal(Sesion.Consultar("SELECT PrecioUnico FROM productos WHERE CodPersonalizado='" + codigo + "1'").Rows[0][0]));
+            Assert.Equal(80.5m, Convert.ToDecimal(Sesion.Consultar("SELECT PrecioUnico FROM productos WHERE CodPersonalizado='" + codigo + "2'").Rows[0][0]));
+        }
+
+        [Fact]
+        public void CaracteristicasSeImportanEnSuEntidad()
+        {
+            Sesion.Iniciar();
+            string entidad = "talla" + Id();
+            Assert.True(Productos.CrearEntidades(entidad));
+            string[] entidades = Productos.ObtenerEntidades().Rows.Cast<DataRow>().Select(r => r[1].ToString()).ToArray();
+            Func<string, string[]> renglon = valor => entidades.Select(e => e == entidad ? valor : "").ToArray();
+            string mensajes = Importar("Caracteristicas", entidades, renglon("Chica"), renglon("Mediana"), renglon("Grande"));
+            Assert.Equal("Datos subidos con éxito a la plataforma.", mensajes);
+            Assert.Equal(new[] { "Chica", "Mediana", "Grande" }, Productos.ObtenerCaracteristicas(entidad).Rows.Cast<DataRow>().Select(r => r["Nombre"].ToString()));
+            foreach (string otra in entidades.Where(e => e != entidad)) Sesion.Ejecutar("DELETE FROM `" + otra + "` WHERE Nombre=''");
+        }
+    }
+}
