@@ -77,11 +77,12 @@ namespace Hydra.Tests
             Sesion.Iniciar();
             string marca = "Marca" + Id(), codigo = "P" + Id();
             HAgente.AgregarMarca(marca, "");
-            string mensajes = Importar("Productos", new[] { "CodPersonalizado", "QR", "Nombre", "Descripcion", "MarcaNombre" },
-                new[] { codigo + "1", codigo + "Q1", "Perfume", "100 ml", marca }, new[] { codigo + "2", codigo + "Q2", "Crema", "50 g", "Otra" + marca },
-                new[] { codigo + "3", codigo + "Q3", "Jabón", "", marca });
+            string mensajes = Importar("Productos", new[] { "CodPersonalizado", "QR", "Nombre", "Descripcion", "MarcaNombre", "CostoMX" },
+                new[] { codigo + "1", codigo + "Q1", "Perfume", "100 ml", marca, "90" }, new[] { codigo + "2", codigo + "Q2", "Crema", "50 g", "Otra" + marca, "40" },
+                new[] { codigo + "3", codigo + "Q3", "Jabón", "", marca, "15" });
             Assert.Contains(codigo + "Q2 -No se ha especificado una marca existente en el catálogo.", mensajes);
             Assert.Equal(2, Contar("SELECT COUNT(*) FROM productos WHERE CodPersonalizado LIKE '" + codigo + "%' AND LicenciaId=" + Sesion.IdLicencia));
+            Assert.Equal(90m, Convert.ToDecimal(Sesion.Consultar("SELECT d.CostoMX FROM productos_detalle d JOIN productos p ON p.Id=d.IdProducto WHERE p.CodPersonalizado='" + codigo + "1'").Rows[0][0]));
             Assert.Equal(2, Contar("SELECT COUNT(*) FROM almacen_general a JOIN productos p ON p.Id=a.IdProducto WHERE p.CodPersonalizado LIKE '" + codigo + "%' AND a.IdSucursal=" + Sesion.IdSucursal));
         }
 
@@ -91,8 +92,8 @@ namespace Hydra.Tests
             Sesion.Iniciar();
             string marca = "Marca" + Id(), codigo = "E" + Id();
             HAgente.AgregarMarca(marca, "");
-            Importar("Productos", new[] { "CodPersonalizado", "QR", "Nombre", "MarcaNombre" },
-                new[] { codigo + "1", codigo + "Q1", "Perfume", marca }, new[] { codigo + "2", codigo + "Q2", "Crema", marca });
+            Importar("Productos", new[] { "CodPersonalizado", "QR", "Nombre", "MarcaNombre", "CostoMX" },
+                new[] { codigo + "1", codigo + "Q1", "Perfume", marca, "90" }, new[] { codigo + "2", codigo + "Q2", "Crema", marca, "40" });
             string mensajes = Importar("Editar Productos", new[] { "Donde: CodPersonalizado", "PrecioUnico" }, new[] { codigo + "1", "150" }, new[] { codigo + "2", "80.5" });
             Assert.Equal("Datos subidos con éxito a la plataforma.", mensajes);
             Assert.Equal(150m, Convert.ToDecimal(Sesion.Consultar("SELECT PrecioUnico FROM productos WHERE CodPersonalizado='" + codigo + "1'").Rows[0][0]));

@@ -187,7 +187,7 @@ namespace Hydra_API
                     continue;
                 }
 
-                string fecha = "NOW()";
+                string fecha = db.Date(DateTime.Now);
 
                 ht.Add("Status", "Activo");
                 ht.Add("FechaNacimiento", HAgente.conn.Date(DateTime.Today));
