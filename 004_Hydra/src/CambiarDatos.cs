@@ -74,11 +74,12 @@ namespace Hydra
             txtConfirmar = new TextBox { Width = 220, PasswordChar = '*' };
             btnGuardar = new Button { Text = "Guardar", AutoSize = true };
             btnGuardar.Click += btnGuardar_Click;
-            tabla.Controls.AddRange(new Control[] {
+            foreach (Control c in new Control[] {
                 new Label { Text = "Contraseña actual", AutoSize = true, Anchor = AnchorStyles.Left }, txtActual,
                 new Label { Text = "Contraseña nueva", AutoSize = true, Anchor = AnchorStyles.Left }, txtNueva,
                 new Label { Text = "Confirmar contraseña", AutoSize = true, Anchor = AnchorStyles.Left }, txtConfirmar,
-                new Label(), btnGuardar });
+                new Label(), btnGuardar })
+                tabla.Controls.Add(c);
 
             Controls.Add(tabla);
             AcceptButton = btnGuardar;

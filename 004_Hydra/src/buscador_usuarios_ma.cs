@@ -125,7 +125,7 @@ namespace Hydra
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill, BackgroundColor = Color.White };
             dgvUsuarios.CellDoubleClick += dgvUsuarios_CellDoubleClick;
 
-            TableLayoutPanel tabla = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 6, AutoScroll = true, Padding = new Padding(6) };
+            TableLayoutPanel tabla = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 6, Padding = new Padding(6) };
             foreach (string campo in Textos)
             {
                 campos[campo] = new TextBox { PasswordChar = campo == "Contrasena" ? '*' : '\0' };
@@ -134,11 +134,12 @@ namespace Hydra
             }
             cbTipo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 160 };
             cbAgente = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 160 };
-            dtpNacimiento = new DateTimePicker { Format = DateTimePickerFormat.Short };
-            tabla.Controls.AddRange(new Control[] {
+            dtpNacimiento = new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 120 };
+            foreach (Control c in new Control[] {
                 new Label { Text = "Tipo de usuario", AutoSize = true, Anchor = AnchorStyles.Left }, cbTipo,
                 new Label { Text = "Agente", AutoSize = true, Anchor = AnchorStyles.Left }, cbAgente,
-                new Label { Text = "FechaNacimiento", AutoSize = true, Anchor = AnchorStyles.Left }, dtpNacimiento });
+                new Label { Text = "FechaNacimiento", AutoSize = true, Anchor = AnchorStyles.Left }, dtpNacimiento })
+                tabla.Controls.Add(c);
 
             btnNuevo = new Button { Text = "Nuevo", AutoSize = true };
             btnGuardar = new Button { Text = "Guardar", AutoSize = true };

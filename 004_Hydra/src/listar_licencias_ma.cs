@@ -124,11 +124,11 @@ namespace Hydra
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill, BackgroundColor = Color.White };
             dgvLicencias.CellDoubleClick += dgvLicencias_CellDoubleClick;
 
-            TableLayoutPanel tabla = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 6, AutoScroll = true, Padding = new Padding(6) };
+            TableLayoutPanel tabla = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 6, Padding = new Padding(6) };
             cbStatus = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList };
             cbStatus.Items.AddRange(new object[] { HAgente.ACTIVO, HAgente.INACTIVO, "Eliminado" });
-            dtpContratacion = new DateTimePicker { Format = DateTimePickerFormat.Short };
-            dtpExpiracion = new DateTimePicker { Format = DateTimePickerFormat.Short };
+            dtpContratacion = new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 120 };
+            dtpExpiracion = new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 120 };
             foreach (string campo in Textos)
             {
                 Control c = campo == "Tipo" ? (Control)new ComboBox { Items = { "Individual", "Multiple" } } : new TextBox();
@@ -140,12 +140,13 @@ namespace Hydra
             {
                 campos[opcion] = new CheckBox { Text = opcion, AutoSize = true };
                 tabla.Controls.Add(campos[opcion]);
-                tabla.SetColumnSpan(campos[opcion], 2);
+                tabla.Controls.Add(new Label());
             }
-            tabla.Controls.AddRange(new Control[] {
+            foreach (Control c in new Control[] {
                 new Label { Text = "Status", AutoSize = true, Anchor = AnchorStyles.Left }, cbStatus,
                 new Label { Text = "Contratación", AutoSize = true, Anchor = AnchorStyles.Left }, dtpContratacion,
-                new Label { Text = "Expiración", AutoSize = true, Anchor = AnchorStyles.Left }, dtpExpiracion });
+                new Label { Text = "Expiración", AutoSize = true, Anchor = AnchorStyles.Left }, dtpExpiracion })
+                tabla.Controls.Add(c);
 
             btnNueva = new Button { Text = "Nueva", AutoSize = true };
             btnGuardar = new Button { Text = "Guardar", AutoSize = true };
