@@ -95,8 +95,8 @@ namespace Hydra_API
 		public const string ALMACEN_DEVOLUCION_SALIDA = "TRASPASO_DEVOLUCION_SALIDA";
 		public const string VENTA_INVENTARIO = "VENTA_INVENTARIO";
 
-		public const string USUARIO_FTP = "<USUARIO_FTP>";
-		public const string PASS_FTP = "<PASS_FTP>";
+		public static readonly string USUARIO_FTP = System.Configuration.ConfigurationManager.AppSettings["USUARIO_FTP"];
+		public static readonly string PASS_FTP = System.Configuration.ConfigurationManager.AppSettings["PASS_FTP"];
 
 		public const string PRECIO_PREFERENCIAL = "Preferencial";
 		public const string PRECIO_NORMAL = "Normal";

@@ -114,7 +114,7 @@ namespace Hydra_API
         {
             try
             {
-                FTPManager.FTPManagerClass miFtp = new FTPManager.FTPManagerClass("<FTP_USER>", "<FTP_PASSWORD>", HAgente.SourceFTP + @"/carrousel");
+                FTPManager.FTPManagerClass miFtp = new FTPManager.FTPManagerClass(HAgente.USUARIO_FTP, HAgente.PASS_FTP, HAgente.SourceFTP + @"/carrousel");
                 miFtp.UploadFile(rutaImagen, nombreImagen);
             }
             catch (Exception){

@@ -262,7 +262,7 @@ namespace Hydra_API
                 writer.Close();
 
                 // Opens the PDF with the application associated with .pdf files.
-                System.Diagnostics.Process.Start(ruta); //Se abre el archivo
+                System.Diagnostics.Process.Start("xdg-open", "\"" + ruta.Replace('\\', '/') + "\""); //Se abre el archivo
             }
 
             catch (Exception ex)

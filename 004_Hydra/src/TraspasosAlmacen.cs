@@ -53,7 +53,7 @@ namespace Hydra
                 }
 
                 //Subir el excel al FTP del Cliente
-                FTPManager.FTPManagerClass ftpSubir = new FTPManager.FTPManagerClass("FTP_USER", "FTP_PASSWORD", Hydra_API.HAgente.SourceFTP + "/ImportacionesExcel");
+                FTPManager.FTPManagerClass ftpSubir = new FTPManager.FTPManagerClass(Hydra_API.HAgente.USUARIO_FTP, Hydra_API.HAgente.PASS_FTP, Hydra_API.HAgente.SourceFTP + "/ImportacionesExcel");
                 // The archive name joins branches, time, user id and name and the sheet's
                 // extension, so each upload gets its own file on the server. The hh format is a
                 // 12-hour clock with no AM/PM marker.

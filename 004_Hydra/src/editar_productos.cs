@@ -99,8 +99,8 @@ namespace Hydra
             tool.SetToolTip(btnGuardar, "Guarda los cambios realizados.");
         }
 
-        FTPManager.FTPManagerClass client = new FTPManager.FTPManagerClass("<FTP_USER>", "<FTP_PASSWORD>", HAgente.SourceFTP + "/productos");
-        FTPManager.FTPManagerClass client2 = new FTPManager.FTPManagerClass("<FTP_USER>", "<FTP_PASSWORD>", HAgente.SourceFTP + "/productos/gif");
+        FTPManager.FTPManagerClass client = new FTPManager.FTPManagerClass(HAgente.USUARIO_FTP, HAgente.PASS_FTP, HAgente.SourceFTP + "/productos");
+        FTPManager.FTPManagerClass client2 = new FTPManager.FTPManagerClass(HAgente.USUARIO_FTP, HAgente.PASS_FTP, HAgente.SourceFTP + "/productos/gif");
 
         private int SA, SB, SC;
         /// <summary>

@@ -460,7 +460,7 @@ namespace Hydra
 
         private void descargarFormatosToolStripMenuItem_Click(object sender, EventArgs e)
         {
-            Process.Start("www.descargas.example/hydra/dev/download/FormatosImportacion.zip");
+            Process.Start("xdg-open", "http://www.descargas.example/hydra/dev/download/FormatosImportacion.zip");
         }
 
         private void listarCanalesToolStripMenuItem_Click(object sender, EventArgs e)

@@ -2,6 +2,7 @@ using System;
 using System.Threading;
 using FTPManager;
 using System.IO;
+using System.Configuration;
 
 namespace MySqlAdapterP
 {
@@ -44,7 +45,7 @@ namespace MySqlAdapterP
 
         public void SubirError()
         {
-            FTPManagerClass ftp = new FTPManagerClass("<ftp-user>", "<ftp-password>", RutaFTP + "/ImportacionesExcel/ErroresHydra");
+            FTPManagerClass ftp = new FTPManagerClass(ConfigurationManager.AppSettings["USUARIO_FTP"], ConfigurationManager.AppSettings["PASS_FTP"], RutaFTP + "/ImportacionesExcel/ErroresHydra");
             string Destino = NombreArchivo;
             bool Subido = ftp.UploadFile(RutaCompleta, Destino);
             Subir.Abort();

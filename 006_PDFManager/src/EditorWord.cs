@@ -104,9 +104,7 @@ namespace PDFManager
                                                     WdExportCreateBookmarks.wdExportCreateNoBookmarks, true, true, 
                                                         false, Type.Missing);
 
-            // Process.Start on a .pdf path needs a program registered for that extension, or it
-            // throws.
-            Process.Start(ArchivoPDF);
+            Process.Start("xdg-open", "\"" + ArchivoPDF + "\"");
         }
 
         #endregion
