@@ -392,18 +392,18 @@ namespace Hydra_API
 
         public Hashtable ObtenerPedido(MySqlAdapter conexion, int LicenciaId, int IdPedido)
         {
-            string q = @"SELECT p.*, a.Fecha FECHA_ULTIMO_PAGO, 
+            string q = @"SELECT p.*, b.Fecha FECHA_ULTIMO_PAGO, 
                                     CONCAT(a.Nombre, ' ', a.ApellidoPaterno, ' ', a.ApellidoMaterno) Agente,
                                     CONCAT(v.Nombre, ' ', v.ApellidoPaterno, ' ', v.ApellidoMaterno) Vendedor, 
                                     CONCAT(c.Nombre, ' ', c.ApellidoPaterno, ' ', c.ApellidoMaterno) Cliente, 
-                                    ImporteTotal ImporteTotalSnapshotPedido,IFNULL(c.Saldo,0) SaldoCliente, IFNULL(a.CantidadDinero,0) CantidadDineroAbonado,
+                                    ImporteTotal ImporteTotalSnapshotPedido,IFNULL(c.Saldo,0) SaldoCliente, IFNULL(b.CantidadDinero,0) CantidadDineroAbonado,
                                     IFNULL(pp.CantidadDinero,0) Subtotal,IFNULL(pp.CantidadDineroImporte,0) ImporteTotalSuma, c.Email EmailCliente, u.Email EmailUsuario
                                     FROM pedidos1 p 
                                     LEFT JOIN agentes a ON a.Id = p.IdAgente
                                     LEFT JOIN agentes v ON v.Id = p.IdVendedor
                                     LEFT JOIN clientes c ON c.Id = p.IdCliente
                                     LEFT JOIN usuarios u ON u.Id=" + HAgente.UsuarioId + @"
-                                    LEFT JOIN (SELECT SUM(CantidadDinero) CantidadDinero, IdPedido, MAX(FechaCreacion) Fecha FROM abonos GROUP BY IdPedido) a ON a.IdPedido = p.Id LEFT JOIN (SELECT SUM(PrecioBruto) CantidadDinero, SUM(Importe) CantidadDineroImporte, IdPedido  FROM productos_pedidos GROUP BY IdPedido) pp ON pp.IdPedido = p.Id WHERE p.Id =" + IdPedido;
+                                    LEFT JOIN (SELECT SUM(CantidadDinero) CantidadDinero, IdPedido, MAX(FechaCreacion) Fecha FROM abonos GROUP BY IdPedido) b ON b.IdPedido = p.Id LEFT JOIN (SELECT SUM(PrecioBruto) CantidadDinero, SUM(Importe) CantidadDineroImporte, IdPedido  FROM productos_pedidos GROUP BY IdPedido) pp ON pp.IdPedido = p.Id WHERE p.Id =" + IdPedido;
             // Any query error returns null. Callers then index into the result without checking,
             // so a null would fail there.
             try
@@ -435,7 +435,7 @@ namespace Hydra_API
             else if (Consigna == 2) ConsignWhere = " AND IdAlmacenGeneralTraspaso IN (71, 72, 67, 56)";
             string q = @"SELECT p.Id,p.IdPersonalizado,p.IdPedidoPadre,p.Comentarios,p.IdAlmacenGeneralTraspaso, p.IdPropuesta,p.IdSucursal,p.IdCliente,c.Id ClienteId, c.Email EMAIL,c.RFC _RFC, s.Id SucursalId, c.Calle CALLE, c.Exterior EXTERIOR, c.Interior INTERIOR, c.Colonia COLONIA,p.Servicio,
                                     c.Municipio MUNICIPIO, c.Estado ESTADO, c.CodigoPostal CP,ppa.IdSucursalDestino,s2.Nombre NombreSucursalDestino,li.Nombre NombreLicenciaOrigen, c.RazonSoc RAZON, NoFolio,p.TipoPrecioPedido, p.FechaCreacion, p.Status, p.CoordenadaX as X, p.CoordenadaY as Y,ppa.IdSucursalDestino,
-                                    IFNULL(a.Nombre,'Venta en Sucursal') Agente, 
+                                    IFNULL(b.Nombre,'Venta en Sucursal') Agente, 
                                     IFNULL(CONCAT(v.Nombre, ' ', v.ApellidoPaterno, ' ', v.ApellidoMaterno),'Vendedor no asignado') Vendedor, 
                                     IFNULL(CONCAT(c.Nombre, ' ', c.ApellidoPaterno, ' ', c.ApellidoMaterno), 'Venta al Público') Cliente, 
                                     IFNULL(CONCAT(f.Nombre, ' ', f.ApellidoPaterno, ' ', f.ApellidoMaterno),'No Hay Registro') Usuario,
@@ -458,11 +458,11 @@ namespace Hydra_API
                                     if(ISNULL(TipoFacturacion)|| TipoFacturacion = '','Sin Asignar',TipoFacturacion) TipoFacturacion, if(FechaLiquidacion = '',NULL,FechaLiquidacion) FechaLiquidacion,p.MetodoPago,ppa.*
                                     FROM pedidos1 p  
                                     LEFT JOIN sucursales sal ON sal.Id=p.IdAlmacenGeneralTraspaso 
-                                    LEFT JOIN sucursales a ON a.Id = p.idsucursalpadre 
+                                    LEFT JOIN sucursales b ON b.Id = p.idsucursalpadre 
                                     LEFT JOIN usuarios f ON f.Id = p.CreadoPor 
                                     LEFT JOIN agentes v ON v.Id = p.IdVendedor 
                                     LEFT JOIN propuesta ppa ON ppa.Id=p.IdPropuesta
-                                    LEFT JOIN agentes_sucursales a_s ON a_s.AgenteId = a.Id 
+                                    LEFT JOIN agentes_sucursales a_s ON a_s.AgenteId = b.Id 
                                     LEFT JOIN sucursales s ON (p.IdSucursal = s.id OR a_s.SucursalId=s.Id) 
                                     LEFT JOIN licencias li ON li.Id=p.LicenciaId
                                     LEFT JOIN sucursales s2 ON s2.Id = ppa.IdSucursalDestino
