@@ -281,7 +281,7 @@ CREATE TABLE imagenes_producto (
 
 CREATE TABLE licencias (
   Id INT AUTO_INCREMENT PRIMARY KEY,
-  TipoFacturacionEnlace INT,
+  TipoFacturacionEnlace INT DEFAULT 0,
   Serie VARCHAR(25),
   Status VARCHAR(20),
   Nombre VARCHAR(150),

@@ -1,0 +1,110 @@
+using System;
+using System.Collections;
+using System.Configuration;
+using System.Data;
+using System.IO;
+using Hydra_API;
+using MySql.Data.MySqlClient;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Hydra.Tests
+{
+    // Test database (HYDRA_TEST_DB, default hydradev), made once per run from 003_HydraAPI/db/hydradev.sql, and the session
+    // state a passed login leaves, set directly: nobody logs in.
+    public static class Sesion
+    {
+        public static int IdLicencia, IdSucursal, IdUsuario;
+        public static readonly string BaseDeDatos = Environment.GetEnvironmentVariable("HYDRA_TEST_DB") ?? "hydradev";
+        private static bool creada;
+
+        private static string Conexion(string bd)
+        {
+            var s = ConfigurationManager.AppSettings;
+            return "Server=" + s["DbServidor"] + ";Uid=" + s["DbUsuario"] + ";Pwd=" + s["DbPassword"] + ";" +
+                   (bd == null ? "" : "Database=" + bd + ";") + "Allow User Variables=True;CharSet=utf8;";
+        }
+
+        private static string ArchivoEsquema()
+        {
+            for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
+            {
+                string ruta = Path.Combine(dir.FullName, "003_HydraAPI", "db", "hydradev.sql");
+                if (File.Exists(ruta))
+                    return ruta;
+            }
+            throw new FileNotFoundException("003_HydraAPI/db/hydradev.sql");
+        }
+
+        private static void Correr(string bd, string sql)
+        {
+            using (var conn = new MySqlConnection(Conexion(bd)))
+            {
+                conn.Open();
+                new MySqlCommand(sql, conn).ExecuteNonQuery();
+            }
+        }
+
+        public static void Ejecutar(string sql) => Correr(BaseDeDatos, sql);
+
+        public static DataTable Consultar(string sql)
+        {
+            var dt = new DataTable();
+            using (var da = new MySqlDataAdapter(sql, Conexion(BaseDeDatos)))
+                da.Fill(dt);
+            return dt;
+        }
+
+        public static void Iniciar(int tipoUsuario = -1)
+        {
+            if (!creada)
+            {
+                Correr(null, "DROP DATABASE IF EXISTS `" + BaseDeDatos + "`; CREATE DATABASE `" + BaseDeDatos + "`; USE `" + BaseDeDatos + "`;" +
+                             File.ReadAllText(ArchivoEsquema()));
+                creada = true;
+            }
+            var s = ConfigurationManager.AppSettings;
+            ArchivoConfiguracion.config = new ArchivoConfiguracion(false, "", 0, s["DbServidor"], s["DbUsuario"], BaseDeDatos, s["DbPassword"], "127.0.0.1");
+            HAgente.CONN_STRING = Conexion(BaseDeDatos);
+            HAgente.LoginInit(Guid.NewGuid().ToString(), "");
+
+            string nombre = "Sesion" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            HAgente.CrearLicencia(nombre, "Multiple", 10, 10, DateTime.Today, DateTime.Today.AddYears(1), 1000, "", "", true, true, true, true, true,
+                "Marca", "Hydra SA de CV", "XAXX010101000", "Reforma", "1", "2", "06000", "Centro", "CDMX", "Cuauhtémoc", 1, "A", "usuario-pac", "token-pac",
+                "México", "facturas@hydra.test", 0);
+            IdLicencia = Convert.ToInt32(Consultar("SELECT MAX(Id) FROM licencias").Rows[0][0]);
+            HAgente.LicenciaId = IdLicencia;
+            HAgente.LicenciaTitulo = nombre;
+            IdSucursal = HAgente.CrearSucursal(null, "Matriz", "Reforma", "", "1", "Centro", "Cuauhtémoc", "CDMX", "06000", "Hydra SA de CV", "XAXX010101000",
+                true, "", "", "", "", "", "", "", "5555555555", "", "", "", "", "", "");
+            int agente = HAgente.CrearAgente("", "Ana", "Pérez", "López", "", "", "", "", "", "", "", "", DateTime.Today.AddYears(-30), "Femenino", "",
+                "", "", "", "", "", "", "", "");
+            HAgente.AsignarAgenteSucursal(agente, IdSucursal);
+            int tipo = tipoUsuario == -1 ? HAgente.TU_ADMIN_LICENCIAS : tipoUsuario;
+            IdUsuario = HAgente.CrearUsuario("", tipo, nombre, Guid.NewGuid().ToString(), "Ana", "Pérez", "López", "", "", "", "", "", "", "", "",
+                DateTime.Today.AddYears(-30), "Femenino", "", "", "", "", "", "", "", "", "", agente);
+            HAgente.AsignarLicenciaUsuario(IdUsuario, IdLicencia, false);
+
+            HAgente.UsuarioId = IdUsuario;
+            HAgente.UsuarioTipoId = tipo;
+            HAgente.Usuario = nombre;
+            HAgente.IdAgenteAsignado = agente;
+            HAgente.LicenciasAsignadas = HAgente.ObtenerLicenciasAsignadas();
+            Hashtable licencia = HAgente.ObtenerLicenciaHijaById(IdLicencia);
+            HAgente.LicenciaDisponible = true;
+            HAgente.LicenciaHija = licencia["LicenciaHija"].Equals("1");
+            HAgente.IdUsuarioAdministradorSuperior = Convert.ToInt32(licencia["AdminSuperior"]);
+            HAgente.TipoAbastecimiento = licencia["TipoAbastecimiento"].ToString();
+            HAgente.ClasificacionProductos = licencia["ClasificacionProductos"].ToString();
+            HAgente.htDatosFiscales = new Hashtable
+            {
+                { "RFC", licencia["RFC"] }, { "Serie", licencia["Serie"] }, { "FolioInicial", licencia["FolioInicial"] },
+                { "UsuarioFis", licencia["UsuarioFis"] }, { "Token", licencia["Token"] }, { "Email", licencia["Email"] },
+                { "Pais", licencia["Pais"] }, { "CalleFis", licencia["CalleFisc"] }, { "NoInterior", licencia["NoInterior"] }, { "Modo", "1" }
+            };
+            HAgente.LicenciasHermanas = HAgente.ObtenerLicenciasHermanas();
+            HAgente.IdsSucursalesAsignadas = HAgente.ObteneridSucursalesAsignadas(HAgente.IdAgenteAsignado);
+        }
+    }
+}
