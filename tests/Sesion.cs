@@ -1,5 +1,4 @@
 using System;
-using System.Collections;
 using System.Configuration;
 using System.Data;
 using System.IO;
@@ -91,20 +90,7 @@ namespace Hydra.Tests
             HAgente.Usuario = nombre;
             HAgente.IdAgenteAsignado = agente;
             HAgente.LicenciasAsignadas = HAgente.ObtenerLicenciasAsignadas();
-            Hashtable licencia = HAgente.ObtenerLicenciaHijaById(IdLicencia);
-            HAgente.LicenciaDisponible = true;
-            HAgente.LicenciaHija = licencia["LicenciaHija"].Equals("1");
-            HAgente.IdUsuarioAdministradorSuperior = Convert.ToInt32(licencia["AdminSuperior"]);
-            HAgente.TipoAbastecimiento = licencia["TipoAbastecimiento"].ToString();
-            HAgente.ClasificacionProductos = licencia["ClasificacionProductos"].ToString();
-            HAgente.htDatosFiscales = new Hashtable
-            {
-                { "RFC", licencia["RFC"] }, { "Serie", licencia["Serie"] }, { "FolioInicial", licencia["FolioInicial"] },
-                { "UsuarioFis", licencia["UsuarioFis"] }, { "Token", licencia["Token"] }, { "Email", licencia["Email"] },
-                { "Pais", licencia["Pais"] }, { "CalleFis", licencia["CalleFisc"] }, { "NoInterior", licencia["NoInterior"] }, { "Modo", "1" }
-            };
-            HAgente.LicenciasHermanas = HAgente.ObtenerLicenciasHermanas();
-            HAgente.IdsSucursalesAsignadas = HAgente.ObteneridSucursalesAsignadas(HAgente.IdAgenteAsignado);
+            SeleccionLicencia.EstablecerSesion(HAgente.LicenciasAsignadas.Rows[0]);
         }
     }
 }

@@ -321,7 +321,8 @@ CREATE TABLE licencias (
   Email VARCHAR(150),
   Foto LONGBLOB,
   TipoAbastecimiento VARCHAR(30) DEFAULT 'Normal',
-  PrecioHeredado TINYINT(1)
+  PrecioHeredado TINYINT(1),
+  Modo TINYINT
 );
 
 CREATE TABLE licencias_usuarios (
