@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Data;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -181,14 +182,18 @@ namespace Hydra.Tests
         public void SugerenciaSeEnviaYSeVeEnLaLista()
         {
             Sesion.Iniciar();
-            string texto = "Agregar reporte " + Guid.NewGuid().ToString("N");
+            string texto = "Agregar reporte " + Guid.NewGuid().ToString("N"), captura = Path.GetTempFileName();
+            File.WriteAllBytes(captura, new byte[] { 1, 2, 3 });
             using (var forma = new crear_sugerencias())
             {
                 Assert.Equal("Escriba su sugerencia", Validar(forma));
                 Campo<TextBox>(forma, "txtSugerencia").Text = texto;
+                forma.GetType().GetField("rutaImagen", Miembro).SetValue(forma, captura);
                 Llamar(forma, "btnEnviar_Click");
                 Assert.Equal("", Campo<TextBox>(forma, "txtSugerencia").Text);
             }
+            string foto = Fila("SELECT Foto FROM sugerencias WHERE Sugerencia='" + texto + "'")["Foto"].ToString();
+            Assert.Equal(3, new FTPManager.FTPManagerClass(HAgente.USUARIO_FTP, HAgente.PASS_FTP, HAgente.SourceFTP + "/sugerencias").getFileSize(foto));
             using (var lista = new ver_sugerencias())
             {
                 lista.Show();
@@ -201,7 +206,7 @@ namespace Hydra.Tests
         public void ConfiguracionGeneralGuardaLosCambiosYConservaLoDemas()
         {
             Sesion.Iniciar();
-            System.IO.Directory.CreateDirectory(System.IO.Path.GetDirectoryName(HAgente.ARCHIVO_CONFIG));
+            Directory.CreateDirectory(Path.GetDirectoryName(HAgente.ARCHIVO_CONFIG));
             ArchivoConfiguracion.config = new ArchivoConfiguracion(false, "caja2", ArchivoConfiguracion.IMPRESORA_EPSON, "127.0.0.1", "hydra", "hydradev",
                 "secreto", "127.0.0.1", "");
             using (var forma = new configuracion_general())
