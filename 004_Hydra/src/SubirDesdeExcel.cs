@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Drawing;
+using System.Linq;
 using System.Windows.Forms;
 using Hydra_API;
 
@@ -54,11 +55,14 @@ namespace Hydra
             new FTPManager.FTPManagerClass(HAgente.USUARIO_FTP, HAgente.PASS_FTP, HAgente.SourceFTP + "/ImportacionesExcel").UploadFile(Excel.RutaArchivo,
                 "Importacion de " + tipo + " " + String.Format("{0:yyyyMMdd hh.mm.ss}", DateTime.Now) + " U " + HAgente.UsuarioId + HAgente.Usuario + Excel.ExtensionArchivo);
             Barra.Value = 0;
-            List<string> errores = Importar(Excel.DatosExcelHash);
+            List<string> errores;
+            try { errores = Importar(Excel.DatosExcelHash); }
+            catch (Exception ex) { errores = new List<string> { "*ERROR-GENERAL*", ex.Message }; }
             if (errores.Count == 0)
                 txtMensajes.Text = "Datos subidos con éxito a la plataforma.";
             else if (errores.Contains("*ERROR-GENERAL*"))
-                txtMensajes.Text = "Se ha producido un error al cargar los datos. Probablemente el formato de subida no es el correcto, favor de intentarlo de nuevo.";
+                txtMensajes.Text = "Se ha producido un error al cargar los datos. Probablemente el formato de subida no es el correcto, favor de intentarlo de nuevo."
+                    + Environment.NewLine + String.Join(Environment.NewLine, errores.Where(m => m != "*ERROR-GENERAL*"));
             else
                 txtMensajes.Text = "No se subieron estos datos:" + Environment.NewLine + String.Join(Environment.NewLine, errores);
             if (tipo == "Almacen")
