@@ -8,7 +8,7 @@ namespace Hydra {
     /// </summary>
     internal static class Captura {
         public static TableLayoutPanel Rejilla(int pares) {
-            return new TableLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, ColumnCount = pares * 2, Padding = new Padding(8) };
+            return new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = pares * 2, Padding = new Padding(8) };
         }
 
         public static T Campo<T>(TableLayoutPanel rejilla, string etiqueta, string columna, T control) where T : Control {

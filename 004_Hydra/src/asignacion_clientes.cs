@@ -29,7 +29,6 @@ namespace Hydra {
                 txtSinAsignar, btnAsignar, btnDesasignar });
 
             dgvAgentes.DataSource = Agentes.ObtenerAgentesNombres();
-            dgvAgentes.Columns["Id"].Visible = false;
             foreach (DataGridViewRow r in dgvAgentes.Rows)
                 if (Convert.ToInt32(r.Cells["Id"].Value) == idAgente)
                     dgvAgentes.CurrentCell = r.Cells["NomAgente"];
@@ -47,6 +46,7 @@ namespace Hydra {
                 ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false, ColumnHeadersVisible = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.Fill
             };
+            dgv.DataBindingComplete += (s, e) => { if (dgv.Columns.Contains("Id")) dgv.Columns["Id"].Visible = false; };
             Controls.Add(dgv);
             return dgv;
         }
@@ -57,15 +57,12 @@ namespace Hydra {
 
         private void LlenarSinAsignar() {
             dgvSinAsignar.DataSource = Agentes.ObtenerClientesNombres(-1, false);
-            dgvSinAsignar.Columns["Id"].Visible = false;
             txtSinAsignar.Text = "";
         }
 
         private void LlenarAsignados() {
             int idAgente = AgenteActual();
             dgvAsignados.DataSource = idAgente == -1 ? null : Agentes.ObtenerClientesNombres(idAgente, true);
-            if (dgvAsignados.DataSource != null)
-                dgvAsignados.Columns["Id"].Visible = false;
         }
 
         private void Mover(DataGridView origen, bool asignar) {

@@ -30,7 +30,7 @@ namespace Hydra {
         public crear_clientes(string licenciaTitulo) {
             Text = "Crear cliente - " + licenciaTitulo;
             StartPosition = FormStartPosition.CenterScreen;
-            ClientSize = new Size(900, 560);
+            ClientSize = new Size(940, 500);
             tlpCampos = Captura.Rejilla(3);
             for (int i = 0; i < Textos.GetLength(0); i++)
                 Captura.Campo(tlpCampos, Textos[i, 1], Textos[i, 0], new TextBox());
@@ -52,7 +52,7 @@ namespace Hydra {
             Panel pnlBotones = new Panel { Dock = DockStyle.Bottom, Height = 40 };
             Button btnFoto = new Button { Text = "Foto...", Location = new Point(12, 8), Size = new Size(90, 25) };
             lblFoto = new Label { Location = new Point(110, 13), AutoSize = true };
-            Button btnGuardar = new Button { Text = "Guardar", Location = new Point(800, 8), Size = new Size(90, 25) };
+            Button btnGuardar = new Button { Text = "Guardar", Location = new Point(840, 8), Size = new Size(90, 25) };
             btnFoto.Click += btnFoto_Click;
             btnGuardar.Click += btnGuardar_Click;
             pnlBotones.Controls.AddRange(new Control[] { btnFoto, lblFoto, btnGuardar });

@@ -35,7 +35,6 @@ namespace Hydra {
             tlpTotales = Captura.Rejilla(1);
             tlpTotales.Dock = DockStyle.None;
             tlpTotales.Location = new Point(0, 40);
-            tlpTotales.Size = new Size(420, 380);
             for (int i = 0; i < Metodos.GetLength(0); i++)
                 Captura.Campo(tlpTotales, Metodos[i, 1], Metodos[i, 0], new TextBox { ReadOnly = true });
             nudBilletes = Captura.Campo(tlpTotales, "Efectivo contado, billetes:", "TotalEfectivoBilletes", Captura.Numero());

@@ -29,6 +29,10 @@ namespace Hydra {
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells
             };
             dgvAgentes.CellDoubleClick += dgvAgentes_CellDoubleClick;
+            dgvAgentes.DataBindingComplete += (s, e) => {
+                foreach (string c in new[] { "Id", "FotoBinary", "Nombre", "ApellidoPaterno", "ApellidoMaterno" })
+                    dgvAgentes.Columns[c].Visible = false;
+            };
             Controls.AddRange(new Control[] { new Label { Text = "Nombre:", Location = new Point(12, 15), AutoSize = true }, txtBuscar, dgvAgentes });
             Listar();
         }
@@ -38,8 +42,6 @@ namespace Hydra {
                 editar ? "'" + HAgente.ACTIVO + "','" + HAgente.INACTIVO + "'" : "'" + HAgente.ACTIVO + "'");
             dtAgentes.Columns.Add("Agente", typeof(string), "Nombre + ' ' + IsNull(ApellidoPaterno, '') + ' ' + IsNull(ApellidoMaterno, '')").SetOrdinal(0);
             dgvAgentes.DataSource = dtAgentes.DefaultView;
-            foreach (string c in new[] { "Id", "FotoBinary", "Nombre", "ApellidoPaterno", "ApellidoMaterno" })
-                dgvAgentes.Columns[c].Visible = false;
             Filtrar();
         }
 

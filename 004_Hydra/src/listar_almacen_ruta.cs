@@ -32,6 +32,10 @@ namespace Hydra {
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells
             };
             dgvRutas.CellClick += dgvRutas_CellClick;
+            dgvRutas.DataBindingComplete += (s, e) => {
+                foreach (DataGridViewColumn c in dgvRutas.Columns)
+                    c.Visible = !c.Name.StartsWith("Id", StringComparison.OrdinalIgnoreCase) && c.Name != "LicenciaId";
+            };
 
             cbAgente = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Location = new Point(70, 440), Size = new Size(250, 21) };
             cbAgente.Items.AddRange(agentes);
@@ -57,8 +61,6 @@ namespace Hydra {
         private void Listar() {
             int idAgente = cbFiltroAgente.SelectedIndex < 1 ? -1 : HAgente.ObtenerAgenteIdByNombre(cbFiltroAgente.Text);
             dgvRutas.DataSource = HAgente.ObtenerRutasDeAgente(idAgente);
-            foreach (DataGridViewColumn c in dgvRutas.Columns)
-                c.Visible = !c.Name.StartsWith("Id", StringComparison.OrdinalIgnoreCase) && c.Name != "LicenciaId";
         }
 
         private void dgvRutas_CellClick(object sender, DataGridViewCellEventArgs e) {

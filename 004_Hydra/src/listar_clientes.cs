@@ -29,6 +29,10 @@ namespace Hydra {
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells
             };
             dgvClientes.CellDoubleClick += dgvClientes_CellDoubleClick;
+            dgvClientes.DataBindingComplete += (s, e) => {
+                foreach (string c in new[] { "Id", "Nombre", "ApellidoPaterno", "ApellidoMaterno" })
+                    dgvClientes.Columns[c].Visible = false;
+            };
             Controls.AddRange(new Control[] { new Label { Text = "Nombre:", Location = new Point(12, 15), AutoSize = true }, txtBuscar, dgvClientes });
             Listar();
         }
@@ -38,8 +42,6 @@ namespace Hydra {
                 editar ? "'" + HAgente.ACTIVO + "','" + HAgente.INACTIVO + "'" : "'" + HAgente.ACTIVO + "'");
             dtClientes.Columns.Add("Cliente", typeof(string), "Nombre + ' ' + IsNull(ApellidoPaterno, '') + ' ' + IsNull(ApellidoMaterno, '')").SetOrdinal(0);
             dgvClientes.DataSource = dtClientes.DefaultView;
-            foreach (string c in new[] { "Id", "Nombre", "ApellidoPaterno", "ApellidoMaterno" })
-                dgvClientes.Columns[c].Visible = false;
             Filtrar();
         }
 

@@ -20,9 +20,9 @@ namespace Hydra {
                 Dock = DockStyle.Fill, ReadOnly = true, AllowUserToAddRows = false, RowHeadersVisible = false,
                 SelectionMode = DataGridViewSelectionMode.FullRowSelect, AutoSizeColumnsMode = DataGridViewAutoSizeColumnsMode.AllCells
             };
+            dgvClientes.DataBindingComplete += (s, e) => dgvClientes.Columns["Id"].Visible = false;
             Controls.Add(dgvClientes);
             dgvClientes.DataSource = vip;
-            dgvClientes.Columns["Id"].Visible = false;
         }
     }
 }

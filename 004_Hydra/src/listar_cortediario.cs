@@ -31,6 +31,7 @@ namespace Hydra {
             dtpHasta.ValueChanged += (s, e) => Listar();
             cbStatus.SelectedIndexChanged += (s, e) => Listar();
             btnCancelar.Click += btnCancelar_Click;
+            dgvCortes.DataBindingComplete += (s, e) => dgvCortes.Columns["IdSucursal"].Visible = false;
             Controls.AddRange(new Control[] {
                 new Label { Text = "Desde:", Location = new Point(12, 15), AutoSize = true }, dtpDesde,
                 new Label { Text = "hasta:", Location = new Point(175, 15), AutoSize = true }, dtpHasta,
@@ -40,7 +41,6 @@ namespace Hydra {
 
         private void Listar() {
             dgvCortes.DataSource = Cortes.ListasCortes(dtpDesde.Value.Date, dtpHasta.Value.Date.AddDays(1), cbStatus.Text);
-            dgvCortes.Columns["IdSucursal"].Visible = false;
         }
 
         private void btnCancelar_Click(object sender, EventArgs e) {
