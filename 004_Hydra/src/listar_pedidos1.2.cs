@@ -38,8 +38,6 @@ namespace Hydra
 
             this.facturaE = new cydeVex.FacturaElectronica(HAgente.htDatosFiscales["UsuarioFis"].ToString(), HAgente.htDatosFiscales["Token"].ToString());
             Control.CheckForIllegalCrossThreadCalls = false;
-            // The constructor loads its rows through ObtenerPedidosConsigna, while refresh and the
-            // post-edit reload use ObtenerPedidos.
             this.dtPedidos = HAgente.ObtenerPedidosConsigna(listar_consigna);
             btnConsigna.Visible =
                 (HAgente.UsuarioTipoId == HAgente.TU_ADMIN_LICENCIAS
@@ -93,6 +91,7 @@ namespace Hydra
             this.miTicket.Click += new EventHandler(this.contextMenuClickEvent);
             this.cliente.Click += new EventHandler(this.contextMenuClickEvent);
             this.miPDF.Click += new EventHandler(this.contextMenuClickEvent);
+            this.miBorrar.Click += new EventHandler(this.contextMenuClickEvent);
         }
 
         private void ListarPedidos(object sender = null, EventArgs e = null)
@@ -348,7 +347,7 @@ namespace Hydra
                 return;
             this.txtAgente.Clear();
             this.txtCliente.Clear();
-            this.dtPedidos = HAgente.ObtenerPedidos(listar_consigna);
+            this.dtPedidos = HAgente.ObtenerPedidosConsigna(listar_consigna);
             this.ListarPedidos(null, null);
         }
 
@@ -368,7 +367,7 @@ namespace Hydra
 
         private void btnRefresh_Click(object sender, EventArgs e)
         {
-            this.dtPedidos = HAgente.ObtenerPedidos(listar_consigna);
+            this.dtPedidos = HAgente.ObtenerPedidosConsigna(listar_consigna);
             this.ListarPedidos(null, null);
         }
 

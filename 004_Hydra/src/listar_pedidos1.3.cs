@@ -253,9 +253,11 @@ namespace Hydra
 
             if (sender == miBorrar)
             {
-                if (MessageBox.Show("El pedido se eliminará del registro.\n¿Desea Borrarlo?", "¿Está seguro?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
+                if (MessageBox.Show("El pedido se eliminará del registro.\n¿Desea Borrarlo?", "¿Está seguro?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes
+                    && HAgente.EditarPedido(iPedido, null, "Borrado"))
                 {
                     MessageBox.Show("El pedido ha sido borrado correctamente");
+                    btnRefresh_Click(null, null);
                 }
             }
 
@@ -272,7 +274,7 @@ namespace Hydra
                 // That keeps the whole ticket on one page, and HasMorePages is always set false.
                 pd.DefaultPageSettings.PaperSize = new PaperSize("Ticket", 300, 12900);
                 pd.DefaultPageSettings.Margins = new Margins(10, 10, 0, 20);
-                pd.PrinterSettings.PrinterName = impresora;
+                pd.PrinterSettings.PrinterName = impresora.Replace(' ', '_');
                 try
                 {
                     pd.Print();

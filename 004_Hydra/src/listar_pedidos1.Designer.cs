@@ -10,6 +10,7 @@ namespace Hydra
 {
 	public partial class listar_pedidos1 : global::System.Windows.Forms.Form
 	{
+		private void InitializeComponent() => InitializeComponentTablet();
 
 		private void InitializeComponentTablet()
 		{
