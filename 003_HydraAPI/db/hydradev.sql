@@ -408,7 +408,7 @@ CREATE TABLE pedidos1 (
   idsucursalpadre INT,
   InvetarioIncialFranquicia TINYINT(1),
   IdPersonalizado VARCHAR(30),
-  IdPedidoPadre INT,
+  IdPedidoPadre INT DEFAULT -1,
   NoFolio INT,
   CoordenadaX DECIMAL(10,6),
   CoordenadaY DECIMAL(10,6)

@@ -49,9 +49,9 @@ namespace Hydra_API
                 return -1;
             else
             {
-                // This id is used only in the text of the stock movement log. This method does not
-                // store it on the order.
                 string IdPersonalizado = GenerarIdPersonalizado(iid, IdSucursal, IdAgente);
+                if (!sqlDBSucursal.UpdateRecord(new Hashtable { { "IdPersonalizado", IdPersonalizado } }, "pedidos1", iid, false))
+                    return -2;
                 bool Finalizado = true;
                 foreach (Hashtable h1 in Productos)
                 {
@@ -101,8 +101,9 @@ namespace Hydra_API
                         }
                     }
                 }
-                // Return codes: -1 means the header insert failed, -4 means at least one line or
-                // stock update failed, and any other value is the new order id.
+                // Return codes: -1 means the header insert failed, -2 means the IdPersonalizado
+                // could not be stored, -4 means at least one line or stock update failed, and any
+                // other value is the new order id.
                 if (Finalizado)
                     return Convert.ToInt32(iid);
                 else return -4;
