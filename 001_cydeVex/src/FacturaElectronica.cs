@@ -35,7 +35,7 @@ namespace cydeVex
             // project's build output folder.
             pathXmlRequestFiles = Path.GetDirectoryName(Path.GetDirectoryName(Directory.GetCurrentDirectory())) + @"\";
 
-            path = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "");
+            path = Path.Combine(Path.GetDirectoryName((Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).Location), "");
 
             //validamos que estemos trabajando en un proyecto o utilizándo PosHidra directamente
             try
