@@ -82,7 +82,7 @@ namespace Hydra
             }
 
             //Lógica para Efectivo
-            if (sender == miEfectivo && !string.IsNullOrEmpty(dgvPedidos.SelectedRows[0].Cells[11].Value.ToString()))
+            if (sender == miEfectivo && !string.IsNullOrEmpty(dgvPedidos.SelectedRows[0].Cells[tipoFacturacion.Index].Value.ToString()))
             {
                 if (MessageBox.Show("¿Está seguro que desea cambiar el tipo de\n facturación a \"Efectivo\"?", "¿Está Seguro?", MessageBoxButtons.YesNo, MessageBoxIcon.Question) == DialogResult.Yes)
                 {
