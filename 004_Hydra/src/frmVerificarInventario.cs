@@ -80,6 +80,7 @@ namespace Hydra
         /// </summary>
         private bool Contar(string codigo)
         {
+            if (dtInventario == null) return false;
             foreach (DataRow r in dtInventario.Rows)
                 if (r["Código"].ToString() == codigo || r["QR"].ToString() == codigo)
                 {

@@ -70,11 +70,19 @@ namespace Hydra
             return Convert.ToInt32(dgvAlmacen.CurrentRow.Cells["AlmG"].Value);
         }
 
-        private void ListarHistorial()
+        /// <summary>
+        /// The selected stock row as stored, or null when none is selected.
+        /// </summary>
+        private Hashtable AlmacenGeneral()
         {
             int? almG = AlmacenSeleccionado();
-            if (almG == null) { dgvHistorial.DataSource = null; return; }
-            Hashtable ag = HAgente.ObtenerAlmacenGeneralById(almG.Value);
+            return almG == null ? null : HAgente.ObtenerAlmacenGeneralById(almG.Value);
+        }
+
+        private void ListarHistorial()
+        {
+            Hashtable ag = AlmacenGeneral();
+            if (ag == null) { dgvHistorial.DataSource = null; return; }
             nudMin.Value = Math.Min(nudMin.Maximum, Math.Max(0, Decimal(ag["Min"])));
             nudMax.Value = Math.Min(nudMax.Maximum, Math.Max(0, Decimal(ag["Max"])));
             DataView historial = HAgente.ObtenerHistorialGeneral(IdSucursal).DefaultView;
@@ -103,11 +111,11 @@ namespace Hydra
         /// </summary>
         private void Mover(bool entrada)
         {
-            int? almG = AlmacenSeleccionado();
-            if (almG == null) { MessageBox.Show("Seleccione un producto."); return; }
-            Hashtable ag = HAgente.ObtenerAlmacenGeneralById(almG.Value);
+            Hashtable ag = AlmacenGeneral();
+            if (ag == null) { MessageBox.Show("Seleccione un producto."); return; }
+            int almG = Convert.ToInt32(ag["Id"]);
             decimal cantidad = entrada ? nudCantidad.Value : -nudCantidad.Value;
-            if (HAgente.EditarProductoAlmacen(almG.Value, Decimal(ag["TotalSucursal"]) + cantidad, cantidad, txtComentarios.Text.Trim(), IdOrdenCompra,
+            if (HAgente.EditarProductoAlmacen(almG, Decimal(ag["TotalSucursal"]) + cantidad, cantidad, txtComentarios.Text.Trim(), IdOrdenCompra,
                     entrada ? "ENTRADA" : "SALIDA", Decimal(ag["Max"]), Decimal(ag["Min"])) < 0)
             {
                 MessageBox.Show("No se pudo registrar el movimiento.");
@@ -121,10 +129,10 @@ namespace Hydra
 
         private void btnMinMax_Click(object sender, EventArgs e)
         {
-            int? almG = AlmacenSeleccionado();
-            if (almG == null) { MessageBox.Show("Seleccione un producto."); return; }
-            Hashtable ag = HAgente.ObtenerAlmacenGeneralById(almG.Value);
-            if (HAgente.EditarProductoAlmacen(almG.Value, Decimal(ag["TotalSucursal"]), 0, "Mínimo y máximo", -1, "MINMAX", nudMax.Value, nudMin.Value) < 0)
+            Hashtable ag = AlmacenGeneral();
+            if (ag == null) { MessageBox.Show("Seleccione un producto."); return; }
+            int almG = Convert.ToInt32(ag["Id"]);
+            if (HAgente.EditarProductoAlmacen(almG, Decimal(ag["TotalSucursal"]), 0, "Mínimo y máximo", -1, "MINMAX", nudMax.Value, nudMin.Value) < 0)
                 MessageBox.Show("No se pudo guardar el mínimo y máximo.");
             ListarAlmacen();
         }
