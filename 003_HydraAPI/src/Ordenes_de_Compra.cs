@@ -89,7 +89,7 @@ namespace Hydra_API
                "INSERT INTO ordenes_compra_historial " +
                 "(Id, IdProveedor, LicenciaId, IdInvoice, PDF, FechaCreacion, FechaEstimada, IdUsuarioEdicion, Status, RazonSocial, NomProveedor, TelefonoLocal1, TelefonoLocal2, TelefonoLocal3, CelularContacto, Email, Rev, NotasGenerales) " +
                 "VALUES (" + OrdenId + "," + Convert.ToInt64(htDatosOrden["IdProveedor"]) + "," + HAgente.LicenciaId + ",'" +
-                Escapar(htDatosOrden["IdInvoice"]) + "','" + Escapar(htDatosOrden["PDF"]) + "','" + con.DateNow() + "','" + con.Date(Convert.ToDateTime(htDatosOrden["FechaEstimada"])) + "'," + HAgente.UsuarioId + ",'"
+                Escapar(htDatosOrden["IdInvoice"]) + "','" + Escapar(htDatosOrden["PDF"]) + "'," + con.DateNow() + ",'" + con.Date(Convert.ToDateTime(htDatosOrden["FechaEstimada"])) + "'," + HAgente.UsuarioId + ",'"
                 + Escapar(htDatosOrden["Status"]) + "','" + Escapar(htDatosOrden["RazonSocial"]) + "'," + "'" + Escapar(htDatosOrden["NomProveedor"]) + "','" + Escapar(htDatosOrden["TelefonoLocal1"]) + "','" + Escapar(htDatosOrden["TelefonoLocal2"]) + "','" +
                 Escapar(htDatosOrden["TelefonoLocal3"]) + "', '" + Escapar(htDatosOrden["CelularContacto"]) + "' , '" + Escapar(htDatosOrden["Email"]) + "', @MaxRev + 1 , '" + Escapar(htDatosOrden["NotasGenerales"]) + "');";
 

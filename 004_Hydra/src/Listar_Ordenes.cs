@@ -65,8 +65,8 @@ namespace Hydra {
             Filtro = "RazonSocial LIKE '%" + txtProveedor.Text.Replace("'", " ").Trim() + "%'" +
                 " AND FechaCreacion >= '" + dtpDesde.Value.ToShortDateString() + " 00:00:00'" +
                 " AND FechaCreacion <= '" + dtpHasta.Value.ToShortDateString() + " 23:59:59'" +
-                " AND IdInvoice LIKE '%" + txtInvoice.Text.Replace("'", "''") + "%'" +
-                " AND Status LIKE '%" + (cbStatus.Text=="TODOS"? "" : cbStatus.Text) + "%'";
+                " AND ISNULL(IdInvoice, '') LIKE '%" + txtInvoice.Text.Replace("'", "''") + "%'" +
+                " AND ISNULL(Status, '') LIKE '%" + (cbStatus.Text=="TODOS"? "" : cbStatus.Text) + "%'";
 
             // Row values are added by position; their order must match the column order in
             // InitializeComponent.

@@ -42,6 +42,7 @@ namespace Hydra
             }
             filtros.Controls.Add(new Label { Text = "Doble click sobre una sucursal para " + (editar ? "editarla." : "elegirla."), AutoSize = true });
             txtNombre.TextChanged += (s, e) => Filtrar();
+            dgvSucursales.DataBindingComplete += (s, e) => dgvSucursales.Columns["Id"].Visible = dgvSucursales.Columns["LicenciaId"].Visible = false;
             dgvSucursales.CellDoubleClick += (s, e) => { if (e.RowIndex >= 0) Elegir(); };
             Controls.Add(dgvSucursales);
             Controls.Add(filtros);
@@ -53,7 +54,6 @@ namespace Hydra
             dtSucursales = HAgente.BuscarSucursales(new[] { "Nombre", "LicenciaId", "Municipio", "Estado", "TelefonoLocal1", "Status" }, todasLasLicencias,
                 editar ? "'" + HAgente.ACTIVO + "','" + HAgente.INACTIVO + "'" : "'" + HAgente.ACTIVO + "'", surtidora, propuesta);
             dgvSucursales.DataSource = dtSucursales;
-            dgvSucursales.Columns["Id"].Visible = dgvSucursales.Columns["LicenciaId"].Visible = false;
             Filtrar();
         }
 

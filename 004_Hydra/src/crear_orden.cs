@@ -46,9 +46,8 @@ namespace Hydra
             dtProductos.Columns.Add("Descripcion");
             dtProductos.Columns.Add("Cantidad", typeof(decimal)).DefaultValue = 1m;
             dtProductos.Columns.Add("QRProducto");
+            dgvProductos.DataBindingComplete += (s, e) => { dgvProductos.Columns["NomProducto"].HeaderText = "Producto"; dgvProductos.Columns["QRProducto"].HeaderText = "Código QR"; };
             dgvProductos.DataSource = dtProductos;
-            dgvProductos.Columns["NomProducto"].HeaderText = "Producto";
-            dgvProductos.Columns["QRProducto"].HeaderText = "Código QR";
 
             Button btnGuardar = new Button { Text = "Guardar", AutoSize = true };
             btnGuardar.Click += btnGuardar_Click;

@@ -51,8 +51,8 @@ namespace Hydra
             dtArticulos = HAgente.ObtenerProductosOrdenadosPorIdOrden(IdOrden, rev);
             dtArticulos.Columns["NomProducto"].ColumnName = "Nombre";
             dtArticulos.Columns["Cantidad"].DefaultValue = 1m;
+            dgvArticulos.DataBindingComplete += (s, e) => { foreach (string c in new[] { "Id", "IdOrden", "Rev" }) dgvArticulos.Columns[c].Visible = false; };
             dgvArticulos.DataSource = dtArticulos;
-            foreach (string c in new[] { "Id", "IdOrden", "Rev" }) if (dgvArticulos.Columns.Contains(c)) dgvArticulos.Columns[c].Visible = false;
 
             Button btnGuardar = new Button { Text = "Guardar como nueva revisión", AutoSize = true };
             btnGuardar.Click += btnGuardar_Click;

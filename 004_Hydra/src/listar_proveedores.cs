@@ -32,6 +32,7 @@ namespace Hydra
             FlowLayoutPanel filtros = new FlowLayoutPanel { Dock = DockStyle.Top, AutoSize = true };
             filtros.Controls.AddRange(new Control[] { new Label { Text = "Nombre:", AutoSize = true }, txtNombre });
             txtNombre.TextChanged += (s, e) => Filtrar();
+            dgvProveedores.DataBindingComplete += (s, e) => dgvProveedores.Columns["Id"].Visible = false;
             dgvProveedores.CellDoubleClick += dgvProveedores_CellDoubleClick;
             Controls.Add(dgvProveedores);
             Controls.Add(filtros);
@@ -43,7 +44,6 @@ namespace Hydra
             dtProveedores = HAgente.BuscarProveedores(new[] { "Nombre", "RazonSocial", "RFC", "TelefonoLocal1", "CelularGerente", "EmailGerente", "Status" },
                 "'" + HAgente.ACTIVO + "'" + (editar ? ",'" + HAgente.INACTIVO + "'" : ""));
             dgvProveedores.DataSource = dtProveedores;
-            dgvProveedores.Columns["Id"].Visible = false;
             Filtrar();
         }
 

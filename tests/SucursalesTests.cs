@@ -1,0 +1,188 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Linq;
+using System.Windows.Forms;
+using Hydra_API;
+using Xunit;
+
+namespace Hydra.Tests
+{
+    public class SucursalesTests
+    {
+        private static string Unico(string prefijo)
+        {
+            return prefijo + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
+        }
+
+        /// <summary>
+        /// A product of the session's licence, created through the program's own call, with its
+        /// stock rows in every branch.
+        /// </summary>
+        internal static int Producto(out string codigo)
+        {
+            codigo = Unico("P").Replace(" ", "");
+            HAgente.CrearProducto("", codigo, "Producto " + codigo, "", "Marca prueba", 1, "0", new List<decimal> { 100m, 100m, 100m, 100m }, "QR" + codigo, "");
+            HAgente.ActualizarAlmacenDeSucursales(codigo, 0);
+            return HAgente.ObtenerProductoIdByCodPersonalizado(codigo);
+        }
+
+        [Fact]
+        public void CrearSucursalGuardaLaSucursalYSusFilasDeAlmacen()
+        {
+            Sesion.Iniciar();
+            string codigo;
+            Producto(out codigo);
+            crear_sucursal f = new crear_sucursal(HAgente.LicenciaTitulo);
+            Dictionary<string, TextBox> txt = Forma.Campo<Dictionary<string, TextBox>>(f, "txt");
+            string nombre = Unico("Sucursal");
+            txt["Nombre"].Text = nombre;
+            txt["Calle"].Text = "Juárez";
+            Forma.Campo<CheckBox>(f, "chkFiscalIgual").Checked = true;
+
+            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+            int id = HAgente.ObtenerSucursalIdByNombre(nombre);
+            Assert.Equal("Juárez", HAgente.ObtenerSucursalById(id)["FiscalCalle"]);
+            object productos = Sesion.Consultar("SELECT COUNT(*) FROM productos WHERE LicenciaId = " + HAgente.LicenciaId).Rows[0][0];
+            Assert.Equal(Convert.ToInt32(productos), HAgente.listarProductosAlmacen(id).Rows.Count);
+        }
+
+        [Fact]
+        public void CrearSucursalRechazaNombreVacioNombreExistenteYCupoLleno()
+        {
+            Sesion.Iniciar();
+            crear_sucursal f = new crear_sucursal(HAgente.LicenciaTitulo);
+            TextBox nombre = Forma.Campo<Dictionary<string, TextBox>>(f, "txt")["Nombre"];
+            Assert.Equal("Escriba el nombre de la sucursal.", Forma.Llamar(f, "Validar"));
+            nombre.Text = HAgente.ObtenerSucursalById(Sesion.IdSucursal)["Nombre"].ToString();
+            Assert.Equal("Ya existe una sucursal con ese nombre.", Forma.Llamar(f, "Validar"));
+
+            nombre.Text = Unico("Sucursal");
+            Assert.Null(Forma.Llamar(f, "Validar"));
+            // A licence whose quota is zero branches, made through the licence administration.
+            string licencia = Unico("Cupo");
+            Assert.True(HAgente.CrearLicencia(licencia, "Empresarial", 1, 0, DateTime.Today, DateTime.Today.AddYears(1), 0, "", "", false, false, false,
+                false, false, "", "", "", "", "", "", "", "", "", "", 1, "A", "", "", "", "", 0));
+            int licenciaId = HAgente.LicenciaId;
+            HAgente.LicenciaId = Convert.ToInt32(Sesion.Consultar("SELECT Id FROM licencias WHERE Nombre = '" + licencia + "'").Rows[0]["Id"]);
+            try { Assert.Equal("La licencia ya no tiene espacio para más sucursales.", Forma.Llamar(f, "Validar")); }
+            finally { HAgente.LicenciaId = licenciaId; }
+        }
+
+        [Fact]
+        public void BuscadorSucursalEligeLaSucursal()
+        {
+            Sesion.Iniciar();
+            buscador_sucursal f = new buscador_sucursal(false, true, false);
+            DataGridView dgv = Forma.Campo<DataGridView>(f, "dgvSucursales");
+            dgv.CurrentCell = dgv.Rows.Cast<DataGridViewRow>().First(r => Convert.ToInt32(r.Cells["Id"].Value) == Sesion.IdSucursal).Cells["Nombre"];
+
+            Forma.Llamar(f, "Elegir");
+
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+            Assert.Equal(Sesion.IdSucursal, f.IdSucursal);
+            Assert.Equal(HAgente.ObtenerSucursalById(Sesion.IdSucursal)["Nombre"], f.NombreSucursal);
+        }
+
+        [Fact]
+        public void EditarSucursalGuardaDatosYCanal()
+        {
+            Sesion.Iniciar();
+            Hashtable canal = new Hashtable { { "Nombre", Unico("Canal") }, { "LicenciaId", HAgente.LicenciaId }, { "IdUsuarioSuperior", HAgente.UsuarioId } };
+            int idCanal = Canales.Crear(canal);
+            crear_sucursal f = new crear_sucursal(HAgente.LicenciaTitulo, Sesion.IdSucursal);
+            Dictionary<string, TextBox> txt = Forma.Campo<Dictionary<string, TextBox>>(f, "txt");
+            Assert.Equal(HAgente.ObtenerSucursalById(Sesion.IdSucursal)["Nombre"], txt["Nombre"].Text);
+            txt["TelefonoLocal1"].Text = "5512345678";
+            Forma.Campo<ComboBox>(f, "cbCanal").SelectedItem = canal["Nombre"];
+
+            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+            Hashtable sucursal = HAgente.ObtenerSucursalById(Sesion.IdSucursal);
+            Assert.Equal("5512345678", sucursal["TelefonoLocal1"]);
+            Assert.Equal(idCanal.ToString(), sucursal["IdCanal"]);
+            Assert.Equal(HAgente.ACTIVO, sucursal["Status"]);
+        }
+
+        [Fact]
+        public void CrearCanalYElegirloDeLaLista()
+        {
+            Sesion.Iniciar();
+            string supervisor = Unico("Supervisor");
+            HAgente.CrearUsuario("", HAgente.TU_SUPERVISOR_VENTAS, supervisor, "clave", supervisor, "Ruiz", "Mora", "", "", "", "", "", "", "", "",
+                DateTime.Today.AddYears(-40), "Masculino", "", "", "", "", "", "", "", "", "", 0);
+            crear_canal f = new crear_canal();
+            Assert.Equal("Escriba el nombre del canal.", Forma.Llamar(f, "Validar"));
+            string nombre = Unico("Canal");
+            Forma.Campo<TextBox>(f, "txtNombre").Text = nombre;
+            Forma.Campo<ComboBox>(f, "cbSupervisor").SelectedItem = supervisor + " Ruiz Mora";
+
+            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+
+            Assert.Equal(DialogResult.OK, f.DialogResult);
+            listar_canales lista = new listar_canales(false);
+            DataGridView dgv = Forma.Campo<DataGridView>(lista, "dgvCanales");
+            int fila = dgv.Rows.Cast<DataGridViewRow>().First(r => r.Cells["Canal"].Value.Equals(nombre)).Index;
+            Forma.Llamar(lista, "dgvCanales_CellDoubleClick", null, new DataGridViewCellEventArgs(0, fila));
+            Assert.Equal(DialogResult.OK, lista.DialogResult);
+            Assert.Equal(nombre, lista.NombreCanal);
+            Assert.Equal(supervisor + " Ruiz Mora", Canales.Obtener().Select("Nombre = '" + nombre + "'")[0]["NombreUsuarioSuperior"]);
+        }
+
+        [Fact]
+        public void AlmacenDeSucursalEntradaSalidaMinimoMaximoEHistorial()
+        {
+            Sesion.Iniciar();
+            string codigo;
+            int idProducto = Producto(out codigo);
+            listar_almacen_general f = new listar_almacen_general(Sesion.IdSucursal, "Sucursal");
+            Forma.Campo<TextBox>(f, "txtProducto").Text = "Producto " + codigo;
+            Forma.Llamar(f, "ListarAlmacen");
+            DataGridView dgv = Forma.Campo<DataGridView>(f, "dgvAlmacen");
+            Assert.Equal(1, dgv.Rows.Count);
+            int almG = Convert.ToInt32(dgv.Rows[0].Cells["AlmG"].Value);
+            NumericUpDown cantidad = Forma.Campo<NumericUpDown>(f, "nudCantidad");
+
+            cantidad.Value = 5;
+            Forma.Llamar(f, "Mover", true);
+            cantidad.Value = 2;
+            Forma.Llamar(f, "Mover", false);
+            Forma.Campo<NumericUpDown>(f, "nudMin").Value = 1;
+            Forma.Campo<NumericUpDown>(f, "nudMax").Value = 9;
+            Forma.Llamar(f, "btnMinMax_Click", null, EventArgs.Empty);
+
+            Hashtable ag = HAgente.ObtenerAlmacenGeneralById(almG);
+            Assert.Equal(3m, Convert.ToDecimal(ag["TotalSucursal"]));
+            Assert.Equal(1m, Convert.ToDecimal(ag["Min"]));
+            Assert.Equal(9m, Convert.ToDecimal(ag["Max"]));
+            DataView historial = (DataView)Forma.Campo<DataGridView>(f, "dgvHistorial").DataSource;
+            Assert.Contains(historial.Cast<DataRowView>(), r => r["Evento"].ToString() == "ENTRADA" && Convert.ToDecimal(r["EntradaSalida"]) == 5);
+        }
+
+        [Fact]
+        public void VerificarInventarioCuentaPorCodigoYReportaDiferencias()
+        {
+            Sesion.Iniciar();
+            string codigo;
+            Producto(out codigo);
+            frmVerificarInventario f = frmVerificarInventario.Instancia;
+            Assert.Same(f, frmVerificarInventario.Instancia);
+            Forma.Llamar(f, "CargarInventario");
+
+            Assert.True((bool)Forma.Llamar(f, "Contar", codigo));
+            Assert.True((bool)Forma.Llamar(f, "Contar", "QR" + codigo));
+            Assert.False((bool)Forma.Llamar(f, "Contar", "no-existe"));
+
+            DataRow fila = ((DataTable)Forma.Llamar(f, "TablaReporte")).Select("Código = '" + codigo + "'").Single();
+            Assert.Equal("2", fila["Real"]);
+            Assert.Equal((2 - Convert.ToInt32(fila["Sistema"])).ToString(), fila["Diferencia"]);
+            f.Close();
+            Assert.NotSame(f, frmVerificarInventario.Instancia);
+            Assert.False(frmVerificarInventario.Instancia.IsDisposed);
+        }
+    }
+}
