@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using ExcelManager;
 using Hydra_API;
 using Xunit;
 
@@ -183,6 +184,65 @@ namespace Hydra.Tests
             f.Close();
             Assert.NotSame(f, frmVerificarInventario.Instancia);
             Assert.False(frmVerificarInventario.Instancia.IsDisposed);
+        }
+        private static string[] Nombres(DataGridView dgv)
+        {
+            return dgv.Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value.ToString()).ToArray();
+        }
+
+        [Fact]
+        public void AsignarAgentesALaSucursalYQuitarselos()
+        {
+            Sesion.Iniciar();
+            HAgente.CrearAgente("", "Luis", "Gómez", "Ruiz", "", "", "", "", "", "", "", "", DateTime.Today.AddYears(-25), "Masculino", "",
+                "", "", "", "", "", "", "", "");
+            asignacion_agentes f = new asignacion_agentes();
+            DataGridView sinAsignar = Forma.Campo<DataGridView>(f, "dgvAgentesSinAsignar"), asignados = Forma.Campo<DataGridView>(f, "dgvAgentesAsignados");
+            Assert.Equal(new[] { "Ana Pérez López" }, Nombres(asignados));
+
+            Forma.Campo<TextBox>(f, "txtNombreSinAsignar").Text = "Luis";
+            sinAsignar.Rows[0].Selected = true;
+            Forma.Llamar(f, "btnAsignar_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "Ana Pérez López", "Luis Gómez Ruiz" }, Nombres(asignados).OrderBy(n => n));
+
+            asignados.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.Equals("Luis Gómez Ruiz")).Selected = true;
+            Forma.Llamar(f, "btnDesasignar_Click", null, EventArgs.Empty);
+            Assert.Equal(new[] { "Ana Pérez López" }, Nombres(asignados));
+            Assert.Equal(new[] { "Ana Pérez López" }, HAgente.ObtenerAgentesNombresBySucursalId(Sesion.IdSucursal));
+        }
+
+        [Fact]
+        public void TraspasarDesdeLaHojaMueveLoQueAlcanzaYRechazaLoQueFalta()
+        {
+            Sesion.Iniciar();
+            // The sheet asks for 5 of ABC-001 and 12 of XYZ-002; the origin has 20 and 10.
+            foreach (string codigo in new[] { "ABC-001", "XYZ-002" })
+                HAgente.CrearProducto("", codigo, "Producto " + codigo, "", "Marca prueba", 1, "0", new List<decimal> { 1m, 1m, 1m, 1m }, "QR" + codigo, "");
+            int destino = HAgente.CrearSucursal(null, "Destino", "", "", "", "", "", "", "", "", "", true, "", "", "", "", "", "", "", "", "", "", "", "", "", "");
+            HAgente.ActualizarAlmacenDeSucursales(Sesion.IdSucursal, 0);
+            HAgente.ActualizarAlmacenDeSucursales(destino, 0);
+            Func<int, string, decimal> existencia = (sucursal, codigo) =>
+                HAgente.ObtenerCantidadAlmacenGeneral(sucursal, HAgente.ObtenerProductoIdByCodPersonalizado(codigo));
+            HAgente.EditarProductoAlmacen(HAgente.ObtenerIdAlmacenGeneral(Sesion.IdSucursal, HAgente.ObtenerProductoIdByCodPersonalizado("ABC-001")), 0, 20, "", -1, "ENTRADA");
+            HAgente.EditarProductoAlmacen(HAgente.ObtenerIdAlmacenGeneral(Sesion.IdSucursal, HAgente.ObtenerProductoIdByCodPersonalizado("XYZ-002")), 0, 10, "", -1, "ENTRADA");
+
+            TraspasosAlmacen f = new TraspasosAlmacen();
+            ComboBox origen = Forma.Campo<ComboBox>(f, "cbOrigen"), hacia = Forma.Campo<ComboBox>(f, "cbDestino");
+            origen.SelectedItem = "Matriz";
+            Assert.Equal("Destino", hacia.Text);
+            EMImportar excel = Forma.Campo<EMImportar>(f, "Excel");
+            excel.ImportarDesdeExcel(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Datos", "traspaso.xlsx"));
+            ProgressBar barra = Forma.Campo<ProgressBar>(f, "Barra");
+            Label datos = Forma.Campo<Label>(f, "lblDatos");
+
+            ResultadoTraspaso resultado = Traspasos.Traspasar(excel.DatosExcelHash, ref barra, Sesion.IdSucursal, destino, ref datos, ref origen, ref hacia, " prueba ");
+
+            Assert.Equal(1, resultado.ProductosExitosos);
+            Assert.Equal(new List<int> { 1 }, resultado.ErrorIndices);
+            Assert.Equal(15, existencia(Sesion.IdSucursal, "ABC-001"));
+            Assert.Equal(5, existencia(destino, "ABC-001"));
+            Assert.Equal(10, existencia(Sesion.IdSucursal, "XYZ-002"));
+            Assert.Equal(0, existencia(destino, "XYZ-002"));
         }
     }
 }

@@ -69,7 +69,7 @@ CREATE TABLE agentes_sucursales (
 
 CREATE TABLE almacen_general (
   Id INT AUTO_INCREMENT PRIMARY KEY,
-  TotalSucursal DECIMAL(12,2),
+  TotalSucursal INT,
   IdSucursal INT,
   IdProducto INT,
   LicenciaId INT,
