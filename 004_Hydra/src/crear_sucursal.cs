@@ -68,17 +68,14 @@ namespace Hydra
                 cbCanal.SelectedIndex = Math.Max(0, idsCanal.IndexOf(Convert.ToInt32("0" + htSucursal["IdCanal"])));
                 cbSurtidora.SelectedIndex = Math.Max(0, idsSurtidora.IndexOf(Convert.ToInt32("0" + htSucursal["IdSucursalSurtidora"])));
 
-                TableLayoutPanel extra = new TableLayoutPanel { ColumnCount = 4, AutoSize = true };
-                extra.Controls.AddRange(new Control[] { new Label { Text = "Status", AutoSize = true }, cbStatus, new Label { Text = "Canal", AutoSize = true }, cbCanal,
-                    chkEnLinea, new Label(), new Label { Text = "Sucursal surtidora", AutoSize = true }, cbSurtidora });
                 Button btnMantenimiento = new Button { Text = "Agregar mantenimiento", AutoSize = true };
                 btnMantenimiento.Click += btnMantenimiento_Click;
-                GroupBox gbMantenimiento = new GroupBox { Text = "Periodo de mantenimiento", AutoSize = true };
-                TableLayoutPanel mant = new TableLayoutPanel { ColumnCount = 4, AutoSize = true, Dock = DockStyle.Fill };
-                mant.Controls.AddRange(new Control[] { new Label { Text = "Desde", AutoSize = true }, dtpInicio, new Label { Text = "Hasta", AutoSize = true }, dtpFinal,
+                TableLayoutPanel extra = new TableLayoutPanel { ColumnCount = 4, AutoSize = true };
+                extra.Controls.AddRange(new Control[] { new Label { Text = "Status", AutoSize = true }, cbStatus, new Label { Text = "Canal", AutoSize = true }, cbCanal,
+                    chkEnLinea, new Label(), new Label { Text = "Sucursal surtidora", AutoSize = true }, cbSurtidora,
+                    new Label { Text = "Mantenimiento desde", AutoSize = true }, dtpInicio, new Label { Text = "hasta", AutoSize = true }, dtpFinal,
                     new Label { Text = "Justificación", AutoSize = true }, txtJustificacion, btnMantenimiento });
-                gbMantenimiento.Controls.Add(mant);
-                panel.Controls.AddRange(new Control[] { extra, gbMantenimiento });
+                panel.Controls.Add(extra);
             }
 
             Button btnGuardar = new Button { Text = "Guardar", AutoSize = true };
