@@ -19,13 +19,13 @@ namespace Hydra.Tests
 
         /// <summary>
         /// A product of the session's licence, created through the program's own call, with its
-        /// stock rows in every branch.
+        /// stock row in the session's branch.
         /// </summary>
-        internal static int Producto(out string codigo)
+        private static int Producto(out string codigo)
         {
             codigo = Unico("P").Replace(" ", "");
             HAgente.CrearProducto("", codigo, "Producto " + codigo, "", "Marca prueba", 1, "0", new List<decimal> { 100m, 100m, 100m, 100m }, "QR" + codigo, "");
-            HAgente.ActualizarAlmacenDeSucursales(codigo, 0);
+            HAgente.ActualizarAlmacenDeSucursales(Sesion.IdSucursal, 0);
             return HAgente.ObtenerProductoIdByCodPersonalizado(codigo);
         }
 
@@ -221,7 +221,7 @@ namespace Hydra.Tests
             int destino = HAgente.CrearSucursal(null, "Destino", "", "", "", "", "", "", "", "", "", true, "", "", "", "", "", "", "", "", "", "", "", "", "", "");
             HAgente.ActualizarAlmacenDeSucursales(Sesion.IdSucursal, 0);
             HAgente.ActualizarAlmacenDeSucursales(destino, 0);
-            Func<int, string, decimal> existencia = (sucursal, codigo) =>
+            Func<int, string, int> existencia = (sucursal, codigo) =>
                 HAgente.ObtenerCantidadAlmacenGeneral(sucursal, HAgente.ObtenerProductoIdByCodPersonalizado(codigo));
             HAgente.EditarProductoAlmacen(HAgente.ObtenerIdAlmacenGeneral(Sesion.IdSucursal, HAgente.ObtenerProductoIdByCodPersonalizado("ABC-001")), 0, 20, "", -1, "ENTRADA");
             HAgente.EditarProductoAlmacen(HAgente.ObtenerIdAlmacenGeneral(Sesion.IdSucursal, HAgente.ObtenerProductoIdByCodPersonalizado("XYZ-002")), 0, 10, "", -1, "ENTRADA");
