@@ -81,11 +81,15 @@ namespace Hydra_API
             {
                 ManagementObjectCollection vecPuertos = null;
                 ManagementObjectSearcher objBuscador = new ManagementObjectSearcher("select * from Win32_SerialPort WHERE PNPDeviceID LIKE '%_VID&00020519_PID&3003%' ");
-                vecPuertos = objBuscador.Get();
-                foreach (ManagementObject potencialPuerto in vecPuertos)
+                try
                 {
-                    COM = potencialPuerto["DeviceID"].ToString();
+                    vecPuertos = objBuscador.Get();
+                    foreach (ManagementObject potencialPuerto in vecPuertos)
+                    {
+                        COM = potencialPuerto["DeviceID"].ToString();
+                    }
                 }
+                catch (NotImplementedException) { } // WMI does not exist under Mono: no Bluetooth COM name is found
                 Path = ArchivoConfiguracion.config.Impresora_String + ((HAgente.ImpresoraConfigurada==1)? COM :"");
                 port = Factory.I.GetPort(Path, "", 10000);
                 constatus = port.GetOnlineStatus();

@@ -109,6 +109,72 @@ namespace PDFManager
             Process.Start(ArchivoPDF);
         }
 
+        /// <summary>
+        /// Llena la hoja de venta o de almacen con el encabezado, los productos y los abonos, y la muestra en PDF
+        /// </summary>
+        /// <param name="IdPedido"></param>
+        /// <param name="tabla"></param>
+        /// <param name="DatosEncabezado"></param>
+        /// <param name="Barra"></param>
+        /// <param name="Abonos">null en la hoja de almacen</param>
+        public static void AgregarATabla(string IdPedido, System.Data.DataTable tabla, System.Collections.Hashtable DatosEncabezado, ref System.Windows.Forms.ProgressBar Barra, System.Data.DataTable Abonos)
+        {
+            Document oDoc = new Document();
+
+            //Encabezado
+            AgregarDatos(oDoc, DatosEncabezado, "Sucursal", "SucursalNombre", "Dirección", "SucursalCalle", "Teléfono", "SucursalTelefonoLocal1",
+                "Página web", "SucursalPaginaWeb", "Pedido", "IdPedido", "Fecha", "FechaCreacion", "Impresión", "FechaImpresion",
+                "Vendedor", "Vendedor", "Lista de precios", "TipoPrecioPedido", "Cliente", "ClienteNombre", "Domicilio", "ClienteCalle",
+                "Teléfono", "ClienteCelular", "RFC", "ClienteRFC", "Comentarios", "Comentarios");
+
+            //Productos: las columnas de la hoja que traiga la tabla
+            string[] Columnas = Array.FindAll(new[] { "Cantidad", "Código", "Descripción", "Precio Unitario", "Importe Total" }, tabla.Columns.Contains);
+            Table oTabla = AgregarTabla(oDoc, tabla.Rows.Count, Columnas);
+            for (int r = 0; r < tabla.Rows.Count; r++)
+            {
+                for (int c = 0; c < Columnas.Length; c++) oTabla.Cell(r + 2, c + 1).Range.Text = tabla.Rows[r][Columnas[c]].ToString();
+                Barra.Value++;
+            }
+
+            //Totales
+            AgregarDatos(oDoc, DatosEncabezado, "Piezas", "TotalPiezas", "Subtotal", "Subtotal", "Impuestos", "Impuestos",
+                "Servicio", "Servicio", "Total", "Total", "Restante", "Remanente");
+
+            //Abonos
+            if (Abonos != null)
+            {
+                string[] ColumnasAbonos = { "FechaCreacion", "CantidadDinero", "MetodoPago", "Comentarios", "Usuario" };
+                Table oAbonos = AgregarTabla(oDoc, Abonos.Rows.Count, "Fecha", "Abono", "Método de pago", "Comentarios", "Usuario");
+                for (int r = 0; r < Abonos.Rows.Count; r++)
+                    for (int c = 0; c < ColumnasAbonos.Length; c++) oAbonos.Cell(r + 2, c + 1).Range.Text = Abonos.Rows[r][ColumnasAbonos[c]].ToString();
+            }
+
+            MostrarPDF(ref oDoc, IdPedido);
+            Barra.Value = Barra.Maximum;
+        }
+
+        /// <summary>
+        /// Agrega un parrafo "Etiqueta: valor" por cada par (etiqueta, llave) cuya llave tenga valor en Datos
+        /// </summary>
+        private static void AgregarDatos(Document oDoc, System.Collections.Hashtable Datos, params string[] EtiquetasYLlaves)
+        {
+            for (int i = 0; i < EtiquetasYLlaves.Length; i += 2)
+            {
+                string Valor = Convert.ToString(Datos[EtiquetasYLlaves[i + 1]]);
+                if (Valor.Trim() != "") oDoc.Paragraphs.Add().Range.Text = EtiquetasYLlaves[i] + ": " + Valor;
+            }
+        }
+
+        /// <summary>
+        /// Agrega al final del documento una tabla con la fila de titulos y Filas filas vacias
+        /// </summary>
+        private static Table AgregarTabla(Document oDoc, int Filas, params string[] Titulos)
+        {
+            Table oTabla = oDoc.Tables.Add(oDoc.Paragraphs.Add().Range, Filas + 1, Titulos.Length);
+            for (int c = 0; c < Titulos.Length; c++) oTabla.Cell(1, c + 1).Range.Text = Titulos[c];
+            return oTabla;
+        }
+
         #endregion
     }
 }

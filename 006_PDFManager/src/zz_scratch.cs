@@ -1,1 +1,0 @@
-namespace PDFManager { partial class EditorWord { public static void AgregarATabla(string a, System.Data.DataTable t, System.Collections.Hashtable h, ref System.Windows.Forms.ProgressBar b, System.Data.DataTable ab){} } }
