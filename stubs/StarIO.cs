@@ -41,8 +41,11 @@ namespace StarMicronics.StarIO
                 Escrito[nombre].AddRange(datos);
                 string carpeta = ConfigurationManager.AppSettings["CarpetaImpresoras"];
                 if (!string.IsNullOrEmpty(carpeta))
+                {
+                    Directory.CreateDirectory(carpeta);
                     using (var archivo = new FileStream(Path.Combine(carpeta, nombre.Replace(':', '_') + ".prn"), FileMode.Append))
                         archivo.Write(datos, 0, datos.Length);
+                }
                 return size;
             }
         }

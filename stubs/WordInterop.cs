@@ -97,7 +97,7 @@ namespace Microsoft.Office.Interop.Word
                         continue;
                     }
                     Cell[,] celdas = ((Table)parte).Celdas;
-                    PdfPTable tabla = new PdfPTable(celdas.GetLength(1)) { WidthPercentage = 100 };
+                    PdfPTable tabla = new PdfPTable(celdas.GetLength(1)) { WidthPercentage = 100, SpacingBefore = 6, SpacingAfter = 6 };
                     foreach (Cell celda in celdas) tabla.AddCell(celda.Range.Text);
                     pdf.Add(tabla);
                 }

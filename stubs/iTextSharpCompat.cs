@@ -1,5 +1,4 @@
-// Compatibility file for iTextSharp: the code is written against the iTextSharp 5.x API, which is not served here.
-// The served iTextSharp.LGPLv2.Core does the work; this file only adds the 5.x names it lacks, handing on to it.
+// Compatibility file for iTextSharp 5.x (not served): adds the 5.x names the code uses, handing on to the served iTextSharp.LGPLv2.Core.
 using iTextSharp.text;
 
 namespace iTextSharp.text
