@@ -22,7 +22,7 @@ namespace Hydra_API
 		public static readonly string ARCHIVO_CONFIG = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\Config_Hydra.dat";
 
 		private static string CONN_STRING_SUCURSAL;
-		public const string CONN_STRING_NUBE = "Server=203.0.113.10;Uid=<DB_USER>;Pwd=<DB_PASSWORD>;Database=hydradev;Allow User Variables=True;Connection Timeout=300;POOLING=FALSE; CharSet=utf8;";
+		public static readonly string CONN_STRING_NUBE = System.Configuration.ConfigurationManager.AppSettings["CONN_STRING_NUBE"];
 		
 		public static string CONN_STRING_LOCAL;
 		public static bool EstoyEnLocalHost = false;
@@ -95,8 +95,8 @@ namespace Hydra_API
 		public const string ALMACEN_DEVOLUCION_SALIDA = "TRASPASO_DEVOLUCION_SALIDA";
 		public const string VENTA_INVENTARIO = "VENTA_INVENTARIO";
 
-		public const string USUARIO_FTP = "<USUARIO_FTP>";
-		public const string PASS_FTP = "<PASS_FTP>";
+		public static readonly string USUARIO_FTP = System.Configuration.ConfigurationManager.AppSettings["USUARIO_FTP"];
+		public static readonly string PASS_FTP = System.Configuration.ConfigurationManager.AppSettings["PASS_FTP"];
 
 		public const string PRECIO_PREFERENCIAL = "Preferencial";
 		public const string PRECIO_NORMAL = "Normal";
