@@ -17,10 +17,11 @@ namespace MySql.Data.MySqlClient
         private void Ejecutar(System.Action<MySqlConnector.MySqlBackup> accion)
         {
             // The command's connection is open by now, and MySql.Data then leaves the password out of its ConnectionString;
-            // only its internal Settings still hold the whole connection string.
+            // only its internal Settings still hold the whole connection string. Zero dates are kept as they are.
             var settings = (MySqlConnectionStringBuilder)typeof(MySqlConnection)
                 .GetProperty("Settings", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cmd.Connection);
-            using (var conn = new MySqlConnector.MySqlConnection(settings.ConnectionString))
+            var cadena = new MySqlConnector.MySqlConnectionStringBuilder(settings.ConnectionString) { AllowZeroDateTime = true };
+            using (var conn = new MySqlConnector.MySqlConnection(cadena.ConnectionString))
             using (var cmdConector = conn.CreateCommand())
             {
                 conn.Open();
