@@ -580,11 +580,11 @@ namespace Hydra
         {
             // A queue name passed to the raw printer helper must match the installed Windows
             // printer name exactly, or the bytes go nowhere.
-            if (HAgente.ImpresoraConfigurada.Equals(0))
+            if (HAgente.ImpresoraConfigurada == 0)
             {
                 Hydra_API.RawPrinterHelper.SendStringToPrinter("EPSON TM-T20II Receipt5", System.Text.Encoding.ASCII.GetString(new byte[] { 27, 112, 48, 55, 121 }));
             }
-            else if (HAgente.ImpresoraConfigurada.Equals(3))
+            else if (HAgente.ImpresoraConfigurada == 3)
             {
                 Hydra_API.RawPrinterHelper.SendStringToPrinter("EC Printer EC-PM-80320", System.Text.Encoding.ASCII.GetString(new byte[] { 27, 112, 0, 40, 168 }));
             }
