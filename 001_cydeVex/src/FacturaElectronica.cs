@@ -59,7 +59,7 @@ namespace cydeVex
         {
             try
             {
-                IPHostEntry hostEntry = Dns.GetHostEntry("www.google.com");
+                IPHostEntry hostEntry = Dns.GetHostEntry(System.Configuration.ConfigurationManager.AppSettings["HOST_INTERNET"]);
 
                 return true;
             }

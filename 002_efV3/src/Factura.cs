@@ -16,7 +16,7 @@ namespace efV3
     {
         public CFDi CFDi { get; set; }
         private HttpRequestMessage request;
-        private String uri = "https://api.enlacefiscal.com/";
+        private String uri = System.Configuration.ConfigurationManager.AppSettings["URL_EF_REST"];
         private HttpClient client = new HttpClient();
         /// <summary>
         /// Serializes this Factura, so the JSON root is a CFDi property wrapping the invoice.

@@ -322,7 +322,7 @@ CREATE TABLE licencias (
   Foto LONGBLOB,
   TipoAbastecimiento VARCHAR(30) DEFAULT 'Normal',
   PrecioHeredado TINYINT(1),
-  Modo TINYINT
+  Modo TINYINT DEFAULT 0
 );
 
 CREATE TABLE licencias_usuarios (

@@ -544,18 +544,16 @@ namespace Hydra_API
             int iresult = Convert.ToInt32((sfolio == "" ? "0" : sfolio).ToString());
             if (iresult == 0)
             {
-                iresult = Convert.ToInt32(folioInicial);
+                iresult = Convert.ToInt32(folioInicial) - 1;
                 // Every id in Ids gets the same folio number.
                 for (int i = 0; i < Ids.Length; i++)
-                    Query += "UPDATE pedidos1 SET NoFolio = '" + (iresult) + "' WHERE Id = " + Ids[i] + ";"+Environment.NewLine;
+                    Query += "UPDATE pedidos1 SET NoFolio = '" + (iresult + 1) + "' WHERE Id = " + Ids[i] + ";"+Environment.NewLine;
             }
             else
             {
                 for (int i = 0; i < Ids.Length; i++)
                     Query += "UPDATE pedidos1 SET NoFolio = '" + (iresult + 1) + "' WHERE Id = " + Ids[i] + ";"+ Environment.NewLine;
             }
-            // The returned value is always iresult+1. When folioInicial was used, that is one more
-            // than the folio actually written.
             if (sqlDBSucursal.ExecuteQuery(Query)) return (iresult+1).ToString(); else return null;
         }
 

@@ -489,7 +489,8 @@ namespace cydeVex.calroLix {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class wsAPIxmlSOAPClient : System.ServiceModel.ClientBase<wsAPIxmlSOAP>, wsAPIxmlSOAP {
         
-        public wsAPIxmlSOAPClient() {
+        public wsAPIxmlSOAPClient() : 
+                base(new System.ServiceModel.BasicHttpBinding(), new System.ServiceModel.EndpointAddress(System.Configuration.ConfigurationManager.AppSettings["URL_EF_SOAP"])) {
         }
         
         public wsAPIxmlSOAPClient(string endpointConfigurationName) : 
