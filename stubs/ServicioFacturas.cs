@@ -14,63 +14,39 @@ using Newtonsoft.Json.Linq;
 
 namespace Stubs
 {
-    public class ServicioFacturas : IDisposable
+    public static class ServicioFacturas
     {
         private static readonly XNamespace Soap = "http://schemas.xmlsoap.org/soap/envelope/";
         private static readonly XNamespace Ef = "http://api.enlacefiscal.namespace";
-        // Operación SOAP -> nombre del resultado en su respuesta
+        // SOAP operation -> name of the result in its response
         private static readonly Dictionary<string, string> Resultados = new Dictionary<string, string>
         {
             { "probarConexion", "probarConexionResult" }, { "generarCFDi", "generarResult" }, { "enviarCorreo", "enviarCorreosolicitudResult" }
         };
 
-        private readonly HttpListener listener = new HttpListener();
-        private readonly Dictionary<string, string> cuentas = new Dictionary<string, string>();
-        private readonly Dictionary<string, Timbrado> timbrados = new Dictionary<string, Timbrado>();
+        private static readonly Dictionary<string, string> cuentas = new Dictionary<string, string>();
+        // rfc|serie|folio -> numeroReferencia of what was stamped
+        private static readonly Dictionary<string, string> timbrados = new Dictionary<string, string>();
 
-        private class Timbrado
-        {
-            public string NumeroReferencia, Rfc, Serie, Folio, ReceptorRfc;
-            public decimal Total;
-            public List<string> Correos = new List<string>();
-        }
-
-        /// <param name="direccion">prefijo donde escucha, p. ej. http://127.0.0.1:8089/</param>
-        /// <param name="cuentas">usuario:token separados por ';'</param>
-        public ServicioFacturas(string direccion, string cuentas)
-        {
-            foreach (string cuenta in cuentas.Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
-                this.cuentas[cuenta.Substring(0, cuenta.IndexOf(':')).Trim()] = cuenta.Substring(cuenta.IndexOf(':') + 1).Trim();
-            listener.Prefixes.Add(direccion);
-            listener.Start();
-            new Thread(Atender) { IsBackground = true }.Start();
-        }
-
+        // Listens on URL_EF_REST (REST under v6/, SOAP on any other path) and accepts the user:token accounts of CUENTAS_EF, separated by ';'
         public static void Main()
         {
             var s = ConfigurationManager.AppSettings;
-            using (new ServicioFacturas(s["URL_EF_REST"], s["CUENTAS_EF"]))
+            foreach (string cuenta in s["CUENTAS_EF"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                cuentas[cuenta.Substring(0, cuenta.IndexOf(':')).Trim()] = cuenta.Substring(cuenta.IndexOf(':') + 1).Trim();
+            var listener = new HttpListener { AuthenticationSchemes = AuthenticationSchemes.Basic };
+            listener.Prefixes.Add(s["URL_EF_REST"]);
+            listener.Start();
+            Console.WriteLine("Servicio de facturación en " + s["URL_EF_REST"] + " (REST en v6/, SOAP en cualquier otra ruta)");
+            while (true)
             {
-                Console.WriteLine("Servicio de facturación en " + s["URL_EF_REST"] + " (REST en v6/, SOAP en cualquier otra ruta)");
-                Thread.Sleep(Timeout.Infinite);
-            }
-        }
-
-        public void Dispose() { listener.Close(); }
-
-        private void Atender()
-        {
-            while (listener.IsListening)
-            {
-                HttpListenerContext c;
-                try { c = listener.GetContext(); } catch { return; }
+                HttpListenerContext c = listener.GetContext();
                 bool rest = c.Request.Url.AbsolutePath.StartsWith("/v6/");
                 string respuesta;
                 try
                 {
                     string cuerpo = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
-                    lock (timbrados)
-                        respuesta = rest ? Rest(c.Request, cuerpo).ToString() : Soap11(c.Request, cuerpo).ToString(SaveOptions.DisableFormatting);
+                    respuesta = rest ? Rest(c.Request, cuerpo).ToString() : Soap11(c.Request, cuerpo).ToString(SaveOptions.DisableFormatting);
                 }
                 catch (Exception ex)
                 {
@@ -79,11 +55,11 @@ namespace Stubs
                 byte[] bytes = Encoding.UTF8.GetBytes(respuesta);
                 c.Response.ContentType = rest ? "application/json; charset=utf-8" : "text/xml; charset=utf-8";
                 c.Response.ContentLength64 = bytes.Length;
-                try { c.Response.OutputStream.Write(bytes, 0, bytes.Length); c.Response.Close(); } catch (IOException) { }
+                try { c.Response.OutputStream.Write(bytes, 0, bytes.Length); c.Response.Close(); } catch (Exception) { }
             }
         }
 
-        private bool Autorizado(HttpListenerRequest r, Encoding codificacion, out string token)
+        private static bool Autorizado(HttpListenerRequest r, Encoding codificacion, out string token)
         {
             token = null;
             string auth = r.Headers["Authorization"];
@@ -95,8 +71,8 @@ namespace Stubs
             return i > 0 && cuentas.TryGetValue(credenciales.Substring(0, i), out token) && token == credenciales.Substring(i + 1);
         }
 
-        // ---- SOAP (cydeVex): el cuerpo trae la solicitud XML como texto y la respuesta también es texto XML
-        private XDocument Soap11(HttpListenerRequest r, string cuerpo)
+        // SOAP (cydeVex): the body carries the XML request as text, and the result is XML text too
+        private static XDocument Soap11(HttpListenerRequest r, string cuerpo)
         {
             XElement operacion = XDocument.Parse(cuerpo).Root.Element(Soap + "Body").Elements().First();
             string nombre = operacion.Name.LocalName;
@@ -139,7 +115,7 @@ namespace Stubs
                 new XElement("codigoError", codigo), new XElement("texto", texto)).ToString();
         }
 
-        private string GenerarSoap(XElement s)
+        private static string GenerarSoap(XElement s)
         {
             XElement cfdi = s.Element("CFDi");
             var partidas = cfdi.Element("Partidas").Elements("Partida").Select(p => new Linea
@@ -166,28 +142,27 @@ namespace Stubs
                 error = "El total " + total + " no es subtotal - descuentos + impuestos (" + (subTotal - descuentos + iva) + ")";
             if (error != null)
                 return Rechazo(102, error);
-            Timbrado t;
-            error = Timbrar((string)s.Element("rfc"), (string)cfdi.Element("serie"), (string)cfdi.Element("folioInterno"),
-                (string)cfdi.Element("Receptor").Element("rfc"), total, cfdi.Element("EnviarCFDi")?.Elements("correo").Select(e => e.Value), out t);
-            return error != null ? Rechazo(103, error) : Aceptado(new XAttribute("numeroReferencia", t.NumeroReferencia),
-                new XElement("serie", t.Serie), new XElement("folio", t.Folio), new XElement("texto", "Comprobante timbrado"));
+            string referencia;
+            error = Timbrar((string)s.Element("rfc"), (string)cfdi.Element("serie"), (string)cfdi.Element("folioInterno"), out referencia);
+            return error != null ? Rechazo(103, error) : Aceptado(new XAttribute("numeroReferencia", referencia),
+                new XElement("serie", (string)cfdi.Element("serie")), new XElement("folio", (string)cfdi.Element("folioInterno")), new XElement("total", total),
+                new XElement("texto", "Comprobante timbrado"));
         }
 
-        private string EnviarCorreo(XElement s)
+        private static string EnviarCorreo(XElement s)
         {
             XElement cfdi = s.Element("CFDi");
-            Timbrado t;
-            if (!timbrados.TryGetValue(Clave((string)s.Element("rfc"), (string)cfdi.Element("serie"), (string)cfdi.Element("folioInterno")), out t))
+            string referencia;
+            if (!timbrados.TryGetValue(Clave((string)s.Element("rfc"), (string)cfdi.Element("serie"), (string)cfdi.Element("folioInterno")), out referencia))
                 return Rechazo(104, "No existe el comprobante " + (string)cfdi.Element("serie") + "-" + (string)cfdi.Element("folioInterno"));
             var correos = s.Element("EnviarCFDi").Elements("correo").Select(e => e.Value.Trim()).ToList();
             if (correos.Count == 0 || correos.Any(c => !Regex.IsMatch(c, @"^[^@\s]+@[^@\s]+\.[^@\s]+$")))
                 return Rechazo(105, "Correo inválido: " + string.Join(", ", correos));
-            t.Correos.AddRange(correos);
-            return Aceptado(new XAttribute("numeroReferencia", t.NumeroReferencia), new XElement("texto", "Comprobante enviado a " + string.Join(", ", correos)));
+            return Aceptado(new XAttribute("numeroReferencia", referencia), new XElement("texto", "Comprobante enviado a " + string.Join(", ", correos)));
         }
 
-        // ---- REST v6 (efV3): JSON con la raíz CFDi; la respuesta es AckEnlaceFiscal
-        private JObject Rest(HttpListenerRequest r, string cuerpo)
+        // REST v6 (efV3): JSON with the root CFDi; the answer is AckEnlaceFiscal
+        private static JObject Rest(HttpListenerRequest r, string cuerpo)
         {
             string token;
             if (!Autorizado(r, Encoding.UTF8, out token) || r.Headers["x-api-key"] != token)
@@ -232,10 +207,9 @@ namespace Stubs
                 error = "El total " + total + " no es subtotal - descuentos + traslados (" + (subTotal - descuentos + traslados) + ")";
             if (error != null)
                 return Ack(null, 102, error);
-            Timbrado t;
-            error = Timbrar((string)cfdi["rfc"], (string)cfdi["serie"], (string)cfdi["folioInterno"], (string)cfdi["Receptor"]["rfc"], total,
-                cfdi["EnviarCFDI"]?["Correos"]?.Select(c => (string)c), out t);
-            return error != null ? Ack(null, 103, error) : Ack(t.NumeroReferencia, 0, "");
+            string referencia;
+            error = Timbrar((string)cfdi["rfc"], (string)cfdi["serie"], (string)cfdi["folioInterno"], out referencia);
+            return error != null ? Ack(null, 103, error) : Ack(referencia, 0, "");
         }
 
         private static JObject Ack(string numeroReferencia, int codigo, string descripcion)
@@ -246,7 +220,6 @@ namespace Stubs
                 new JProperty("mensajeError", new JObject(new JProperty("codigoError", codigo), new JProperty("descripcionError", descripcion))))));
         }
 
-        // ---- común a los dos clientes
         private class Linea
         {
             public decimal Cantidad, ValorUnitario, Importe, Descuento;
@@ -279,15 +252,12 @@ namespace Stubs
             return rfc + "|" + serie + "|" + int.Parse(folio);
         }
 
-        private string Timbrar(string rfc, string serie, string folio, string receptorRfc, decimal total, IEnumerable<string> correos, out Timbrado t)
+        private static string Timbrar(string rfc, string serie, string folio, out string referencia)
         {
-            t = null;
+            referencia = null;
             if (timbrados.ContainsKey(Clave(rfc, serie, folio)))
                 return "El folio " + folio + " de la serie " + serie + " ya fue timbrado";
-            t = new Timbrado { NumeroReferencia = Guid.NewGuid().ToString().ToUpper(), Rfc = rfc, Serie = serie, Folio = folio, ReceptorRfc = receptorRfc, Total = total };
-            if (correos != null)
-                t.Correos.AddRange(correos);
-            timbrados[Clave(rfc, serie, folio)] = t;
+            timbrados[Clave(rfc, serie, folio)] = referencia = Guid.NewGuid().ToString().ToUpper();
             return null;
         }
     }

@@ -6,14 +6,15 @@ using System.Data;
 using System.Linq;
 using System.Globalization;
 using System.IO;
+using System.Net;
 using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
+using System.Threading.Tasks;
 using System.Windows.Forms;
 using cydeVex;
 using efV3;
 using Hydra_API;
-using Stubs;
 using Xunit;
 
 namespace Hydra.Tests
@@ -25,7 +26,10 @@ namespace Hydra.Tests
     {
         static FacturacionTests()
         {
-            new Thread(() => AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs.exe"))) { IsBackground = true }.Start();
+            new Thread(() =>
+            {
+                try { AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs.exe")); } catch (HttpListenerException) { }
+            }) { IsBackground = true }.Start();
             int puerto = new Uri(ConfigurationManager.AppSettings["URL_EF_REST"]).Port;
             for (int i = 0; i < 100; i++, Thread.Sleep(50))
                 try { new TcpClient("127.0.0.1", puerto).Close(); return; } catch (SocketException) { }
@@ -38,8 +42,8 @@ namespace Hydra.Tests
             HAgente.htDatosFiscales["Serie"] = "T" + Sesion.IdLicencia;
         }
 
-        // Orden liquidada con una partida por (cantidad, precio unitario, precio bruto); el importe lleva 16% de IVA
-        private static int Pedido(int metodoPago, params decimal[][] lineas)
+        // A settled cash order with one line per (quantity, unit price, gross price); the amount carries 16% VAT
+        private static int Pedido(params decimal[][] lineas)
         {
             Hashtable[] productos = lineas.Select(l =>
             {
@@ -48,10 +52,10 @@ namespace Hydra.Tests
                 return new Hashtable { { "IdProducto", Convert.ToInt32(Sesion.Consultar("SELECT MAX(Id) FROM productos").Rows[0][0]) }, { "CantidadProducto", (int)l[0] },
                     { "PrecioBruto", l[2] }, { "Importe", Math.Round(l[2] * 1.16m, 2) }, { "IDALMACENRUTA", 0 } };
             }).ToArray();
-            return HAgente.CrearPedido("Liquidado", 0, 0, "", productos, Sesion.IdUsuario, -1, -1, metodoPago, NoTarjeta: "");
+            return HAgente.CrearPedido("Liquidado", 0, 0, "", productos, Sesion.IdUsuario, -1, -1, 1, NoTarjeta: "");
         }
 
-        // Como thrFacClien: folio reservado, partidas y totales de CFDi.ObtenerPartidas, receptor del cliente
+        // As thrFacClien builds it: folio reserved, lines and totals from CFDi.ObtenerPartidas
         private static CFDi FacturaCliente(int idPedido, out string folio)
         {
             folio = HAgente.asignarFolio(new[] { idPedido }, HAgente.htDatosFiscales["FolioInicial"].ToString());
@@ -102,7 +106,7 @@ namespace Hydra.Tests
         [Fact]
         public void FacturaUnPedidoAlClienteFiscal()
         {
-            int idPedido = Pedido(1, new[] { 3m, 10m, 27.50m }, new[] { 2m, 12.25m, 24.50m });
+            int idPedido = Pedido(new[] { 3m, 10m, 27.50m }, new[] { 2m, 12.25m, 24.50m });
             string folio;
             Response.ResponseEF ack = FacturaCliente(idPedido, out folio).Timbrar().Result.AckEnlaceFiscal;
 
@@ -116,7 +120,7 @@ namespace Hydra.Tests
         [Fact]
         public void FacturaGlobalAlPublicoEnGeneral()
         {
-            int[] ids = { Pedido(1, new[] { 1m, 100m, 100m }), Pedido(1, new[] { 2m, 15.50m, 31m }, new[] { 1m, 8.75m, 8.75m }) };
+            int[] ids = { Pedido(new[] { 1m, 100m, 100m }), Pedido(new[] { 2m, 15.50m, 31m }, new[] { 1m, 8.75m, 8.75m }) };
             DataTable[] tablas = ids.Select(id => HAgente.ObtenerProductosPedidos(id, -1)).ToArray();
             decimal sub = tablas.Sum(t => t.AsEnumerable().Sum(r => Convert.ToDecimal(r["PrecioBruto"])));
             decimal tot = tablas.Sum(t => t.AsEnumerable().Sum(r => Convert.ToDecimal(r["Importe"])));
@@ -124,10 +128,12 @@ namespace Hydra.Tests
             string folio = HAgente.asignarFolio(ids, htDF["FolioInicial"].ToString());
 
             var facturaE = new FacturaElectronica(htDF["UsuarioFis"].ToString(), htDF["Token"].ToString());
-            Assert.True(facturaE.crearCFDI(folio, htDF["Serie"].ToString(), sub, tot, 0.00M, htDF["RFC"].ToString(), "Efectivo",
+            // crearCFDI shows a MessageBox on rejection: off the test thread, so that a rejection fails the test instead of blocking it
+            var timbrado = Task.Run(() => facturaE.crearCFDI(folio, htDF["Serie"].ToString(), sub, tot, 0.00M, htDF["RFC"].ToString(), "Efectivo",
                 "", "Pago en una sola exhibición", "", "", "", "", "", "", "", "", "", "",
                 tot - sub, tot - sub, "", "", htDF["Email"].ToString(), "", "", "", "", tablas,
                 Convert.ToInt32(htDF["Modo"]), true));
+            Assert.True(timbrado.Wait(30000) && timbrado.Result);
             Assert.True(HAgente.editarTipoFacturacion("Publico General", ids));
             Assert.All(ids, id => Assert.Equal("Publico General", PedidoGuardado(id)["TipoFacturacion"]));
         }
@@ -136,7 +142,7 @@ namespace Hydra.Tests
         public void ReenviaElCorreoDeUnaFacturaTimbrada()
         {
             string folio;
-            Assert.Equal("aceptado", FacturaCliente(Pedido(1, new[] { 1m, 50.50m, 50.50m }), out folio).Timbrar().Result.AckEnlaceFiscal.estatusDocumento);
+            Assert.Equal("aceptado", FacturaCliente(Pedido(new[] { 1m, 50.50m, 50.50m }), out folio).Timbrar().Result.AckEnlaceFiscal.estatusDocumento);
             var facturaE = new FacturaElectronica(HAgente.htDatosFiscales["UsuarioFis"].ToString(), HAgente.htDatosFiscales["Token"].ToString());
 
             string respuesta = facturaE.reenviarEmail(folio, "juan@cliente.test");
@@ -149,7 +155,7 @@ namespace Hydra.Tests
         public void ElServicioRechazaTotalesMalCalculadosCredencialesYFolioRepetido()
         {
             string folio;
-            CFDi cfdi = FacturaCliente(Pedido(1, new[] { 2m, 10.25m, 20.50m }), out folio);
+            CFDi cfdi = FacturaCliente(Pedido(new[] { 2m, 10.25m, 20.50m }), out folio);
             decimal total = cfdi.total;
 
             cfdi.total = total + 1;

@@ -489,8 +489,10 @@ namespace cydeVex.calroLix {
     [System.CodeDom.Compiler.GeneratedCodeAttribute("System.ServiceModel", "4.0.0.0")]
     public class wsAPIxmlSOAPClient : System.ServiceModel.ClientBase<wsAPIxmlSOAP>, wsAPIxmlSOAP {
         
+        // Endpoint from the URL_EF_SOAP setting (http); Basic credentials from ClientCredentials, as Mono leaves out the header APIEF sets through WebOperationContext
         public wsAPIxmlSOAPClient() : 
-                base(new System.ServiceModel.BasicHttpBinding(), new System.ServiceModel.EndpointAddress(System.Configuration.ConfigurationManager.AppSettings["URL_EF_SOAP"])) {
+                base(new System.ServiceModel.BasicHttpBinding(System.ServiceModel.BasicHttpSecurityMode.TransportCredentialOnly) { Security = { Transport = { ClientCredentialType = System.ServiceModel.HttpClientCredentialType.Basic } } },
+                    new System.ServiceModel.EndpointAddress(System.Configuration.ConfigurationManager.AppSettings["URL_EF_SOAP"])) {
         }
         
         public wsAPIxmlSOAPClient(string endpointConfigurationName) : 
