@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Configuration;
 using System.Data;
 using System.IO;
@@ -15,8 +16,8 @@ namespace Hydra.Tests
     public static class Sesion
     {
         public static int IdLicencia, IdSucursal, IdUsuario;
-        public static readonly string BaseDeDatos = Environment.GetEnvironmentVariable("HYDRA_TEST_DB") ?? "hydradev";
-        private static bool creada;
+        public static string BaseDeDatos = Environment.GetEnvironmentVariable("HYDRA_TEST_DB") ?? "hydradev";
+        private static readonly HashSet<string> creadas = new HashSet<string>();
 
         private static string Conexion(string bd)
         {
@@ -57,11 +58,11 @@ namespace Hydra.Tests
 
         public static void Iniciar(int tipoUsuario = -1)
         {
-            if (!creada)
+            if (!creadas.Contains(BaseDeDatos))
             {
                 Correr(null, "DROP DATABASE IF EXISTS `" + BaseDeDatos + "`; CREATE DATABASE `" + BaseDeDatos + "`; USE `" + BaseDeDatos + "`;" +
                              File.ReadAllText(ArchivoEsquema()));
-                creada = true;
+                creadas.Add(BaseDeDatos);
             }
             var s = ConfigurationManager.AppSettings;
             ArchivoConfiguracion.config = new ArchivoConfiguracion(false, "", 0, s["DbServidor"], s["DbUsuario"], BaseDeDatos, s["DbPassword"], "127.0.0.1");

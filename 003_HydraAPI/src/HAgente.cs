@@ -120,7 +120,7 @@ namespace Hydra_API
 			get { return CONN_STRING_SUCURSAL; } 
 			set 
 			{
-				EstoyEnLocalHost = false;
+				EstoyEnLocalHost = value.Contains("hydradev_localhost");
 				string _connString = value + (value.Contains(" Convert Zero Datetime=True;") ? "" : " Convert Zero Datetime=True;");
 				CONN_STRING_SUCURSAL = _connString;
 				if(EstoyEnLocalHost) //si esta en local hacer un doble insert cuando se actualice el stock (UPDATE)
@@ -2147,7 +2147,7 @@ namespace Hydra_API
 	
 		#region ----Miembros Estáticos----
 		public static string UserLocal = "hydra_local";
-		public static string PassLocal = "<PASS_LOCAL>";
+		public static string PassLocal = System.Configuration.ConfigurationManager.AppSettings["PASS_LOCAL"];
 
 
         /// <summary>
