@@ -56,9 +56,9 @@ namespace Hydra.Tests
             return dt;
         }
 
-        public static void Iniciar(int tipoUsuario = -1)
+        public static void Iniciar(int tipoUsuario = -1, bool nueva = false)
         {
-            if (!creadas.Contains(BaseDeDatos))
+            if (nueva || !creadas.Contains(BaseDeDatos))
             {
                 Correr(null, "DROP DATABASE IF EXISTS `" + BaseDeDatos + "`; CREATE DATABASE `" + BaseDeDatos + "`; USE `" + BaseDeDatos + "`;" +
                              File.ReadAllText(ArchivoEsquema()));

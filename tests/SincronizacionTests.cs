@@ -10,6 +10,7 @@ namespace Hydra.Tests
     public class SincronizacionTests
     {
         // The sync names its databases: the cloud's tables are listed from schema hydradev and the copy is hydradev_localhost.
+        // hydradev is made anew: tables other tests create at run time (characteristics) have no LicenciaId and stop the download.
         [Fact]
         public void BajarLaSucursalVenderSinConexionYSubirLaVenta()
         {
@@ -17,7 +18,7 @@ namespace Hydra.Tests
             Sesion.BaseDeDatos = "hydradev";
             try
             {
-                Sesion.Iniciar();
+                Sesion.Iniciar(nueva: true);
                 HAgente.AgregarMarca("Marca", "");
                 int producto = HAgente.CrearProducto("", "S-001", "Playera", "", "Marca", 1, "0", new List<decimal> { 100, 0, 0, 0 }, "-1", "")[0];
                 HAgente.ActualizarAlmacenDeSucursales("S-001", 10);
@@ -39,6 +40,7 @@ namespace Hydra.Tests
                 Assert.True(pedido > 0);
 
                 HAgente.CONN_STRING = nube;
+                HAgente.CrearPedido(HAgente.ACTIVO, -1, 50, "", new Hashtable[0], HAgente.IdAgenteAsignado, Sesion.IdSucursal, -1, 1, NoTarjeta: "");
                 Assert.Empty(HAgente.SincronizarStock(true, Sesion.IdSucursal, ref barra, ref estado));
 
                 var subido = Sesion.Consultar("SELECT p.Online, pp.CantidadProducto FROM pedidos1 p JOIN productos_pedidos pp ON pp.IdPedido = p.Id WHERE p.LicenciaId=" + Sesion.IdLicencia);

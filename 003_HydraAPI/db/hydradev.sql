@@ -1,4 +1,5 @@
 -- Hydra database schema (MariaDB 10.11, server settings in hydra.cnf). Load it into an empty database: mysql hydradev < hydradev.sql
+-- Every table carries LicenciaId: the offline download (SincronizacionLocalNube) reads each one by licence, bar the ones it names.
 
 CREATE TABLE abonos (
   Id INT AUTO_INCREMENT PRIMARY KEY,
@@ -52,12 +53,14 @@ CREATE TABLE agentes (
 
 CREATE TABLE agentes_horarios (
   IdAgentes INT,
-  IdSucursal INT
+  IdSucursal INT,
+  LicenciaId INT
 );
 
 CREATE TABLE agentes_servicios (
   IdAgentes INT,
-  IdServicio INT
+  IdServicio INT,
+  LicenciaId INT
 );
 
 CREATE TABLE agentes_sucursales (
@@ -126,6 +129,7 @@ CREATE TABLE almacen_ruta_historial (
   FechaActualizacion DATETIME,
   IdUsuarioActualizo INT,
   Comentarios VARCHAR(255),
+  LicenciaId INT,
   PRIMARY KEY (Id, Rev)
 );
 
@@ -211,7 +215,8 @@ CREATE TABLE clientes_agentes (
 
 CREATE TABLE concepto (
   Id INT AUTO_INCREMENT PRIMARY KEY,
-  Nombreconcepto VARCHAR(150)
+  Nombreconcepto VARCHAR(150),
+  LicenciaId INT
 );
 
 CREATE TABLE configuracion_reportes (
@@ -255,28 +260,32 @@ CREATE TABLE devolucion (
 CREATE TABLE entidades (
   Id INT AUTO_INCREMENT PRIMARY KEY,
   NombreEntidad VARCHAR(50),
-  Status INT
+  Status INT,
+  LicenciaId INT
 );
 
 CREATE TABLE gasto (
   Id INT AUTO_INCREMENT PRIMARY KEY,
   Idconcepto INT,
   Importe DECIMAL(12,2),
-  status TINYINT(1)
+  status TINYINT(1),
+  LicenciaId INT
 );
 
 CREATE TABLE imagenes_carrousel (
   id INT AUTO_INCREMENT PRIMARY KEY,
   nombre_imagen VARCHAR(255),
   eliminado TINYINT(1),
-  visible TINYINT(1)
+  visible TINYINT(1),
+  LicenciaId INT
 );
 
 CREATE TABLE imagenes_producto (
   Id INT AUTO_INCREMENT PRIMARY KEY,
   IdProducto INT,
   NombreFoto VARCHAR(255),
-  IndexImagen INT
+  IndexImagen INT,
+  LicenciaId INT
 );
 
 CREATE TABLE licencias (
@@ -525,7 +534,8 @@ CREATE TABLE productos_ordenados (
   Descripcion TEXT,
   Cantidad DECIMAL(12,2),
   QRProducto VARCHAR(100),
-  Notas TEXT
+  Notas TEXT,
+  LicenciaId INT
 );
 
 CREATE TABLE productos_pedidos (
@@ -633,7 +643,8 @@ CREATE TABLE proveedores (
 
 CREATE TABLE servicios (
   Id INT AUTO_INCREMENT PRIMARY KEY,
-  Status VARCHAR(20)
+  Status VARCHAR(20),
+  LicenciaId INT
 );
 
 CREATE TABLE sucursales (
@@ -669,7 +680,7 @@ CREATE TABLE sucursales (
   FechaActualizacion DATETIME,
   ActualizadoPor INT,
   LicenciaId INT,
-  Online TINYINT(1) DEFAULT 1,
+  Online TINYINT DEFAULT 1,
   Foto LONGTEXT,
   IdCanal INT,
   IdSucursalSurtidora INT,
@@ -679,6 +690,7 @@ CREATE TABLE sucursales (
 CREATE TABLE sucursales_historial (
   Id INT,
   Rev INT,
+  LicenciaId INT,
   PRIMARY KEY (Id, Rev)
 );
 
@@ -687,7 +699,8 @@ CREATE TABLE sucursales_mantenimiento (
   IdSucursal INT,
   FechaInicio DATETIME,
   FechaFinal DATETIME,
-  Justificacion TEXT
+  Justificacion TEXT,
+  LicenciaId INT
 );
 
 CREATE TABLE sugerencias (
