@@ -40,6 +40,7 @@ namespace Hydra.Tests
                 Assert.True(pedido > 0);
 
                 HAgente.CONN_STRING = nube;
+                // Meanwhile a sale in the cloud takes the offline order's number: the upload gives it a new one.
                 HAgente.CrearPedido(HAgente.ACTIVO, -1, 50, "", new Hashtable[0], HAgente.IdAgenteAsignado, Sesion.IdSucursal, -1, 1, NoTarjeta: "");
                 Assert.Empty(HAgente.SincronizarStock(true, Sesion.IdSucursal, ref barra, ref estado));
 
