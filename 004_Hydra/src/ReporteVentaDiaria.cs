@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Configuration;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
@@ -330,12 +331,18 @@ namespace Hydra
 
         private void btnEnviarEmail_Click(object sender, EventArgs e)
         {
+            if (EnviarEmail())
+                MessageBox.Show("mail Send");
+        }
+
+        private bool EnviarEmail()
+        {
             MailMessage mail = new MailMessage();
-            SmtpClient SmtpServer = new SmtpClient("smtp.gmail.com");
+            SmtpClient SmtpServer = new SmtpClient(ConfigurationManager.AppSettings["SmtpServidor"]);
 
             // An invalid address ends the send quietly, with no message.
             if (!HAgente.EsEmailValido(txtEmail.Text))
-                return;
+                return false;
 
             // The chosen address is both sender and recipient.
             mail.From = new MailAddress(txtEmail.Text);
@@ -395,13 +402,12 @@ namespace Hydra
             htmlBody = htmlBody + DataGridtoHTML(dgvPedidos);
 
             mail.Body = htmlBody;
-            SmtpServer.Port = 587;
+            SmtpServer.Port = Convert.ToInt32(ConfigurationManager.AppSettings["SmtpPuerto"]);
 
-            SmtpServer.Credentials = new System.Net.NetworkCredential("<SMTP_USER>", "<SMTP_PASSWORD>");
-            SmtpServer.EnableSsl = true;
+            SmtpServer.Credentials = new System.Net.NetworkCredential(ConfigurationManager.AppSettings["SmtpUsuario"], ConfigurationManager.AppSettings["SmtpPassword"]);
+            SmtpServer.EnableSsl = Convert.ToBoolean(ConfigurationManager.AppSettings["SmtpSsl"]);
             SmtpServer.Send(mail);
-
-            MessageBox.Show("mail Send");
+            return true;
         }
 
         /// <summary>

@@ -2,6 +2,7 @@ using Hydra_API;
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Configuration;
 using System.Data;
 using System.Drawing;
 using System.Net.Mail;
@@ -132,13 +133,19 @@ namespace Hydra
         /// </summary>
         private void btnEnviarEmail_Click(object sender, EventArgs e)
         {
+            if (EnviarEmail())
+                MessageBox.Show("mail Send");
+        }
+
+        private bool EnviarEmail()
+        {
 
             MailMessage mail = new MailMessage();
-            SmtpClient SmtpServer = new SmtpClient("smtp.gmail.com");
+            SmtpClient SmtpServer = new SmtpClient(ConfigurationManager.AppSettings["SmtpServidor"]);
             // An invalid address stops here without any message, and nothing is sent.
             if (!HAgente.EsEmailValido(txtEmail.Text))
             {
-                return;
+                return false;
             }
             mail.From = new MailAddress(txtEmail.Text);
             mail.To.Add(txtEmail.Text);
@@ -148,15 +155,15 @@ namespace Hydra
             string SendInfoToThis = " ";
             SendInfoToThis = SendInfoToThis + (DataGridtoHTML(dgvPedidos));
             mail.Body = SendInfoToThis;
-            // Port 587 with EnableSsl upgrades the connection through STARTTLS before the
-            // credentials are sent.
-            SmtpServer.Port = 587;
-            SmtpServer.Credentials = new System.Net.NetworkCredential("reportes@correo.example", "SMTP_PASSWORD_PLACEHOLDER");
-            SmtpServer.EnableSsl = true;
+            // With EnableSsl the connection is upgraded through STARTTLS before the credentials
+            // are sent.
+            SmtpServer.Port = Convert.ToInt32(ConfigurationManager.AppSettings["SmtpPuerto"]);
+            SmtpServer.Credentials = new System.Net.NetworkCredential(ConfigurationManager.AppSettings["SmtpUsuario"], ConfigurationManager.AppSettings["SmtpPassword"]);
+            SmtpServer.EnableSsl = Convert.ToBoolean(ConfigurationManager.AppSettings["SmtpSsl"]);
             // This runs on the UI thread, so the form waits until the SMTP exchange finishes, and
             // any SMTP error propagates from here.
             SmtpServer.Send(mail);
-            MessageBox.Show("mail Send");
+            return true;
 
         }
         /// <summary>

@@ -99,6 +99,38 @@ namespace Hydra
             tool.SetToolTip(btnGuardar, "Guarda los cambios realizados.");
         }
 
+        /// <summary>
+        /// New-product mode, used by crear_productos: empty fields, unlocked, with btnDuplicar
+        /// creating the product from them. No photo slots besides the first.
+        /// </summary>
+        protected editar_productos()
+        {
+            InitializeComponent();
+            Size = new Size(575, 513);
+            listarMarca();
+            ltPrecios = new List<decimal> { 0, 0, 0, 0 };
+            Imagenes = new DataTable();
+            Imagenes.Columns.Add("IndexImagen");
+            Imagenes.Columns.Add("NombreFoto");
+            Imagenes.Columns.Add("DireccionFoto");
+            RutasArchivo = new DataTable();
+            RutasArchivo.Columns.Add("Index");
+            RutasArchivo.Columns.Add("RutaArchivo");
+            EventoDeVisibilidad();
+            habilitar(this);
+            rbPPreferente_CheckedChanged(null, null);
+            txtQr_TextChanged(null, null);
+            txtPersonalizado_TextChanged(null, null);
+            txtNombre_TextChanged(null, null);
+            cbMarca_SelectedIndexChanged(null, null);
+            btnEditar.Visible = btnGuardar.Visible = btnDetalle.Visible = btnIzq.Visible = btnDerecha.Visible = cbStatus.Visible = false;
+            btnDuplicar.Text = "CREAR PRODUCTO";
+            label3.Text = "Crear...";
+            btnNuevaMarca.Visible = HAgente.TipoAbastecimiento.Equals("Surtidora");
+            label1a.Text = HAgente.ClasificacionProductos + ":";
+            cbPrecios.SelectedIndex = 0;
+        }
+
         FTPManager.FTPManagerClass client = new FTPManager.FTPManagerClass("<FTP_USER>", "<FTP_PASSWORD>", HAgente.SourceFTP + "/productos");
         FTPManager.FTPManagerClass client2 = new FTPManager.FTPManagerClass("<FTP_USER>", "<FTP_PASSWORD>", HAgente.SourceFTP + "/productos/gif");
 
@@ -405,14 +437,15 @@ namespace Hydra
         }
 
         /// <summary>
-        /// MostrarProducto runs whether or not a brand was created. After a successful creation,
-        /// the brand list is reloaded so the new name can be selected.
+        /// When a product is loaded, MostrarProducto runs whether or not a brand was created. After
+        /// a successful creation, the brand list is reloaded so the new name can be selected.
         /// </summary>
         private void btnNuevaMarca_Click(object sender, EventArgs e)
         {
             crear_marca frm = new crear_marca();
             frm.ShowDialog();
-            MostrarProducto();
+            if (htProducto != null)
+                MostrarProducto();
             if (frm.DialogResult == DialogResult.OK)
             {
                 listarMarca();

@@ -363,6 +363,12 @@ namespace Hydra
             x.ShowDialog();
         }
 
+        private void negadosToolStripMenuItem_Click(object sender, EventArgs e)
+        {
+            Hydra.Pedidos1.pedidos_negados x = new Hydra.Pedidos1.pedidos_negados();
+            x.ShowDialog();
+        }
+
         private void testFacturasToolStripMenuItem_Click(object sender, EventArgs e)
         {
             test_factura x = new test_factura();
@@ -942,6 +948,7 @@ namespace Hydra
             this.negadosToolStripMenuItem.Name = "negadosToolStripMenuItem";
             this.negadosToolStripMenuItem.Size = new Size(228, 26);
             this.negadosToolStripMenuItem.Text = "Pedidos Negados";
+            this.negadosToolStripMenuItem.Click += new EventHandler(this.negadosToolStripMenuItem_Click);
             // 
             // verificarProductoToolStripMenuItem
             // 
@@ -1940,8 +1947,8 @@ namespace Hydra
             this.negadosToolStripMenuItem.Name = "negadosToolStripMenuItem";
             this.negadosToolStripMenuItem.Size = new Size(256, 30);
             this.negadosToolStripMenuItem.Text = "Pedidos Negados";
-            // "Pedidos Negados" has no click handler in either layout. In this layout it is also
-            // hidden.
+            this.negadosToolStripMenuItem.Click += new EventHandler(this.negadosToolStripMenuItem_Click);
+            // "Pedidos Negados" is hidden in this layout.
             this.negadosToolStripMenuItem.Visible = false;
             // 
             // verificarProductoToolStripMenuItem
