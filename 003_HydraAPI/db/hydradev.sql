@@ -507,6 +507,7 @@ CREATE TABLE productos_detalle (
   Id INT AUTO_INCREMENT PRIMARY KEY,
   IdProducto INT,
   LicenciaId INT,
+  CodPersonalizado VARCHAR(50),
   Categoria VARCHAR(100),
   CostoMX DECIMAL(12,2),
   CostoUSD DECIMAL(12,2),
@@ -770,7 +771,7 @@ CREATE TRIGGER sucursales_au AFTER UPDATE ON sucursales FOR EACH ROW
   INSERT INTO sucursales_historial (Id, Rev) SELECT NEW.Id, IFNULL(MAX(Rev), 0) + 1 FROM sucursales_historial WHERE Id = NEW.Id HAVING @TRIGGER_DISABLED IS NULL;
 
 CREATE TRIGGER productos_ai AFTER INSERT ON productos FOR EACH ROW
-  INSERT INTO productos_detalle (IdProducto, LicenciaId) SELECT NEW.Id, NEW.LicenciaId FROM DUAL WHERE @TRIGGER_DISABLED IS NULL;
+  INSERT INTO productos_detalle (IdProducto, LicenciaId, CodPersonalizado) SELECT NEW.Id, NEW.LicenciaId, NEW.CodPersonalizado FROM DUAL WHERE @TRIGGER_DISABLED IS NULL;
 
 CREATE TRIGGER productos_pedidos_bi BEFORE INSERT ON productos_pedidos FOR EACH ROW SET
   NEW.PrecioUnicoProducto = IF(@TRIGGER_DISABLED IS NULL, (SELECT PrecioUnico FROM productos WHERE Id = NEW.IdProducto), NEW.PrecioUnicoProducto),
