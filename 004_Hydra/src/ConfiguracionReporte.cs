@@ -57,6 +57,7 @@ namespace Hydra
 
         private void InitializeComponent()
         {
+            ClientSize = new Size(424, 318);
             dgvMetas = new DataGridView
             {
                 Location = new Point(12, 12), Size = new Size(400, 260), ReadOnly = true, AllowUserToAddRows = false,
@@ -75,7 +76,6 @@ namespace Hydra
             btnGuardar = new Button { Text = "Guardar", Location = new Point(230, 282), Size = new Size(75, 25), Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
             btnGuardar.Click += new EventHandler(btnGuardar_Click);
             Controls.AddRange(new Control[] { dgvMetas, label1, nudMeta, btnGuardar });
-            ClientSize = new Size(424, 318);
             StartPosition = FormStartPosition.CenterScreen;
             Text = "Metas de Venta";
         }

@@ -44,6 +44,7 @@ namespace Hydra
 
         private void InitializeComponent()
         {
+            ClientSize = new Size(884, 500);
             Label label1 = new Label { Text = "Desde:", AutoSize = true, Location = new Point(12, 16) };
             dtpDesde = new DateTimePicker { Format = DateTimePickerFormat.Short, Location = new Point(60, 12), Size = new Size(100, 20), Value = DateTime.Today.AddDays(1 - DateTime.Today.Day) };
             Label label2 = new Label { Text = "Hasta:", AutoSize = true, Location = new Point(175, 16) };
@@ -58,7 +59,6 @@ namespace Hydra
             };
             lblTotal = new Label { AutoSize = true, Location = new Point(12, 475), Font = new Font(Font, FontStyle.Bold), Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
             Controls.AddRange(new Control[] { label1, dtpDesde, label2, dtpHasta, btnRefresh, dgvAbonos, lblTotal });
-            ClientSize = new Size(884, 500);
             StartPosition = FormStartPosition.CenterScreen;
             Text = "Abonos a Detalle";
         }

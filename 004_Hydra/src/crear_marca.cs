@@ -46,13 +46,13 @@ namespace Hydra
 
         private void InitializeComponent()
         {
+            ClientSize = new Size(305, 78);
             Label label1 = new Label { Text = "Marca:", AutoSize = true, Location = new Point(12, 15) };
             txtMarca = new TextBox { Location = new Point(70, 12), Size = new Size(220, 20), MaxLength = 100 };
             btnGuardar = new Button { Text = "Guardar", Location = new Point(215, 42), Size = new Size(75, 25) };
             btnGuardar.Click += new EventHandler(btnGuardar_Click);
             Controls.AddRange(new Control[] { label1, txtMarca, btnGuardar });
             AcceptButton = btnGuardar;
-            ClientSize = new Size(305, 78);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterParent;

@@ -106,7 +106,6 @@ namespace Hydra
         protected editar_productos()
         {
             InitializeComponent();
-            Size = new Size(575, 513);
             listarMarca();
             ltPrecios = new List<decimal> { 0, 0, 0, 0 };
             Imagenes = new DataTable();

@@ -81,6 +81,7 @@ namespace Hydra
 
         private void InitializeComponent()
         {
+            ClientSize = new Size(464, 392);
             cbEntidad = new ComboBox { Location = new Point(12, 12), Size = new Size(200, 21), DropDownStyle = ComboBoxStyle.DropDownList };
             cbEntidad.SelectedIndexChanged += new EventHandler(Listar);
             dgvLista = new DataGridView
@@ -105,7 +106,6 @@ namespace Hydra
             Controls.AddRange(new Control[] { cbEntidad, dgvLista, label1, txtNombre, label2, txtColor, chkInactivo, btnAgregar, btnGuardar });
             foreach (Control c in new Control[] { cbEntidad, label2, txtColor, chkInactivo, btnGuardar })
                 c.Visible = !Entidades;
-            ClientSize = new Size(464, 392);
             StartPosition = FormStartPosition.CenterScreen;
         }
     }

@@ -64,6 +64,7 @@ namespace Hydra
 
         private void InitializeComponent()
         {
+            ClientSize = new Size(424, 358);
             dgvMarcas = new DataGridView
             {
                 Location = new Point(12, 12), Size = new Size(400, 300), ReadOnly = true, AllowUserToAddRows = false,
@@ -84,7 +85,6 @@ namespace Hydra
             btnNueva = new Button { Text = "Nueva", Location = new Point(337, 321), Size = new Size(75, 25), Anchor = AnchorStyles.Bottom | AnchorStyles.Left };
             btnNueva.Click += new EventHandler(btnNueva_Click);
             Controls.AddRange(new Control[] { dgvMarcas, label1, txtNombre, btnGuardar, btnNueva });
-            ClientSize = new Size(424, 358);
             StartPosition = FormStartPosition.CenterScreen;
             Text = "Listar Marcas";
         }

@@ -53,6 +53,7 @@ namespace Hydra
 
         private void InitializeComponent()
         {
+            ClientSize = new Size(380, 165);
             Label label1 = new Label { Text = "Código o QR:", AutoSize = true, Location = new Point(12, 15) };
             txtCodigo = new TextBox { Location = new Point(100, 12), Size = new Size(180, 20) };
             txtCodigo.KeyDown += new KeyEventHandler(txtCodigo_KeyDown);
@@ -69,7 +70,6 @@ namespace Hydra
                 valores[i].Font = new Font(Font, FontStyle.Bold);
                 Controls.Add(valores[i]);
             }
-            ClientSize = new Size(380, 165);
             FormBorderStyle = FormBorderStyle.FixedDialog;
             MaximizeBox = MinimizeBox = false;
             StartPosition = FormStartPosition.CenterScreen;

@@ -49,6 +49,7 @@ namespace Hydra
 
         private void InitializeComponent()
         {
+            ClientSize = new Size(784, 477);
             Label label1 = new Label { Text = "Desde:", AutoSize = true, Location = new Point(12, 16) };
             dtpDesde = new DateTimePicker { Format = DateTimePickerFormat.Short, Location = new Point(60, 12), Size = new Size(100, 20), Value = DateTime.Today.AddDays(1 - DateTime.Today.Day) };
             Label label2 = new Label { Text = "Hasta:", AutoSize = true, Location = new Point(175, 16) };
@@ -66,9 +67,7 @@ namespace Hydra
             };
             foreach (string titulo in new[] { "Nombre", "Tipo", "Pedidos", "Piezas", "Ventas", "Costo" })
                 dgvVentas.Columns.Add(titulo, titulo);
-            dgvVentas.Columns[0].FillWeight = 300;
             Controls.AddRange(new Control[] { label1, dtpDesde, label2, dtpHasta, chkMarca, chkProveedor, btnRefresh, dgvVentas });
-            ClientSize = new Size(784, 477);
             StartPosition = FormStartPosition.CenterScreen;
             Text = "Reporte de Ventas";
         }
