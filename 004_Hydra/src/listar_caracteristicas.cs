@@ -52,7 +52,7 @@ namespace Hydra
             DataRowView row = (DataRowView)dgvLista.CurrentRow.DataBoundItem;
             txtNombre.Text = row["Nombre"] + "";
             chkInactivo.Checked = row["Status"] + "" == "1";
-            txtColor.Text = txtColor.Enabled ? row["Hexadecimal"] + "" : "";
+            txtColor.Text = row.Row.Table.Columns.Contains("Hexadecimal") ? row["Hexadecimal"] + "" : "";
         }
 
         private void btnAgregar_Click(object sender, EventArgs e)

@@ -1,0 +1,272 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.Drawing;
+using System.Drawing.Imaging;
+using System.IO;
+using System.Linq;
+using System.Net;
+using System.Reflection;
+using System.Windows.Forms;
+using FTPManager;
+using Hydra_API;
+using Xunit;
+
+namespace Hydra.Tests
+{
+    // Productos, marcas, entidades y características, Verificar Producto
+    public class ProductosTests
+    {
+        private const BindingFlags Miembro = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
+
+        internal static T Campo<T>(object forma, string nombre)
+        {
+            for (Type t = forma.GetType(); ; t = t.BaseType)
+                if (t.GetField(nombre, Miembro) is FieldInfo f)
+                    return (T)f.GetValue(forma);
+        }
+
+        internal static void Llamar(object forma, string metodo)
+        {
+            for (Type t = forma.GetType(); ; t = t.BaseType)
+                if (t.GetMethod(metodo, Miembro) is MethodInfo m)
+                {
+                    m.Invoke(forma, new object[] { null, EventArgs.Empty });
+                    return;
+                }
+        }
+
+        // The creation path of crear_productos/editar_productos.btnDuplicar_Click, with 10 pieces in each branch.
+        internal static int CrearProducto(string codigo, string marca, decimal precio)
+        {
+            List<int> ids = HAgente.CrearProducto("", codigo, "Producto " + codigo, "Prueba", marca, 1, "1000",
+                new List<decimal> { precio, 0, 0, 0 }, "QR" + codigo, "01010101");
+            Assert.True(ids.Min() > 0);
+            Assert.True(HAgente.ActualizarAlmacenDeSucursales(codigo, 10));
+            return ids[0];
+        }
+
+        private static string Nuevo(string prefijo) => prefijo + Guid.NewGuid().ToString("N").Substring(0, 8);
+
+        [Fact]
+        public void ProductoSeCreaConSuAlmacenYSuCodigoQuedaOcupado()
+        {
+            Sesion.Iniciar();
+            string codigo = Nuevo("P"), marca = Nuevo("M");
+            int id = CrearProducto(codigo, marca, 100);
+
+            var producto = HAgente.ObtenerProductoById(id);
+            Assert.Equal("Producto " + codigo, producto["Nombre"]);
+            Assert.Equal(marca, producto["MARCA"]);
+            Assert.Equal(100m, Convert.ToDecimal(producto["PrecioUnico"]));
+            Assert.Equal(10, HAgente.ObtenerCantidadAlmacenGeneral(Sesion.IdSucursal, id));
+            // What Productos.Crear checks before refusing a repeated code or QR.
+            Assert.Equal(id, HAgente.ObtenerProductoIdByCodPersonalizado(codigo));
+            Assert.Equal(id, HAgente.ObtenerProductoIdByCodQR("QR" + codigo));
+            Assert.Equal(-1, HAgente.ObtenerProductoIdByCodPersonalizado(Nuevo("P")));
+        }
+
+        [Fact]
+        public void CrearProductoNoSePermiteSinCodigoQr()
+        {
+            Sesion.Iniciar();
+            using (var forma = new crear_productos(false))
+            {
+                forma.Show();
+                var crear = Campo<Button>(forma, "btnDuplicar");
+                var qr = Campo<TextBox>(forma, "txtQr");
+                Assert.False(crear.Enabled);
+                qr.Text = "QR-1";
+                Assert.True(crear.Enabled);
+                qr.Text = " ";
+                Assert.False(crear.Enabled);
+            }
+        }
+
+        [Fact]
+        public void ProductoEditadoMuestraSusPreciosYRangos()
+        {
+            Sesion.Iniciar();
+            string codigo = Nuevo("P");
+            int id = CrearProducto(codigo, Nuevo("M"), 100);
+            // The call btnGuardar_Click_1 makes: tiers 1-9 at 90, 10-49 at 80, 50 on at 70, volume pricing.
+            List<int> ids = HAgente.EditarProducto(null, id, codigo, "Editado", "", HAgente.ObtenerProductoById(id)["MARCA"] + "", 2, "1100",
+                1, 1, 90, 1, 10, 80, 1, 50, 70, new List<decimal> { 200, 150, 120, 110 }, 0, 0, 0, 0, "Activo", true, false, "", "",
+                System.Drawing.Color.White, "QR" + codigo, "", "", null, false, false, codigo, "01010101");
+            Assert.True(ids.Min() > 0);
+
+            using (var forma = new editar_productos(id))
+            {
+                Assert.Equal("Editado", Campo<TextBox>(forma, "txtNombre").Text);
+                Assert.True(Campo<RadioButton>(forma, "rbPPreferente").Checked);
+                Assert.Equal(232m, Campo<NumericUpDown>(forma, "nudPrecio").Value);
+                Assert.Equal(9m, Campo<NumericUpDown>(forma, "numericUpDown1b").Value);
+                Assert.Equal(10m, Campo<NumericUpDown>(forma, "numericUpDown2a").Value);
+                Assert.Equal(49m, Campo<NumericUpDown>(forma, "numericUpDown2b").Value);
+                Assert.Equal(50m, Campo<NumericUpDown>(forma, "numericUpDown3a").Value);
+                Assert.Equal(70m, Campo<NumericUpDown>(forma, "numericUpDown3c").Value);
+                Assert.True(Campo<CheckBox>(forma, "cbListaPrecio2").Checked);
+                Assert.False(Campo<CheckBox>(forma, "cbListaPrecio3").Checked);
+            }
+        }
+
+        [Fact]
+        public void FotoDelProductoSeSubeAlFtpYReemplazaLaAnterior()
+        {
+            Sesion.Iniciar();
+            string codigo = Nuevo("P");
+            int id = CrearProducto(codigo, Nuevo("M"), 100);
+            string archivo = Path.Combine(Path.GetTempPath(), codigo + ".png");
+            new Bitmap(4, 4).Save(archivo, ImageFormat.Png);
+            // The steps of btnGuardar_Click_1 for a photo in slot 0: upload under "code_slot", then the image row.
+            using (var forma = new editar_productos(id))
+            {
+                forma.SubirFotoFTP(archivo, codigo, ".png", 0);
+                forma.SubirFotoFTP(archivo, codigo, ".jpg", 0);
+            }
+            var ftp = new FTPManagerClass(HAgente.USUARIO_FTP, HAgente.PASS_FTP, HAgente.SourceFTP + "/productos");
+            Assert.True(ftp.getFileSize(codigo + "_0.jpg") > 0);
+            Assert.Throws<WebException>(() => ftp.getFileSize(codigo + "_0.png"));
+            var imagenes = new DataTable();
+            imagenes.Columns.Add("NombreFoto");
+            imagenes.Columns.Add("IndexImagen");
+            imagenes.Rows.Add(codigo + "_0.jpg", 0);
+            Assert.True(Productos.CrearImagenes(id, imagenes));
+            Assert.Equal(codigo + "_0.jpg", Productos.obtenerNombresImagenes(id).Rows[0]["NombreFoto"]);
+            ftp.Delete(codigo + "_0.jpg");
+        }
+
+        [Fact]
+        public void RangosDePrecioSeEncadenanYSeValidan()
+        {
+            Sesion.Iniciar();
+            using (var forma = new crear_productos(false))
+            {
+                forma.Show();
+                var a = Campo<CheckBox>(forma, "checkBox1");
+                var b = Campo<CheckBox>(forma, "checkBox2");
+                var c = Campo<CheckBox>(forma, "checkBox3");
+                Campo<RadioButton>(forma, "rbPPreferente").Checked = true;
+                Assert.True(a.Checked);
+                b.Checked = true;
+                c.Checked = true;
+                Campo<NumericUpDown>(forma, "numericUpDown1b").Value = 9;
+                Assert.Equal(10m, Campo<NumericUpDown>(forma, "numericUpDown2a").Value);
+                Campo<NumericUpDown>(forma, "numericUpDown2b").Value = 5;
+                Assert.True(Campo<Label>(forma, "lblErrorB").Visible);
+                Campo<NumericUpDown>(forma, "numericUpDown2b").Value = 49;
+                Assert.False(Campo<Label>(forma, "lblErrorB").Visible);
+                Assert.Equal(50m, Campo<NumericUpDown>(forma, "numericUpDown3a").Value);
+                // Switching a tier off switches off the ones after it.
+                b.Checked = false;
+                Assert.False(c.Checked);
+                Assert.False(c.Enabled);
+                Assert.True(Campo<Label>(forma, "lblEnAdelanteA").Visible);
+                // Prices are typed with 16 % tax and kept without it.
+                Campo<NumericUpDown>(forma, "nudPrecio").Value = 116;
+                Assert.Equal(100m, Campo<List<decimal>>(forma, "ltPrecios")[0]);
+                Campo<ComboBox>(forma, "cbPrecios").SelectedIndex = 1;
+                Assert.Equal(0m, Campo<NumericUpDown>(forma, "nudPrecio").Value);
+            }
+        }
+
+        [Fact]
+        public void DetalleDelProductoSeEditaYApareceEnElListadoDeDetalles()
+        {
+            Sesion.Iniciar();
+            string codigo = Nuevo("P");
+            int id = CrearProducto(codigo, Nuevo("M"), 100);
+            using (var forma = new detalle_productos(id, codigo))
+            {
+                var claves = Campo<DataGridView>(forma, "dgvProductos").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "").ToList();
+                Assert.Contains("ClaveProveedor", claves);
+                Assert.DoesNotContain("IdProducto", claves);
+            }
+            // The save of detalle_productos.btnGuardar_Click.
+            Assert.True(HAgente.EditarProductoDetalle(id, new Hashtable { { "ClaveProveedor", "PROV-1" }, { "LicenciaId", Sesion.IdLicencia }, { "IdProducto", id } }));
+            using (var forma = new detalle_productos_todos("CodPersonalizado LIKE '%" + codigo + "%' AND QR1 LIKE '%'"))
+            {
+                var detalles = (DataTable)Campo<DataGridView>(forma, "dgvProductos").DataSource;
+                Assert.Equal("PROV-1", detalles.Rows.Cast<DataRow>().Single()["ClaveProveedor"]);
+            }
+        }
+
+        [Fact]
+        public void MarcaSeCreaYSeRenombra()
+        {
+            Sesion.Iniciar();
+            string marca = Nuevo("M");
+            using (var forma = new crear_marca())
+            {
+                Campo<TextBox>(forma, "txtMarca").Text = marca;
+                Llamar(forma, "btnGuardar_Click");
+                Assert.Equal(DialogResult.OK, forma.DialogResult);
+                Assert.Equal(marca, forma.MarcaCreada);
+            }
+            // What crear_marca checks before refusing a repeated name.
+            Assert.True(HAgente.VerificarExisteMarca(marca));
+
+            using (var forma = new listar_marcas())
+            {
+                forma.Show();
+                var grid = Campo<DataGridView>(forma, "dgvMarcas");
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => marca.Equals(r.Cells[1].Value)).Cells[1];
+                Campo<TextBox>(forma, "txtNombre").Text = marca + "X";
+                Llamar(forma, "btnGuardar_Click");
+                Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (marca + "X").Equals(r.Cells[1].Value));
+            }
+            Assert.False(HAgente.VerificarExisteMarca(marca));
+        }
+
+        [Fact]
+        public void EntidadYSusCaracteristicasSeCreanYSeEditan()
+        {
+            Sesion.Iniciar();
+            string entidad = Nuevo("ent");
+            using (var forma = new listar_caracteristicas(true))
+            {
+                Campo<TextBox>(forma, "txtNombre").Text = entidad;
+                Llamar(forma, "btnAgregar_Click");
+                Assert.Single(Productos.ObtenerEntidades().Select("NombreEntidad = '" + entidad + "'"));
+            }
+            using (var forma = new listar_caracteristicas(false))
+            {
+                forma.Show();
+                Campo<ComboBox>(forma, "cbEntidad").SelectedItem = entidad;
+                Campo<TextBox>(forma, "txtNombre").Text = "Rojo";
+                Llamar(forma, "btnAgregar_Click");
+                var grid = Campo<DataGridView>(forma, "dgvLista");
+                Assert.Equal(1, grid.Rows.Count);
+                grid.CurrentCell = grid.Rows[0].Cells["Nombre"];
+                Campo<TextBox>(forma, "txtNombre").Text = "Azul";
+                Campo<CheckBox>(forma, "chkInactivo").Checked = true;
+                Llamar(forma, "btnGuardar_Click");
+            }
+            DataRow caracteristica = Productos.ObtenerCaracteristicas(entidad).Rows.Cast<DataRow>().Single();
+            Assert.Equal("Azul", caracteristica["Nombre"]);
+            Assert.Equal(1, Convert.ToInt32(caracteristica["Status"]));
+        }
+
+        [Fact]
+        public void ProductoSeVerificaPorCodigoOQr()
+        {
+            Sesion.Iniciar();
+            string codigo = Nuevo("P");
+            CrearProducto(codigo, Nuevo("M"), 100);
+            using (var forma = new negado())
+            {
+                Campo<TextBox>(forma, "txtCodigo").Text = "QR" + codigo;
+                Llamar(forma, "btnVerificar_Click");
+                Assert.Equal("Producto " + codigo, Campo<Label>(forma, "lblNombre").Text);
+                Assert.Equal(116m.ToString("C"), Campo<Label>(forma, "lblPrecio").Text);
+                Assert.Equal("10", Campo<Label>(forma, "lblExistencia").Text);
+
+                Campo<TextBox>(forma, "txtCodigo").Text = Nuevo("P");
+                Llamar(forma, "btnVerificar_Click");
+                Assert.Equal("Producto no encontrado", Campo<Label>(forma, "lblNombre").Text);
+                Assert.Equal("", Campo<Label>(forma, "lblExistencia").Text);
+            }
+        }
+    }
+}
