@@ -112,6 +112,22 @@ namespace Hydra.Tests
         }
 
         [Fact]
+        public void DesbloquearAbreElNucleoSoloAlAdministradorSuperior()
+        {
+            foreach (int tipo in new[] { HAgente.TU_ADMIN_LICENCIAS, HAgente.TU_ADMIN_SUPERIOR })
+            {
+                Sesion.Iniciar(tipo);
+                using (var forma = new editar_productos(CrearProducto(Nuevo("P"), Nuevo("M"), 100)))
+                {
+                    Assert.False(Campo<CheckBox>(forma, "cbListaPrecio1").Enabled);
+                    Llamar(forma, "btnEditar_Click_1");
+                    Assert.True(Campo<CheckBox>(forma, "cbListaPrecio1").Enabled);
+                    Assert.Equal(tipo == HAgente.TU_ADMIN_SUPERIOR, Campo<GroupBox>(forma, "gbNucleo").Enabled);
+                }
+            }
+        }
+
+        [Fact]
         public void FotoDelProductoSeSubeAlFtpYReemplazaLaAnterior()
         {
             Sesion.Iniciar();
