@@ -1,0 +1,145 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Data;
+using System.IO;
+using System.Linq;
+using System.Windows.Forms;
+using ExcelManager;
+using Hydra_API;
+using Xunit;
+
+namespace Hydra.Tests
+{
+    // Franquicias: propuestas, envío y recepción de inventario, devoluciones y presupuestos
+    public class FranquiciasTests
+    {
+        private const string Codigo = "ABC-001";
+        private static int S, sS, F, sF, productoS;
+
+        // Una licencia surtidora con 10 piezas del código en su sucursal y una franquicia con el mismo código en 0; el usuario
+        // de la franquicia tiene también la surtidora y Entrar cambia de licencia como el selector de licencias
+        private static void Escenario(string tipoSurtidora = "Surtidora")
+        {
+            Sesion.Iniciar();
+            S = Sesion.IdLicencia;
+            sS = Sesion.IdSucursal;
+            productoS = Producto(10);
+            Sesion.Iniciar();
+            F = Sesion.IdLicencia;
+            sF = Sesion.IdSucursal;
+            Producto(0);
+            Sesion.Ejecutar("UPDATE licencias SET TipoAbastecimiento='" + tipoSurtidora + "' WHERE Id=" + S + "; UPDATE licencias SET TipoAbastecimiento='Franquicia' WHERE Id=" + F);
+            HAgente.AsignarLicenciaUsuario(Sesion.IdUsuario, S, false);
+        }
+
+        private static int Producto(int existencia)
+        {
+            HAgente.AgregarMarca("Marca", "");
+            int id = HAgente.CrearProducto("", Codigo, "Playera", "Algodón", "Marca", 1, "0", new List<decimal> { 100, 0, 0, 0 }, Codigo, "")[0];
+            HAgente.ActualizarAlmacenDeSucursales(Codigo, existencia);
+            return id;
+        }
+
+        private static void Entrar(int licencia)
+        {
+            HAgente.LicenciasAsignadas = HAgente.ObtenerLicenciasAsignadas();
+            SeleccionLicencia.EstablecerSesion(HAgente.LicenciasAsignadas.Select("Id='" + licencia + "'")[0]);
+        }
+
+        private static DataRow Fila(string sql) => Sesion.Consultar(sql).Rows[0];
+
+        private static int Existencia(int sucursal) => Convert.ToInt32(Fila("SELECT TotalSucursal FROM almacen_general WHERE IdSucursal=" + sucursal)[0]);
+
+        private static int AlmacenS() => Convert.ToInt32(Fila("SELECT Id FROM almacen_general WHERE IdSucursal=" + sS)[0]);
+
+        // El presupuesto que una propuesta aceptada deja en la surtidora (lo que Presupuesto guarda desde Detalle_Propuesta): 3 piezas apartadas
+        private static int PresupuestoDePropuesta()
+        {
+            Entrar(S);
+            int propuesta = Propuesta.CrearPropuesta(
+                new Hashtable { { "IdSucursalDestino", sF }, { "LicenciaIdOrigen", S }, { "IdSucursalOrigen", sS }, { "LicenciaId", F }, { "TipoPrecioPedido", 1 }, { "Status", "Activo" }, { "CreadoPor", HAgente.UsuarioId } },
+                new List<Hashtable> { new Hashtable { { "CodPersonalizado", Codigo }, { "LicenciaId", F }, { "Cantidad", 3 }, { "CantidadSugerida", 3 }, { "IdProductoOrigen", productoS } } });
+            DataTable detalle = new DataTable();
+            foreach (string c in new[] { "IdProducto", "CantidadProducto", "IdAlmacenGeneral" }) detalle.Columns.Add(c);
+            detalle.Rows.Add(productoS, 3, AlmacenS());
+            return HAgente.CrearPresupuesto(new Hashtable { { "Status", "Guardado" }, { "IdCliente", -1 }, { "IdAgente", -1 }, { "IdSucursal", sS }, { "TipoPrecioPedido", 1 },
+                { "Comentarios", "A partir de la propuesta: " + propuesta }, { "AbonoInicial", "0" }, { "TipoPresupuesto", "2" }, { "IdPropuesta", propuesta }, { "LicenciaId", S } }, detalle);
+        }
+
+        [Theory]
+        [InlineData("Surtidora")]
+        [InlineData("Distribuidor")]
+        public void LaSurtidoraEnviaElPresupuestoYLaFranquiciaLoRecibe(string tipo)
+        {
+            Escenario(tipo);
+            int presupuesto = PresupuestoDePropuesta();
+            Assert.Equal(7, Existencia(sS));
+
+            Func<DataGridView> envios = () => Forma.Campo<DataGridView>(new Listar_Reabastecimiento(), "dgvProductos");
+            Assert.Equal(presupuesto, envios().Rows[0].Cells["id"].Value);
+
+            var envio = new Detalle_Reabastecimiento(presupuesto, Propuesta.ObtenerPresupuesto2(), HAgente.TipoAbastecimiento);
+            Assert.Equal(1, envio.dgvProductos.Rows.Count);
+            Forma.Llamar(envio, "btnEnviar_Click", null, EventArgs.Empty);
+            Assert.Equal(DialogResult.OK, envio.DialogResult);
+            DataRow pedido = Fila("SELECT Id, IdSucursal, LicenciaId, ImporteTotal FROM pedidos1 WHERE IdPropuesta=(SELECT IdPropuesta FROM presupuesto1 WHERE Id=" + presupuesto + ")");
+            Assert.Equal(new object[] { sS, S, 348m }, new object[] { pedido["IdSucursal"], pedido["LicenciaId"], pedido["ImporteTotal"] });
+            Assert.Equal(new object[] { "Completado", 3 }, Fila("SELECT Status, TipoPresupuesto FROM presupuesto1 WHERE Id=" + presupuesto).ItemArray);
+            Assert.Equal(7, Existencia(sS));
+            Assert.Equal(0, envios().Rows.Count);
+
+            Entrar(F);
+            int idPedido = Convert.ToInt32(pedido["Id"]);
+            var recepcion = new Detalle_Reabastecimiento(idPedido, HAgente.ObtenerProductosPedidos(idPedido, -1), HAgente.TipoAbastecimiento);
+            Forma.Llamar(recepcion, "btnRecibir_Click", null, EventArgs.Empty);
+            Assert.Equal(3, Existencia(sF));
+            Assert.Equal(sF, Fila("SELECT IdAlmacenGeneralTraspaso FROM pedidos1 WHERE Id=" + idPedido)[0]);
+        }
+
+        [Fact]
+        public void LaDevolucionRegresaElInventarioALaSucursalDeLosPedidos()
+        {
+            Escenario();
+            Entrar(S);
+            int pedido = HAgente.CrearPedido("Activo", -1, 348, "", new[] { new Hashtable { { "IdProducto", productoS }, { "CantidadProducto", 3 }, { "PrecioBruto", 300 },
+                { "Importe", 348 }, { "IDALMACENRUTA", AlmacenS() }, { "CANTIDADALMACENRUTA", 10 } } }, -1, sS, MetodoPago: 1, NoTarjeta: "");
+            Almacenes.TraspasarAlmacen(pedido, sF);
+
+            var f = new DevolucionFranquicia();
+            DataTable sucursales = Forma.Campo<DataTable>(f, "dtSucursales");
+            ComboBox cbSucursal = Forma.Campo<ComboBox>(f, "cbSucursal");
+            EMImportar excel = Forma.Campo<EMImportar>(f, "Excel");
+            excel.ImportarDesdeExcel(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Datos", "traspaso.xlsx"));
+            Func<int, int> indice = id => sucursales.Rows.IndexOf(sucursales.Select("Id=" + id)[0]);
+
+            cbSucursal.SelectedIndex = indice(sS);
+            Forma.Llamar(f, "btnDevolver_Click", null, EventArgs.Empty);
+            Assert.StartsWith("No se pudo hacer la devolución", Forma.Campo<TextBox>(f, "txtMensajes").Text);
+
+            cbSucursal.SelectedIndex = indice(sF);
+            Forma.Llamar(f, "btnDevolver_Click", null, EventArgs.Empty);
+            Assert.Contains("La devolución de productos del pedido " + pedido + " fue exitosa", Forma.Campo<TextBox>(f, "txtMensajes").Text);
+            Assert.Equal(new[] { 0, 10 }, new[] { Existencia(sF), Existencia(sS) });
+            Assert.Equal(new[] { "2", "12" }, excel.DatosExcel.Rows.Cast<DataRow>().Select(r => r["Cantidad"]));
+            Assert.Equal(3, Fila("SELECT pd.Cantidad FROM producto_devolucion pd JOIN devolucion d ON d.Id=pd.IdDevolucion WHERE d.IdsucursalDestino=" + sF)[0]);
+        }
+
+        [Fact]
+        public void LasDevolucionesSeListanYCadaUnaMuestraSusProductos()
+        {
+            Sesion.Iniciar();
+            int devolucion = Devoluciones.HistorialDevolucion(new Hashtable { { "IdsucursalDestino", Sesion.IdSucursal }, { "IdLicencia", Sesion.IdLicencia }, { "Tipo", 1 }, { "Fechacreacion", "NOW()" } });
+            DataTable productos = new DataTable();
+            foreach (string c in new[] { "IdProducto", "CodPersonalizado", "CantidadRestar", "Importe" }) productos.Columns.Add(c);
+            productos.Rows.Add(1, Codigo, 2, 200);
+            Devoluciones.HistorialDevolucionProductos(productos, devolucion);
+
+            DataGridView lista = new ListarDevoluciones().dgvDevoluciones;
+            Assert.Equal(1, lista.Rows.Count);
+            Assert.Equal(new object[] { devolucion, "Matriz", 200m.ToString("C") }, new[] { lista.Rows[0].Cells["Id"].Value, lista.Rows[0].Cells["SucursalDestino"].Value, lista.Rows[0].Cells["Importe"].Value });
+            DataGridViewRow linea = new DetalleDevoluciones(devolucion).dgvProductos.Rows[0];
+            Assert.Equal(new object[] { Codigo, 2 }, new[] { linea.Cells[1].Value, linea.Cells[2].Value });
+        }
+    }
+}
