@@ -3,25 +3,18 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using Hydra_API;
 using MySqlAdapterP;
 using Xunit;
+using static Hydra.Tests.Forma;
 
 namespace Hydra.Tests
 {
     // Configuración y Ayuda: licencias, usuarios, asignación, perfil, sugerencias, configuración general, imágenes, acerca de
     public class AdministracionTests
     {
-        private const BindingFlags Miembro = BindingFlags.Instance | BindingFlags.NonPublic;
-
-        private static T Campo<T>(object forma, string nombre) => (T)forma.GetType().GetField(nombre, Miembro).GetValue(forma);
-
-        private static object Llamar(object forma, string metodo, params object[] args) =>
-            forma.GetType().GetMethod(metodo, Miembro).Invoke(forma, args.Length == 0 ? new object[] { null, EventArgs.Empty } : args);
-
-        private static string Validar(object forma) => (string)forma.GetType().GetMethod("Validar", Miembro).Invoke(forma, null);
+        private static string Validar(object forma) => (string)Llamar(forma, "Validar");
 
         private static DataRow Fila(string sql) => Sesion.Consultar(sql).Rows.Cast<DataRow>().Single();
 
@@ -45,7 +38,7 @@ namespace Hydra.Tests
                 campos["Tipo"].Text = "Multiple";
                 campos["MaxAgentes"].Text = "3";
                 ((CheckBox)campos["Catalogo"]).Checked = true;
-                Llamar(forma, "btnGuardar_Click");
+                Clic(forma, "btnGuardar_Click");
                 DataRow lic = Fila("SELECT Id, MaxAgentes, Catalogo, Status FROM licencias WHERE Nombre='" + nombre + "'");
                 Assert.Equal(3, Convert.ToInt32(lic["MaxAgentes"]));
                 Assert.Equal(1, Convert.ToInt32(lic["Catalogo"]));
@@ -54,7 +47,7 @@ namespace Hydra.Tests
                 Assert.Equal("3", campos["MaxAgentes"].Text);
                 campos["MaxSucursales"].Text = "7";
                 Campo<ComboBox>(forma, "cbStatus").Text = HAgente.INACTIVO;
-                Llamar(forma, "btnGuardar_Click");
+                Clic(forma, "btnGuardar_Click");
                 lic = Fila("SELECT MaxSucursales, Status, Catalogo FROM licencias WHERE Id=" + lic["Id"]);
                 Assert.Equal(7, Convert.ToInt32(lic["MaxSucursales"]));
                 Assert.Equal(HAgente.INACTIVO, lic["Status"]);
@@ -90,7 +83,7 @@ namespace Hydra.Tests
                 campos["Nombre"].Text = "Carla";
                 var tipo = Campo<ComboBox>(forma, "cbTipo");
                 tipo.SelectedIndex = tipo.Items.IndexOf("Ventas");
-                Llamar(forma, "btnGuardar_Click");
+                Clic(forma, "btnGuardar_Click");
                 DataRow u = Fila("SELECT Id, IdTipoUsuario, Status FROM usuarios WHERE Usuario='" + usuario + "'");
                 Assert.Equal(HAgente.TU_VENTAS, Convert.ToInt32(u["IdTipoUsuario"]));
                 Assert.Single(Sesion.Consultar("SELECT Id FROM licencias_usuarios WHERE IdUsuario=" + u["Id"] + " AND IdLicencia=" + Sesion.IdLicencia).Rows);
@@ -98,11 +91,11 @@ namespace Hydra.Tests
 
                 Llamar(forma, "Cargar", Convert.ToInt32(u["Id"]));
                 campos["Email"].Text = "carla@hydra.test";
-                Llamar(forma, "btnGuardar_Click");
+                Clic(forma, "btnGuardar_Click");
                 Assert.Equal("carla@hydra.test", Fila("SELECT Email FROM usuarios WHERE Id=" + u["Id"])["Email"]);
 
                 Llamar(forma, "Cargar", Convert.ToInt32(u["Id"]));
-                Llamar(forma, "btnEstado_Click");
+                Clic(forma, "btnEstado_Click");
                 Assert.Equal(HAgente.INACTIVO, Fila("SELECT Status FROM usuarios WHERE Id=" + u["Id"])["Status"]);
             }
         }
@@ -142,12 +135,12 @@ namespace Hydra.Tests
                 Assert.Single(asignadas.Rows);
 
                 Campo<DataGridView>(forma, "dgvLicencias").CurrentCell = celda(Campo<DataGridView>(forma, "dgvLicencias"), Sesion.IdLicencia);
-                Llamar(forma, "btnAsignar_Click");
+                Clic(forma, "btnAsignar_Click");
                 Assert.Equal(2, asignadas.Rows.Count);
                 Assert.Single(Sesion.Consultar("SELECT Id FROM licencias_usuarios WHERE IdUsuario=" + usuario + " AND IdLicencia=" + Sesion.IdLicencia).Rows);
 
                 asignadas.CurrentCell = celda(asignadas, Sesion.IdLicencia);
-                Llamar(forma, "btnQuitar_Click");
+                Clic(forma, "btnQuitar_Click");
                 Assert.Single(asignadas.Rows);
                 Assert.Empty(Sesion.Consultar("SELECT Id FROM licencias_usuarios WHERE IdUsuario=" + usuario + " AND IdLicencia=" + Sesion.IdLicencia).Rows);
             }
@@ -169,7 +162,7 @@ namespace Hydra.Tests
                 Assert.Equal("La contraseña nueva no coincide con la confirmación", Validar(forma));
 
                 Campo<TextBox>(forma, "txtConfirmar").Text = "nueva";
-                Llamar(forma, "btnGuardar_Click");
+                Clic(forma, "btnGuardar_Click");
                 DataRow u = Fila("SELECT Nombre, ApellidoPaterno, Contrasena, Status FROM usuarios WHERE Id=" + usuario);
                 Assert.Equal("Luisa", u["Nombre"]);
                 Assert.Equal("Gómez", u["ApellidoPaterno"]);
@@ -188,8 +181,8 @@ namespace Hydra.Tests
             {
                 Assert.Equal("Escriba su sugerencia", Validar(forma));
                 Campo<TextBox>(forma, "txtSugerencia").Text = texto;
-                forma.GetType().GetField("rutaImagen", Miembro).SetValue(forma, captura);
-                Llamar(forma, "btnEnviar_Click");
+                Poner(forma, "rutaImagen", captura);
+                Clic(forma, "btnEnviar_Click");
                 Assert.Equal("", Campo<TextBox>(forma, "txtSugerencia").Text);
             }
             string foto = Fila("SELECT Foto FROM sugerencias WHERE Sugerencia='" + texto + "'")["Foto"].ToString();
@@ -214,7 +207,7 @@ namespace Hydra.Tests
                 Campo<TextBox>(forma, "txtImpresoraGenerica").Text = "Termica";
                 Campo<ComboBox>(forma, "cbImpresora").SelectedIndex = 4;
                 Campo<CheckBox>(forma, "chkTablet").Checked = true;
-                typeof(ConfiguracionInicial).GetMethod("btnGuardar_Click", Miembro).Invoke(forma, new object[] { null, EventArgs.Empty });
+                Clic(forma, "btnGuardar_Click");
                 Assert.Equal(DialogResult.OK, forma.DialogResult);
             }
             ArchivoConfiguracion.config = null;
@@ -240,10 +233,10 @@ namespace Hydra.Tests
                 Func<DataGridViewRow> fila = () => imagenes.Rows.Cast<DataGridViewRow>().SingleOrDefault(r => r.Cells[1].Value.Equals(nombre));
                 Assert.True((bool)fila().Cells[2].Value);
                 imagenes.CurrentCell = fila().Cells[1];
-                Llamar(forma, "btnVisible_Click");
+                Clic(forma, "btnVisible_Click");
                 Assert.False((bool)fila().Cells[2].Value);
                 imagenes.CurrentCell = fila().Cells[1];
-                Llamar(forma, "btnEliminar_Click");
+                Clic(forma, "btnEliminar_Click");
                 Assert.Null(fila());
                 Assert.Equal(1, Convert.ToInt32(Fila("SELECT eliminado FROM imagenes_carrousel WHERE nombre_imagen='" + nombre + "'")["eliminado"]));
             }

@@ -78,13 +78,13 @@ namespace Hydra.Tests
 
             Forma.Campo<TextBox>(f, "txtSinAsignar").Text = "Luis";
             sinAsignar.Rows[0].Selected = true;
-            Forma.Llamar(f, "btnAsignar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnAsignar_Click");
             Assert.Equal(1, sinAsignar.Rows.Count);
             Assert.Equal(luis, Convert.ToInt32(asignados.Rows[0].Cells["Id"].Value));
             Assert.Equal("Ana Pérez López", HAgente.BuscarClientes(new[] { "Nombre" }).Select("Id = " + luis)[0]["AgenteAsignado"]);
 
             asignados.Rows[0].Selected = true;
-            Forma.Llamar(f, "btnDesasignar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnDesasignar_Click");
             Assert.Equal(0, asignados.Rows.Count);
             Assert.Equal(2, sinAsignar.Rows.Count);
         }
@@ -99,14 +99,14 @@ namespace Hydra.Tests
             var f = new ruta_del_agente();
             Forma.Campo<ComboBox>(f, "cbAgente").Text = "Ana Pérez López";
 
-            Forma.Llamar(f, "btnBuscar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnBuscar_Click");
             var ruta = Forma.Campo<DataGridView>(f, "dgvRuta");
             Assert.Equal(1, ruta.Rows.Count);
             Assert.Equal("Luis Gómez ", ruta.Rows[0].Cells["Cliente"].Value);
             Assert.Equal(19.43m, Convert.ToDecimal(ruta.Rows[0].Cells["CoordenadaX"].Value));
 
             Forma.Campo<DateTimePicker>(f, "dtpDia").Value = DateTime.Today.AddDays(-1);
-            Forma.Llamar(f, "btnBuscar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnBuscar_Click");
             Assert.Equal(0, ruta.Rows.Count);
         }
 

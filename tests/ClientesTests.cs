@@ -111,15 +111,30 @@ namespace Hydra.Tests
             throw new MissingMethodException(metodo);
         }
 
-        public static T Campo<T>(object forma, string campo)
+        public static void Clic(object forma, string manejador)
+        {
+            Llamar(forma, manejador, null, EventArgs.Empty);
+        }
+
+        private static FieldInfo Miembro(object forma, string campo)
         {
             for (Type t = forma.GetType(); t != null; t = t.BaseType)
             {
                 FieldInfo f = t.GetField(campo, Todos);
                 if (f != null)
-                    return (T)f.GetValue(forma);
+                    return f;
             }
             throw new MissingFieldException(campo);
+        }
+
+        public static T Campo<T>(object forma, string campo)
+        {
+            return (T)Miembro(forma, campo).GetValue(forma);
+        }
+
+        public static void Poner(object forma, string campo, object valor)
+        {
+            Miembro(forma, campo).SetValue(forma, valor);
         }
 
         public static T Control<T>(Control forma, string nombre) where T : Control

@@ -8,7 +8,6 @@ using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
-using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -92,13 +91,12 @@ namespace Hydra.Tests
         {
             using (var form = new test_factura())
             {
-                MethodInfo probar = typeof(test_factura).GetMethod("btnProbar_Click", BindingFlags.NonPublic | BindingFlags.Instance);
                 Label resultado = form.Controls.OfType<Label>().Last();
-                probar.Invoke(form, new object[] { null, EventArgs.Empty });
+                Forma.Clic(form, "btnProbar_Click");
                 Assert.Equal("Conexión correcta.", resultado.Text);
 
                 form.Controls.OfType<TextBox>().Last().Text = "otro-token";
-                probar.Invoke(form, new object[] { null, EventArgs.Empty });
+                Forma.Clic(form, "btnProbar_Click");
                 Assert.StartsWith("El servicio rechazó", resultado.Text);
             }
         }

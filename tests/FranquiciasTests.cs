@@ -81,7 +81,7 @@ namespace Hydra.Tests
 
             var envio = new Detalle_Reabastecimiento(presupuesto, Propuesta.ObtenerPresupuesto2(), HAgente.TipoAbastecimiento);
             Assert.Equal(1, envio.dgvProductos.Rows.Count);
-            Forma.Llamar(envio, "btnEnviar_Click", null, EventArgs.Empty);
+            Forma.Clic(envio, "btnEnviar_Click");
             Assert.Equal(DialogResult.OK, envio.DialogResult);
             DataRow pedido = Fila("SELECT Id, IdSucursal, LicenciaId, ImporteTotal FROM pedidos1 WHERE IdPropuesta=(SELECT IdPropuesta FROM presupuesto1 WHERE Id=" + presupuesto + ")");
             Assert.Equal(new object[] { sS, S, 348m }, new object[] { pedido["IdSucursal"], pedido["LicenciaId"], pedido["ImporteTotal"] });
@@ -92,7 +92,7 @@ namespace Hydra.Tests
             Entrar(F);
             int idPedido = Convert.ToInt32(pedido["Id"]);
             var recepcion = new Detalle_Reabastecimiento(idPedido, HAgente.ObtenerProductosPedidos(idPedido, -1), HAgente.TipoAbastecimiento);
-            Forma.Llamar(recepcion, "btnRecibir_Click", null, EventArgs.Empty);
+            Forma.Clic(recepcion, "btnRecibir_Click");
             Assert.Equal(3, Existencia(sF));
             Assert.Equal(sF, Fila("SELECT IdAlmacenGeneralTraspaso FROM pedidos1 WHERE Id=" + idPedido)[0]);
         }
@@ -114,11 +114,11 @@ namespace Hydra.Tests
             Func<int, int> indice = id => sucursales.Rows.IndexOf(sucursales.Select("Id=" + id)[0]);
 
             cbSucursal.SelectedIndex = indice(sS);
-            Forma.Llamar(f, "btnDevolver_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnDevolver_Click");
             Assert.StartsWith("No se pudo hacer la devolución", Forma.Campo<TextBox>(f, "txtMensajes").Text);
 
             cbSucursal.SelectedIndex = indice(sF);
-            Forma.Llamar(f, "btnDevolver_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnDevolver_Click");
             Assert.Contains("La devolución de productos del pedido " + pedido + " fue exitosa", Forma.Campo<TextBox>(f, "txtMensajes").Text);
             Assert.Equal(new[] { 0, 10 }, new[] { Existencia(sF), Existencia(sS) });
             Assert.Equal(new[] { "2", "12" }, excel.DatosExcel.Rows.Cast<DataRow>().Select(r => r["Cantidad"]));

@@ -1,5 +1,4 @@
 using System.Net;
-using System.Reflection;
 using FTPManager;
 using Hydra_API;
 using MySqlAdapterP;
@@ -17,7 +16,7 @@ namespace Hydra.Tests
 
             ArchivoTexto error = new ArchivoTexto("Falla de prueba", "prueba", HAgente.SourceFTP, true);
             error.Subir.Join();
-            string nombre = (string)typeof(ArchivoTexto).GetField("NombreArchivo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(error);
+            string nombre = Forma.Campo<string>(error, "NombreArchivo");
 
             FTPManagerClass ftp = new FTPManagerClass(HAgente.USUARIO_FTP, HAgente.PASS_FTP, HAgente.SourceFTP + "/ImportacionesExcel/ErroresHydra");
             Assert.True(ftp.getFileSize(nombre) > 0);

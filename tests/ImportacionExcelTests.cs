@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Data;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using System.Windows.Forms;
 using ExcelManager;
 using Hydra_API;
@@ -28,10 +27,9 @@ namespace Hydra.Tests
             using (var forma = new SubirDesdeExcel(tipo))
             {
                 forma.Show();
-                Func<string, object> campo = nombre => typeof(SubirDesdeExcel).GetField(nombre, BindingFlags.Instance | BindingFlags.NonPublic).GetValue(forma);
-                ((DataGridView)campo("dgItems")).DataSource = ((EMImportar)campo("Excel")).ImportarDesdeExcel(ruta);
-                typeof(SubirDesdeExcel).GetMethod("btnSubir_Click", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(forma, new object[] { null, EventArgs.Empty });
-                return ((TextBox)campo("txtMensajes")).Text;
+                Forma.Campo<DataGridView>(forma, "dgItems").DataSource = Forma.Campo<EMImportar>(forma, "Excel").ImportarDesdeExcel(ruta);
+                Forma.Clic(forma, "btnSubir_Click");
+                return Forma.Campo<TextBox>(forma, "txtMensajes").Text;
             }
         }
 

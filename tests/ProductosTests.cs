@@ -7,36 +7,17 @@ using System.Drawing.Imaging;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Reflection;
 using System.Windows.Forms;
 using FTPManager;
 using Hydra_API;
 using Xunit;
+using static Hydra.Tests.Forma;
 
 namespace Hydra.Tests
 {
     // Productos, marcas, entidades y características, Verificar Producto
     public class ProductosTests
     {
-        private const BindingFlags Miembro = BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public;
-
-        internal static T Campo<T>(object forma, string nombre)
-        {
-            for (Type t = forma.GetType(); ; t = t.BaseType)
-                if (t.GetField(nombre, Miembro) is FieldInfo f)
-                    return (T)f.GetValue(forma);
-        }
-
-        internal static void Llamar(object forma, string metodo)
-        {
-            for (Type t = forma.GetType(); ; t = t.BaseType)
-                if (t.GetMethod(metodo, Miembro) is MethodInfo m)
-                {
-                    m.Invoke(forma, new object[] { null, EventArgs.Empty });
-                    return;
-                }
-        }
-
         // The creation path of crear_productos/editar_productos.btnDuplicar_Click, with 10 pieces in each branch.
         internal static int CrearProducto(string codigo, string marca, decimal precio)
         {
@@ -120,7 +101,7 @@ namespace Hydra.Tests
                 using (var forma = new editar_productos(CrearProducto(Nuevo("P"), Nuevo("M"), 100)))
                 {
                     Assert.False(Campo<CheckBox>(forma, "cbListaPrecio1").Enabled);
-                    Llamar(forma, "btnEditar_Click_1");
+                    Clic(forma, "btnEditar_Click_1");
                     Assert.True(Campo<CheckBox>(forma, "cbListaPrecio1").Enabled);
                     Assert.Equal(tipo == HAgente.TU_ADMIN_SUPERIOR, Campo<GroupBox>(forma, "gbNucleo").Enabled);
                 }
@@ -216,7 +197,7 @@ namespace Hydra.Tests
             using (var forma = new crear_marca())
             {
                 Campo<TextBox>(forma, "txtMarca").Text = marca;
-                Llamar(forma, "btnGuardar_Click");
+                Clic(forma, "btnGuardar_Click");
                 Assert.Equal(DialogResult.OK, forma.DialogResult);
                 Assert.Equal(marca, forma.MarcaCreada);
             }
@@ -229,7 +210,7 @@ namespace Hydra.Tests
                 var grid = Campo<DataGridView>(forma, "dgvMarcas");
                 grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => marca.Equals(r.Cells[1].Value)).Cells[1];
                 Campo<TextBox>(forma, "txtNombre").Text = marca + "X";
-                Llamar(forma, "btnGuardar_Click");
+                Clic(forma, "btnGuardar_Click");
                 Assert.Contains(grid.Rows.Cast<DataGridViewRow>(), r => (marca + "X").Equals(r.Cells[1].Value));
             }
             Assert.False(HAgente.VerificarExisteMarca(marca));
@@ -243,7 +224,7 @@ namespace Hydra.Tests
             using (var forma = new listar_caracteristicas(true))
             {
                 Campo<TextBox>(forma, "txtNombre").Text = entidad;
-                Llamar(forma, "btnAgregar_Click");
+                Clic(forma, "btnAgregar_Click");
                 Assert.Single(Productos.ObtenerEntidades().Select("NombreEntidad = '" + entidad + "'"));
             }
             using (var forma = new listar_caracteristicas(false))
@@ -251,13 +232,13 @@ namespace Hydra.Tests
                 forma.Show();
                 Campo<ComboBox>(forma, "cbEntidad").SelectedItem = entidad;
                 Campo<TextBox>(forma, "txtNombre").Text = "Rojo";
-                Llamar(forma, "btnAgregar_Click");
+                Clic(forma, "btnAgregar_Click");
                 var grid = Campo<DataGridView>(forma, "dgvLista");
                 Assert.Equal(1, grid.Rows.Count);
                 grid.CurrentCell = grid.Rows[0].Cells["Nombre"];
                 Campo<TextBox>(forma, "txtNombre").Text = "Azul";
                 Campo<CheckBox>(forma, "chkInactivo").Checked = true;
-                Llamar(forma, "btnGuardar_Click");
+                Clic(forma, "btnGuardar_Click");
             }
             DataRow caracteristica = Productos.ObtenerCaracteristicas(entidad).Rows.Cast<DataRow>().Single();
             Assert.Equal("Azul", caracteristica["Nombre"]);
@@ -273,13 +254,13 @@ namespace Hydra.Tests
             using (var forma = new negado())
             {
                 Campo<TextBox>(forma, "txtCodigo").Text = "QR" + codigo;
-                Llamar(forma, "btnVerificar_Click");
+                Clic(forma, "btnVerificar_Click");
                 Assert.Equal("Producto " + codigo, Campo<Label>(forma, "lblNombre").Text);
                 Assert.Equal(116m.ToString("C"), Campo<Label>(forma, "lblPrecio").Text);
                 Assert.Equal("10", Campo<Label>(forma, "lblExistencia").Text);
 
                 Campo<TextBox>(forma, "txtCodigo").Text = Nuevo("P");
-                Llamar(forma, "btnVerificar_Click");
+                Clic(forma, "btnVerificar_Click");
                 Assert.Equal("Producto no encontrado", Campo<Label>(forma, "lblNombre").Text);
                 Assert.Equal("", Campo<Label>(forma, "lblExistencia").Text);
             }

@@ -23,7 +23,7 @@ namespace Hydra.Tests
             txt["Nombre"].Text = nombre;
             txt["RazonSocial"].Text = nombre + " SA de CV";
             txt["EmailGerente"].Text = "ventas@proveedor.example";
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
             Assert.Equal(DialogResult.OK, f.DialogResult);
             return HAgente.ObtenerProveedorIdByNombre(nombre);
         }
@@ -42,7 +42,7 @@ namespace Hydra.Tests
             productos.Rows.Add("Tuerca", "", 50m, "");
             Forma.Campo<TextBox>(f, "txtNotas").Text = notas;
 
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
 
             Assert.Equal(DialogResult.OK, f.DialogResult);
             return Convert.ToInt32(HAgente.ObtenerOrdenesCompra().Select("NotasGenerales = '" + notas + "'").Single()["Id"]);
@@ -71,7 +71,7 @@ namespace Hydra.Tests
             crear_proveedores f = new crear_proveedores(id);
             Forma.Campo<Dictionary<string, TextBox>>(f, "txt")["TelefonoLocal1"].Text = "3312345678";
             Forma.Campo<ComboBox>(f, "cbStatus").Text = HAgente.INACTIVO;
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
             Assert.Equal(DialogResult.OK, f.DialogResult);
             Assert.Equal("3312345678", HAgente.ObtenerProveedorById(id)["TelefonoLocal1"]);
 
@@ -124,7 +124,7 @@ namespace Hydra.Tests
             nuevo["Nombre"] = "Arandela";
             articulos.Rows.Add(nuevo);
 
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
 
             Assert.Equal(DialogResult.OK, f.DialogResult);
             DataRow ultima = HAgente.ObtenerOrdenesCompra().Select("Id = " + idOrden).Single();

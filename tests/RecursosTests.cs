@@ -11,7 +11,7 @@ namespace Hydra.Tests
         {
             using (pedidos_negados forma = new pedidos_negados())
             {
-                Button limpiar = (Button)typeof(pedidos_negados).GetField("btnLimpiar", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(forma);
+                Button limpiar = Forma.Campo<Button>(forma, "btnLimpiar");
                 Assert.NotNull(limpiar.Image);
             }
         }

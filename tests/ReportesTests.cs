@@ -9,6 +9,7 @@ using System.Windows.Forms;
 using Hydra_API;
 using Xunit;
 using static Hydra.Tests.ProductosTests;
+using static Hydra.Tests.Forma;
 
 namespace Hydra.Tests
 {
@@ -57,8 +58,7 @@ namespace Hydra.Tests
             return null;
         }
 
-        private static bool Enviar(Form forma) =>
-            (bool)forma.GetType().GetMethod("EnviarEmail", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(forma, null);
+        private static bool Enviar(Form forma) => (bool)Llamar(forma, "EnviarEmail");
 
         [Fact]
         public void ProductosPedidosSumaLasLineasDelRango()
@@ -67,10 +67,10 @@ namespace Hydra.Tests
             DosVentas();
             using (var forma = new productos_pedidos())
             {
-                Llamar(forma, "btnRefresh_Click");
+                Clic(forma, "btnRefresh_Click");
                 Assert.Equal("Líneas: 2   Piezas: 3   Importe: " + 348m.ToString("C"), Campo<Label>(forma, "lblTotales").Text);
                 Campo<DateTimePicker>(forma, "dtpDesde").Value = Campo<DateTimePicker>(forma, "dtpHasta").Value = DateTime.Today.AddDays(-1);
-                Llamar(forma, "btnRefresh_Click");
+                Clic(forma, "btnRefresh_Click");
                 Assert.StartsWith("Líneas: 0 ", Campo<Label>(forma, "lblTotales").Text);
             }
         }
@@ -82,7 +82,7 @@ namespace Hydra.Tests
             DosVentas();
             using (var forma = new abonos_detalle())
             {
-                Llamar(forma, "btnRefresh_Click");
+                Clic(forma, "btnRefresh_Click");
                 var abonos = (DataTable)Campo<DataGridView>(forma, "dgvAbonos").DataSource;
                 Assert.Equal(new[] { "Efectivo", "Tarjeta de Crédito" }, abonos.Rows.Cast<DataRow>().Select(r => r["MetodoDePago"] + "").OrderBy(m => m));
                 Assert.Equal("Total abonado: " + 348m.ToString("C"), Campo<Label>(forma, "lblTotal").Text);
@@ -98,7 +98,7 @@ namespace Hydra.Tests
             DosVentas();
             using (var forma = new reportes_ventas())
             {
-                Llamar(forma, "btnRefresh_Click");
+                Clic(forma, "btnRefresh_Click");
                 var filas = Campo<DataGridView>(forma, "dgvVentas").Rows.Cast<DataGridViewRow>().ToList();
                 Assert.Equal(new[] { "Superior", "Licencia", "Canal", "Sucursal", "Vendedor" }, filas.Select(f => f.Cells[1].Value + ""));
                 Assert.Equal("            Mostrador", filas[2].Cells[0].Value);
@@ -120,7 +120,7 @@ namespace Hydra.Tests
                 foreach (int meta in new[] { 62000, 31000 })
                 {
                     Campo<NumericUpDown>(forma, "nudMeta").Value = meta;
-                    Llamar(forma, "btnGuardar_Click");
+                    Clic(forma, "btnGuardar_Click");
                 }
                 Assert.Equal("31000", grid.CurrentRow.Cells[2].Value + "");
             }

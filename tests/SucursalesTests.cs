@@ -42,7 +42,7 @@ namespace Hydra.Tests
             txt["Calle"].Text = "Juárez";
             Forma.Campo<CheckBox>(f, "chkFiscalIgual").Checked = true;
 
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
 
             Assert.Equal(DialogResult.OK, f.DialogResult);
             int id = HAgente.ObtenerSucursalIdByNombre(nombre);
@@ -100,7 +100,7 @@ namespace Hydra.Tests
             txt["TelefonoLocal1"].Text = "5512345678";
             Forma.Campo<ComboBox>(f, "cbCanal").SelectedItem = canal["Nombre"];
 
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
 
             Assert.Equal(DialogResult.OK, f.DialogResult);
             Hashtable sucursal = HAgente.ObtenerSucursalById(Sesion.IdSucursal);
@@ -122,7 +122,7 @@ namespace Hydra.Tests
             Forma.Campo<TextBox>(f, "txtNombre").Text = nombre;
             Forma.Campo<ComboBox>(f, "cbSupervisor").SelectedItem = supervisor + " Ruiz Mora";
 
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
 
             Assert.Equal(DialogResult.OK, f.DialogResult);
             listar_canales lista = new listar_canales(false);
@@ -154,7 +154,7 @@ namespace Hydra.Tests
             Forma.Llamar(f, "Mover", false);
             Forma.Campo<NumericUpDown>(f, "nudMin").Value = 1;
             Forma.Campo<NumericUpDown>(f, "nudMax").Value = 9;
-            Forma.Llamar(f, "btnMinMax_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnMinMax_Click");
 
             Hashtable ag = HAgente.ObtenerAlmacenGeneralById(almG);
             Assert.Equal(3m, Convert.ToDecimal(ag["TotalSucursal"]));
@@ -202,11 +202,11 @@ namespace Hydra.Tests
 
             Forma.Campo<TextBox>(f, "txtNombreSinAsignar").Text = "Luis";
             sinAsignar.Rows[0].Selected = true;
-            Forma.Llamar(f, "btnAsignar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnAsignar_Click");
             Assert.Equal(new[] { "Ana Pérez López", "Luis Gómez Ruiz" }, Nombres(asignados).OrderBy(n => n));
 
             asignados.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.Equals("Luis Gómez Ruiz")).Selected = true;
-            Forma.Llamar(f, "btnDesasignar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnDesasignar_Click");
             Assert.Equal(new[] { "Ana Pérez López" }, Nombres(asignados));
             Assert.Equal(new[] { "Ana Pérez López" }, HAgente.ObtenerAgentesNombresBySucursalId(Sesion.IdSucursal));
         }
