@@ -33,7 +33,7 @@ namespace Hydra.Tests
             using (var forma = new listar_licencias_ma())
             {
                 var campos = Campo<Dictionary<string, Control>>(forma, "campos");
-                string nombre = "Lic" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                string nombre = Sesion.Unico("Lic");
                 campos["Nombre"].Text = nombre;
                 campos["Tipo"].Text = "Multiple";
                 campos["MaxAgentes"].Text = "3";
@@ -77,7 +77,7 @@ namespace Hydra.Tests
             using (var forma = new buscador_usuarios_ma())
             {
                 var campos = Campo<Dictionary<string, TextBox>>(forma, "campos");
-                string usuario = "u" + Guid.NewGuid().ToString("N").Substring(0, 8);
+                string usuario = Sesion.Unico("u");
                 campos["Usuario"].Text = usuario;
                 campos["Contrasena"].Text = "clave1";
                 campos["Nombre"].Text = "Carla";
@@ -124,7 +124,7 @@ namespace Hydra.Tests
         public void LicenciaSeAsignaYSeQuitaAUnUsuario()
         {
             Sesion.Iniciar(HAgente.TU_ADMIN_MASTER);
-            int usuario = NuevoUsuario("a" + Guid.NewGuid().ToString("N").Substring(0, 8), "clave", HAgente.TU_ADMIN_LICENCIAS);
+            int usuario = NuevoUsuario(Sesion.Unico("a"), "clave", HAgente.TU_ADMIN_LICENCIAS);
             Sesion.Iniciar(HAgente.TU_ADMIN_MASTER);
             Func<DataGridView, int, DataGridViewCell> celda = (dgv, id) => dgv.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["Id"].Value.ToString() == id.ToString()).Cells["Nombre"];
             using (var forma = new Asignacion())
@@ -150,7 +150,7 @@ namespace Hydra.Tests
         public void PerfilCambiaDatosYContrasenaSoloConLaContrasenaActual()
         {
             Sesion.Iniciar();
-            int usuario = NuevoUsuario("p" + Guid.NewGuid().ToString("N").Substring(0, 8), "vieja", HAgente.TU_VENTAS);
+            int usuario = NuevoUsuario(Sesion.Unico("p"), "vieja", HAgente.TU_VENTAS);
             using (var forma = new CambiarDatos(usuario))
             {
                 Campo<Dictionary<string, TextBox>>(forma, "campos")["Nombre"].Text = "Luisa";

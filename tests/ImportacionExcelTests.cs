@@ -14,14 +14,12 @@ namespace Hydra.Tests
     // Herramientas > Importar Datos: SubirDesdeExcel en sus modos, con hojas escritas por EMExport y leídas por EMImportar
     public class ImportacionExcelTests
     {
-        private static string Id() => Guid.NewGuid().ToString("N").Substring(0, 8);
-
         private static string Importar(string tipo, params string[][] hoja)
         {
             DataTable tabla = new DataTable();
             foreach (string columna in hoja[0]) tabla.Columns.Add(columna);
             foreach (string[] renglon in hoja.Skip(1)) tabla.Rows.Add(renglon);
-            string ruta = Path.Combine(Path.GetTempPath(), "Importar" + Id() + ".xlsx");
+            string ruta = Path.Combine(Path.GetTempPath(), Sesion.Unico("Importar") + ".xlsx");
             EMExport.ExportarAExcel(tabla, new List<Hashtable>(), "Hoja1", ruta);
 
             using (var forma = new SubirDesdeExcel(tipo))
@@ -39,7 +37,7 @@ namespace Hydra.Tests
         public void AgentesSeImportanYElRepetidoSeNombra()
         {
             Sesion.Iniciar();
-            string apellido = "Imp" + Id();
+            string apellido = Sesion.Unico("Imp");
             string mensajes = Importar("Agentes", new[] { "Nombre", "ApellidoPaterno", "ApellidoMaterno", "Celular" },
                 new[] { "Rosa", apellido, "Díaz", "5511111111" }, new[] { "Ana", "Pérez", "López", "" }, new[] { "Juan", apellido, "Soto", "5522222222" });
             Assert.Contains("Ana Pérez López- El Agente ya existe", mensajes);
@@ -50,7 +48,7 @@ namespace Hydra.Tests
         public void ClientesSeImportanYElRepetidoSeNombra()
         {
             Sesion.Iniciar();
-            string apellido = "Imp" + Id();
+            string apellido = Sesion.Unico("Imp");
             string mensajes = Importar("Clientes", new[] { "Nombre", "ApellidoPaterno", "ApellidoMaterno", "Email" },
                 new[] { "Eva", apellido, "Ríos", "eva@hydra.test" }, new[] { "Eva", apellido, "Ríos", "otra@hydra.test" }, new[] { "Iván", apellido, "Mora", "" });
             Assert.Contains("Eva " + apellido + " Ríos -El cliente ya existe", mensajes);
@@ -61,7 +59,7 @@ namespace Hydra.Tests
         public void ProveedoresSeImportan()
         {
             Sesion.Iniciar();
-            string rfc = "IMP" + Id();
+            string rfc = Sesion.Unico("IMP");
             string mensajes = Importar("Proveedores", new[] { "Nombre", "Razon Social", "RFC", "Telefono Local 1", "Email Contacto" },
                 new[] { "Telas del Norte", "Telas del Norte SA", rfc, "8111111111", "ventas@telas.test" }, new[] { "Hilos Finos", "Hilos Finos SA", rfc, "", "" });
             Assert.Equal("Datos subidos con éxito a la plataforma.", mensajes);
@@ -73,7 +71,7 @@ namespace Hydra.Tests
         public void ProductosSeImportanConSuAlmacenYLaMarcaInexistenteSeNombra()
         {
             Sesion.Iniciar();
-            string marca = "Marca" + Id(), codigo = "P" + Id();
+            string marca = Sesion.Unico("Marca"), codigo = Sesion.Unico("P");
             HAgente.AgregarMarca(marca, "");
             string mensajes = Importar("Productos", new[] { "CodPersonalizado", "QR", "Nombre", "Descripcion", "MarcaNombre", "CostoMX" },
                 new[] { codigo + "1", codigo + "Q1", "Perfume", "100 ml", marca, "90" }, new[] { codigo + "2", codigo + "Q2", "Crema", "50 g", "Otra" + marca, "40" },
@@ -88,7 +86,7 @@ namespace Hydra.Tests
         public void ProductosSeEditanPorSuCodigo()
         {
             Sesion.Iniciar();
-            string marca = "Marca" + Id(), codigo = "E" + Id();
+            string marca = Sesion.Unico("Marca"), codigo = Sesion.Unico("E");
             HAgente.AgregarMarca(marca, "");
             Importar("Productos", new[] { "CodPersonalizado", "QR", "Nombre", "MarcaNombre", "CostoMX" },
                 new[] { codigo + "1", codigo + "Q1", "Perfume", marca, "90" }, new[] { codigo + "2", codigo + "Q2", "Crema", marca, "40" });
@@ -102,7 +100,7 @@ namespace Hydra.Tests
         public void CaracteristicasSeImportanEnSuEntidad()
         {
             Sesion.Iniciar();
-            string entidad = "talla" + Id();
+            string entidad = Sesion.Unico("talla");
             Assert.True(Productos.CrearEntidades(entidad));
             string[] entidades = Productos.ObtenerEntidades().Rows.Cast<DataRow>().Select(r => r[1].ToString()).ToArray();
             Func<string, string[]> renglon = valor => entidades.Select(e => e == entidad ? valor : "").ToArray();

@@ -28,13 +28,11 @@ namespace Hydra.Tests
             return ids[0];
         }
 
-        private static string Nuevo(string prefijo) => prefijo + Guid.NewGuid().ToString("N").Substring(0, 8);
-
         [Fact]
         public void ProductoSeCreaConSuAlmacenYSuCodigoQuedaOcupado()
         {
             Sesion.Iniciar();
-            string codigo = Nuevo("P"), marca = Nuevo("M");
+            string codigo = Sesion.Unico("P"), marca = Sesion.Unico("M");
             int id = CrearProducto(codigo, marca, 100);
 
             var producto = HAgente.ObtenerProductoById(id);
@@ -45,7 +43,7 @@ namespace Hydra.Tests
             // What Productos.Crear checks before refusing a repeated code or QR.
             Assert.Equal(id, HAgente.ObtenerProductoIdByCodPersonalizado(codigo));
             Assert.Equal(id, HAgente.ObtenerProductoIdByCodQR("QR" + codigo));
-            Assert.Equal(-1, HAgente.ObtenerProductoIdByCodPersonalizado(Nuevo("P")));
+            Assert.Equal(-1, HAgente.ObtenerProductoIdByCodPersonalizado(Sesion.Unico("P")));
         }
 
         [Fact]
@@ -69,8 +67,8 @@ namespace Hydra.Tests
         public void ProductoEditadoMuestraSusPreciosYRangos()
         {
             Sesion.Iniciar();
-            string codigo = Nuevo("P");
-            int id = CrearProducto(codigo, Nuevo("M"), 100);
+            string codigo = Sesion.Unico("P");
+            int id = CrearProducto(codigo, Sesion.Unico("M"), 100);
             // The call btnGuardar_Click_1 makes: tiers 1-9 at 90, 10-49 at 80, 50 on at 70, volume pricing.
             List<int> ids = HAgente.EditarProducto(null, id, codigo, "Editado", "", HAgente.ObtenerProductoById(id)["MARCA"] + "", 2, "1100",
                 1, 1, 90, 1, 10, 80, 1, 50, 70, new List<decimal> { 200, 150, 120, 110 }, 0, 0, 0, 0, "Activo", true, false, "", "",
@@ -98,7 +96,7 @@ namespace Hydra.Tests
             foreach (int tipo in new[] { HAgente.TU_ADMIN_LICENCIAS, HAgente.TU_ADMIN_SUPERIOR })
             {
                 Sesion.Iniciar(tipo);
-                using (var forma = new editar_productos(CrearProducto(Nuevo("P"), Nuevo("M"), 100)))
+                using (var forma = new editar_productos(CrearProducto(Sesion.Unico("P"), Sesion.Unico("M"), 100)))
                 {
                     Assert.False(Campo<CheckBox>(forma, "cbListaPrecio1").Enabled);
                     Clic(forma, "btnEditar_Click_1");
@@ -112,8 +110,8 @@ namespace Hydra.Tests
         public void FotoDelProductoSeSubeAlFtpYReemplazaLaAnterior()
         {
             Sesion.Iniciar();
-            string codigo = Nuevo("P");
-            int id = CrearProducto(codigo, Nuevo("M"), 100);
+            string codigo = Sesion.Unico("P");
+            int id = CrearProducto(codigo, Sesion.Unico("M"), 100);
             string archivo = Path.Combine(Path.GetTempPath(), codigo + ".png");
             new Bitmap(4, 4).Save(archivo, ImageFormat.Png);
             // The steps of btnGuardar_Click_1 for a photo in slot 0: upload under "code_slot", then the image row.
@@ -172,8 +170,8 @@ namespace Hydra.Tests
         public void DetalleDelProductoSeEditaYApareceEnElListadoDeDetalles()
         {
             Sesion.Iniciar();
-            string codigo = Nuevo("P");
-            int id = CrearProducto(codigo, Nuevo("M"), 100);
+            string codigo = Sesion.Unico("P");
+            int id = CrearProducto(codigo, Sesion.Unico("M"), 100);
             using (var forma = new detalle_productos(id, codigo))
             {
                 var claves = Campo<DataGridView>(forma, "dgvProductos").Rows.Cast<DataGridViewRow>().Select(r => r.Cells[0].Value + "").ToList();
@@ -193,7 +191,7 @@ namespace Hydra.Tests
         public void MarcaSeCreaYSeRenombra()
         {
             Sesion.Iniciar();
-            string marca = Nuevo("M");
+            string marca = Sesion.Unico("M");
             using (var forma = new crear_marca())
             {
                 Campo<TextBox>(forma, "txtMarca").Text = marca;
@@ -220,7 +218,7 @@ namespace Hydra.Tests
         public void EntidadYSusCaracteristicasSeCreanYSeEditan()
         {
             Sesion.Iniciar();
-            string entidad = Nuevo("ent");
+            string entidad = Sesion.Unico("ent");
             using (var forma = new listar_caracteristicas(true))
             {
                 Campo<TextBox>(forma, "txtNombre").Text = entidad;
@@ -249,8 +247,8 @@ namespace Hydra.Tests
         public void ProductoSeVerificaPorCodigoOQr()
         {
             Sesion.Iniciar();
-            string codigo = Nuevo("P");
-            CrearProducto(codigo, Nuevo("M"), 100);
+            string codigo = Sesion.Unico("P");
+            CrearProducto(codigo, Sesion.Unico("M"), 100);
             using (var forma = new negado())
             {
                 Campo<TextBox>(forma, "txtCodigo").Text = "QR" + codigo;
@@ -259,7 +257,7 @@ namespace Hydra.Tests
                 Assert.Equal(116m.ToString("C"), Campo<Label>(forma, "lblPrecio").Text);
                 Assert.Equal("10", Campo<Label>(forma, "lblExistencia").Text);
 
-                Campo<TextBox>(forma, "txtCodigo").Text = Nuevo("P");
+                Campo<TextBox>(forma, "txtCodigo").Text = Sesion.Unico("P");
                 Clic(forma, "btnVerificar_Click");
                 Assert.Equal("Producto no encontrado", Campo<Label>(forma, "lblNombre").Text);
                 Assert.Equal("", Campo<Label>(forma, "lblExistencia").Text);

@@ -11,11 +11,6 @@ namespace Hydra.Tests
 {
     public class ProveedoresTests
     {
-        private static string Unico(string prefijo)
-        {
-            return prefijo + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         private static int CrearProveedor(string nombre)
         {
             crear_proveedores f = new crear_proveedores();
@@ -52,7 +47,7 @@ namespace Hydra.Tests
         public void CrearProveedorLoGuardaYRechazaNombreVacioOExistente()
         {
             Sesion.Iniciar();
-            string nombre = Unico("Proveedor");
+            string nombre = Sesion.Unico("Proveedor ");
             int id = CrearProveedor(nombre);
 
             Assert.Equal("ventas@proveedor.example", HAgente.ObtenerProveedorById(id)["EmailGerente"]);
@@ -66,8 +61,8 @@ namespace Hydra.Tests
         public void EditarProveedorYElegirloDeLaLista()
         {
             Sesion.Iniciar();
-            int id = CrearProveedor(Unico("Proveedor"));
-            int activo = CrearProveedor(Unico("Proveedor"));
+            int id = CrearProveedor(Sesion.Unico("Proveedor "));
+            int activo = CrearProveedor(Sesion.Unico("Proveedor "));
             crear_proveedores f = new crear_proveedores(id);
             Forma.Campo<Dictionary<string, TextBox>>(f, "txt")["TelefonoLocal1"].Text = "3312345678";
             Forma.Campo<ComboBox>(f, "cbStatus").Text = HAgente.INACTIVO;
@@ -90,8 +85,8 @@ namespace Hydra.Tests
         public void CrearOrdenConProductosYElegirlaDeLaLista()
         {
             Sesion.Iniciar();
-            int idProveedor = CrearProveedor(Unico("Proveedor"));
-            string notas = Unico("Orden");
+            int idProveedor = CrearProveedor(Sesion.Unico("Proveedor "));
+            string notas = Sesion.Unico("Orden ");
             int idOrden = CrearOrden(idProveedor, notas);
 
             DataTable items = HAgente.ObtenerProductosOrdenadosPorIdOrden(idOrden, 1);
@@ -112,7 +107,7 @@ namespace Hydra.Tests
         public void EditarOrdenGuardaUnaNuevaRevision()
         {
             Sesion.Iniciar();
-            int idOrden = CrearOrden(CrearProveedor(Unico("Proveedor")), Unico("Orden"));
+            int idOrden = CrearOrden(CrearProveedor(Sesion.Unico("Proveedor ")), Sesion.Unico("Orden "));
             Hashtable datos = new Hashtable { { "IdProveedor", HAgente.ObtenerOrdenDeCompraPorId(idOrden, 1)["IdProveedor"] }, { "Rev", 1 }, { "Status", "" } };
             editar_orden f = new editar_orden(idOrden, datos);
             Assert.Equal("Elija el status de la orden.", Forma.Llamar(f, "Validar"));

@@ -36,7 +36,7 @@ namespace Hydra.Tests
         // Two sales today: 2 pieces for 232 in cash, 1 piece for 116 by credit card.
         private static void DosVentas()
         {
-            int producto = CrearProducto("P" + Guid.NewGuid().ToString("N").Substring(0, 8), "Marca", 100);
+            int producto = CrearProducto(Sesion.Unico("P"), "Marca", 100);
             Venta(producto, 2, 232, 1);
             Venta(producto, 1, 116, 3);
         }

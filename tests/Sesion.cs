@@ -46,6 +46,8 @@ namespace Hydra.Tests
             }
         }
 
+        public static string Unico(string prefijo) => prefijo + Guid.NewGuid().ToString("N").Substring(0, 8);
+
         public static void Ejecutar(string sql) => Correr(BaseDeDatos, sql);
 
         public static DataTable Consultar(string sql)
@@ -69,7 +71,7 @@ namespace Hydra.Tests
             HAgente.CONN_STRING = Conexion(BaseDeDatos);
             HAgente.LoginInit(Guid.NewGuid().ToString(), "");
 
-            string nombre = "Sesion" + Guid.NewGuid().ToString("N").Substring(0, 8);
+            string nombre = Unico("Sesion");
             HAgente.CrearLicencia(nombre, "Multiple", 10, 10, DateTime.Today, DateTime.Today.AddYears(1), 1000, "", "", true, true, true, true, true,
                 "Marca", "Hydra SA de CV", "XAXX010101000", "Reforma", "1", "2", "06000", "Centro", "CDMX", "Cuauhtémoc", 1, "A", "usuario-pac", "token-pac",
                 "México", "facturas@hydra.test", 0);

@@ -12,18 +12,13 @@ namespace Hydra.Tests
 {
     public class SucursalesTests
     {
-        private static string Unico(string prefijo)
-        {
-            return prefijo + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         /// <summary>
         /// A product of the session's licence, created through the program's own call, with its
         /// stock row in the session's branch.
         /// </summary>
         private static int Producto(out string codigo)
         {
-            codigo = Unico("P").Replace(" ", "");
+            codigo = Sesion.Unico("P ").Replace(" ", "");
             HAgente.CrearProducto("", codigo, "Producto " + codigo, "", "Marca prueba", 1, "0", new List<decimal> { 100m, 100m, 100m, 100m }, "QR" + codigo, "");
             HAgente.ActualizarAlmacenDeSucursales(Sesion.IdSucursal, 0);
             return HAgente.ObtenerProductoIdByCodPersonalizado(codigo);
@@ -37,7 +32,7 @@ namespace Hydra.Tests
             Producto(out codigo);
             crear_sucursal f = new crear_sucursal(HAgente.LicenciaTitulo);
             Dictionary<string, TextBox> txt = Forma.Campo<Dictionary<string, TextBox>>(f, "txt");
-            string nombre = Unico("Sucursal");
+            string nombre = Sesion.Unico("Sucursal ");
             txt["Nombre"].Text = nombre;
             txt["Calle"].Text = "Juárez";
             Forma.Campo<CheckBox>(f, "chkFiscalIgual").Checked = true;
@@ -61,10 +56,10 @@ namespace Hydra.Tests
             nombre.Text = HAgente.ObtenerSucursalById(Sesion.IdSucursal)["Nombre"].ToString();
             Assert.Equal("Ya existe una sucursal con ese nombre.", Forma.Llamar(f, "Validar"));
 
-            nombre.Text = Unico("Sucursal");
+            nombre.Text = Sesion.Unico("Sucursal ");
             Assert.Null(Forma.Llamar(f, "Validar"));
             // A licence whose quota is zero branches, made through the licence administration.
-            string licencia = Unico("Cupo");
+            string licencia = Sesion.Unico("Cupo ");
             Assert.True(HAgente.CrearLicencia(licencia, "Empresarial", 1, 0, DateTime.Today, DateTime.Today.AddYears(1), 0, "", "", false, false, false,
                 false, false, "", "", "", "", "", "", "", "", "", "", 1, "A", "", "", "", "", 0));
             int licenciaId = HAgente.LicenciaId;
@@ -92,7 +87,7 @@ namespace Hydra.Tests
         public void EditarSucursalGuardaDatosYCanal()
         {
             Sesion.Iniciar();
-            Hashtable canal = new Hashtable { { "Nombre", Unico("Canal") }, { "LicenciaId", HAgente.LicenciaId }, { "IdUsuarioSuperior", HAgente.UsuarioId } };
+            Hashtable canal = new Hashtable { { "Nombre", Sesion.Unico("Canal ") }, { "LicenciaId", HAgente.LicenciaId }, { "IdUsuarioSuperior", HAgente.UsuarioId } };
             int idCanal = Canales.Crear(canal);
             crear_sucursal f = new crear_sucursal(HAgente.LicenciaTitulo, Sesion.IdSucursal);
             Dictionary<string, TextBox> txt = Forma.Campo<Dictionary<string, TextBox>>(f, "txt");
@@ -113,12 +108,12 @@ namespace Hydra.Tests
         public void CrearCanalYElegirloDeLaLista()
         {
             Sesion.Iniciar();
-            string supervisor = Unico("Supervisor");
+            string supervisor = Sesion.Unico("Supervisor ");
             HAgente.CrearUsuario("", HAgente.TU_SUPERVISOR_VENTAS, supervisor, "clave", supervisor, "Ruiz", "Mora", "", "", "", "", "", "", "", "",
                 DateTime.Today.AddYears(-40), "Masculino", "", "", "", "", "", "", "", "", "", 0);
             crear_canal f = new crear_canal();
             Assert.Equal("Escriba el nombre del canal.", Forma.Llamar(f, "Validar"));
-            string nombre = Unico("Canal");
+            string nombre = Sesion.Unico("Canal ");
             Forma.Campo<TextBox>(f, "txtNombre").Text = nombre;
             Forma.Campo<ComboBox>(f, "cbSupervisor").SelectedItem = supervisor + " Ruiz Mora";
 
