@@ -64,22 +64,14 @@ namespace Hydra
         {
             TableLayoutPanel tabla = new TableLayoutPanel { Dock = DockStyle.Fill, ColumnCount = 2, Padding = new Padding(8), AutoSize = true };
             foreach (string campo in Textos)
-            {
-                campos[campo] = new TextBox { Width = 220 };
-                tabla.Controls.Add(new Label { Text = campo, AutoSize = true, Anchor = AnchorStyles.Left });
-                tabla.Controls.Add(campos[campo]);
-            }
-            txtActual = new TextBox { Width = 220, PasswordChar = '*' };
-            txtNueva = new TextBox { Width = 220, PasswordChar = '*' };
-            txtConfirmar = new TextBox { Width = 220, PasswordChar = '*' };
+                campos[campo] = Captura.Par(tabla, campo, new TextBox { Width = 220 });
+            txtActual = Captura.Par(tabla, "Contraseña actual", new TextBox { Width = 220, PasswordChar = '*' });
+            txtNueva = Captura.Par(tabla, "Contraseña nueva", new TextBox { Width = 220, PasswordChar = '*' });
+            txtConfirmar = Captura.Par(tabla, "Confirmar contraseña", new TextBox { Width = 220, PasswordChar = '*' });
             btnGuardar = new Button { Text = "Guardar", AutoSize = true };
             btnGuardar.Click += btnGuardar_Click;
-            foreach (Control c in new Control[] {
-                new Label { Text = "Contraseña actual", AutoSize = true, Anchor = AnchorStyles.Left }, txtActual,
-                new Label { Text = "Contraseña nueva", AutoSize = true, Anchor = AnchorStyles.Left }, txtNueva,
-                new Label { Text = "Confirmar contraseña", AutoSize = true, Anchor = AnchorStyles.Left }, txtConfirmar,
-                new Label(), btnGuardar })
-                tabla.Controls.Add(c);
+            tabla.Controls.Add(new Label());
+            tabla.Controls.Add(btnGuardar);
 
             Controls.Add(tabla);
             AcceptButton = btnGuardar;

@@ -14,6 +14,10 @@ namespace Hydra {
         public static T Campo<T>(TableLayoutPanel rejilla, string etiqueta, string columna, T control) where T : Control {
             control.Name = columna;
             control.Width = 170;
+            return Par(rejilla, etiqueta, control);
+        }
+
+        public static T Par<T>(TableLayoutPanel rejilla, string etiqueta, T control) where T : Control {
             rejilla.Controls.Add(new Label { Text = etiqueta, AutoSize = true, Anchor = AnchorStyles.Left });
             rejilla.Controls.Add(control);
             return control;

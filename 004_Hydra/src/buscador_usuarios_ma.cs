@@ -127,19 +127,10 @@ namespace Hydra
 
             TableLayoutPanel tabla = new TableLayoutPanel { Dock = DockStyle.Top, AutoSize = true, ColumnCount = 6, Padding = new Padding(6) };
             foreach (string campo in Textos)
-            {
-                campos[campo] = new TextBox { PasswordChar = campo == "Contrasena" ? '*' : '\0' };
-                tabla.Controls.Add(new Label { Text = campo, AutoSize = true, Anchor = AnchorStyles.Left });
-                tabla.Controls.Add(campos[campo]);
-            }
-            cbTipo = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 160 };
-            cbAgente = new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 160 };
-            dtpNacimiento = new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 120 };
-            foreach (Control c in new Control[] {
-                new Label { Text = "Tipo de usuario", AutoSize = true, Anchor = AnchorStyles.Left }, cbTipo,
-                new Label { Text = "Agente", AutoSize = true, Anchor = AnchorStyles.Left }, cbAgente,
-                new Label { Text = "FechaNacimiento", AutoSize = true, Anchor = AnchorStyles.Left }, dtpNacimiento })
-                tabla.Controls.Add(c);
+                campos[campo] = Captura.Par(tabla, campo, new TextBox { PasswordChar = campo == "Contrasena" ? '*' : '\0' });
+            cbTipo = Captura.Par(tabla, "Tipo de usuario", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 160 });
+            cbAgente = Captura.Par(tabla, "Agente", new ComboBox { DropDownStyle = ComboBoxStyle.DropDownList, Width = 160 });
+            dtpNacimiento = Captura.Par(tabla, "FechaNacimiento", new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 120 });
 
             btnNuevo = new Button { Text = "Nuevo", AutoSize = true };
             btnGuardar = new Button { Text = "Guardar", AutoSize = true };

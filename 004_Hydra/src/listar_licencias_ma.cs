@@ -130,23 +130,16 @@ namespace Hydra
             dtpContratacion = new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 120 };
             dtpExpiracion = new DateTimePicker { Format = DateTimePickerFormat.Short, Width = 120 };
             foreach (string campo in Textos)
-            {
-                Control c = campo == "Tipo" ? (Control)new ComboBox { Items = { "Individual", "Multiple" } } : new TextBox();
-                campos[campo] = c;
-                tabla.Controls.Add(new Label { Text = campo, AutoSize = true, Anchor = AnchorStyles.Left });
-                tabla.Controls.Add(c);
-            }
+                campos[campo] = Captura.Par(tabla, campo, campo == "Tipo" ? (Control)new ComboBox { Items = { "Individual", "Multiple" } } : new TextBox());
             foreach (string opcion in Opciones)
             {
                 campos[opcion] = new CheckBox { Text = opcion, AutoSize = true };
                 tabla.Controls.Add(campos[opcion]);
                 tabla.Controls.Add(new Label());
             }
-            foreach (Control c in new Control[] {
-                new Label { Text = "Status", AutoSize = true, Anchor = AnchorStyles.Left }, cbStatus,
-                new Label { Text = "Contratación", AutoSize = true, Anchor = AnchorStyles.Left }, dtpContratacion,
-                new Label { Text = "Expiración", AutoSize = true, Anchor = AnchorStyles.Left }, dtpExpiracion })
-                tabla.Controls.Add(c);
+            Captura.Par(tabla, "Status", cbStatus);
+            Captura.Par(tabla, "Contratación", dtpContratacion);
+            Captura.Par(tabla, "Expiración", dtpExpiracion);
 
             btnNueva = new Button { Text = "Nueva", AutoSize = true };
             btnGuardar = new Button { Text = "Guardar", AutoSize = true };
