@@ -26,8 +26,7 @@ namespace Hydra
             StartPosition = FormStartPosition.CenterParent;
             FlowLayoutPanel panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Dock = DockStyle.Fill };
             TableLayoutPanel tabla = new TableLayoutPanel { ColumnCount = 4, AutoSize = true };
-            txt = crear_sucursal.CrearCampos(tabla, crear_sucursal.CamposDomicilio);
-            chkFiscalIgual.CheckedChanged += (s, e) => { foreach (string k in txt.Keys) if (k.StartsWith("Fiscal")) txt[k].Enabled = !chkFiscalIgual.Checked; };
+            txt = crear_sucursal.CrearDomicilio(tabla, chkFiscalIgual);
             panel.Controls.AddRange(new Control[] { tabla, chkFiscalIgual });
             if (IdProveedor > 0)
             {
@@ -60,7 +59,7 @@ namespace Hydra
             string error = Validar();
             if (error != null) { MessageBox.Show(error); return; }
             Func<string, string> T = k => txt[k].Text.Trim();
-            Func<string, string> F = k => txt[chkFiscalIgual.Checked ? k.Substring(6) : k].Text.Trim();
+            Func<string, string> F = crear_sucursal.Fiscal(txt, chkFiscalIgual);
             bool guardado = IdProveedor > 0
                 ? HAgente.editarProveedor(IdProveedor, cbStatus.Text, htProveedor["Foto"] + "", T("Nombre"), T("Calle"), T("Interior"), T("Exterior"), T("Colonia"),
                     T("Municipio"), T("Estado"), T("CodigoPostal"), T("RazonSocial"), T("RFC"), chkFiscalIgual.Checked, F("FiscalCalle"), F("FiscalInterior"),

@@ -47,8 +47,7 @@ namespace Hydra
             StartPosition = FormStartPosition.CenterParent;
             FlowLayoutPanel panel = new FlowLayoutPanel { FlowDirection = FlowDirection.TopDown, AutoSize = true, Dock = DockStyle.Fill };
             TableLayoutPanel tabla = new TableLayoutPanel { ColumnCount = 4, AutoSize = true };
-            txt = CrearCampos(tabla, CamposDomicilio);
-            chkFiscalIgual.CheckedChanged += (s, e) => { foreach (string k in txt.Keys) if (k.StartsWith("Fiscal")) txt[k].Enabled = !chkFiscalIgual.Checked; };
+            txt = CrearDomicilio(tabla, chkFiscalIgual);
             panel.Controls.AddRange(new Control[] { tabla, chkFiscalIgual });
 
             if (IdSucursal > 0)
@@ -93,12 +92,28 @@ namespace Hydra
         {
             Dictionary<string, TextBox> cajas = new Dictionary<string, TextBox>();
             for (int i = 0; i < campos.GetLength(0); i++)
-            {
-                cajas[campos[i, 0]] = new TextBox { Width = 200 };
-                tabla.Controls.Add(new Label { Text = campos[i, 1], AutoSize = true, Anchor = AnchorStyles.Left });
-                tabla.Controls.Add(cajas[campos[i, 0]]);
-            }
+                cajas[campos[i, 0]] = Captura.Par(tabla, campos[i, 1], new TextBox { Width = 200 });
             return cajas;
+        }
+
+        /// <summary>
+        /// The address fields of CamposDomicilio; the fiscal ones are disabled while the fiscal
+        /// address is the physical one.
+        /// </summary>
+        internal static Dictionary<string, TextBox> CrearDomicilio(TableLayoutPanel tabla, CheckBox chkFiscalIgual)
+        {
+            Dictionary<string, TextBox> txt = CrearCampos(tabla, CamposDomicilio);
+            chkFiscalIgual.CheckedChanged += (s, e) => { foreach (string k in txt.Keys) if (k.StartsWith("Fiscal")) txt[k].Enabled = !chkFiscalIgual.Checked; };
+            return txt;
+        }
+
+        /// <summary>
+        /// The value of a fiscal field; with the fiscal address equal to the physical one, the
+        /// physical field is sent as fiscal.
+        /// </summary>
+        internal static Func<string, string> Fiscal(Dictionary<string, TextBox> txt, CheckBox chkFiscalIgual)
+        {
+            return k => txt[chkFiscalIgual.Checked ? k.Substring(6) : k].Text.Trim();
         }
 
         /// <summary>
@@ -118,8 +133,7 @@ namespace Hydra
             string error = Validar();
             if (error != null) { MessageBox.Show(error); return; }
             Func<string, string> T = k => txt[k].Text.Trim();
-            // With the fiscal address equal to the physical one, the physical fields are sent as fiscal.
-            Func<string, string> F = k => txt[chkFiscalIgual.Checked ? k.Substring(6) : k].Text.Trim();
+            Func<string, string> F = Fiscal(txt, chkFiscalIgual);
             bool guardado;
             if (IdSucursal > 0)
                 guardado = HAgente.EditarSucursal(IdSucursal, cbStatus.Text, htSucursal["Foto"] + "", T("Nombre"), T("Calle"), T("Interior"), T("Exterior"), T("Colonia"),
