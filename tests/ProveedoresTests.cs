@@ -11,11 +11,6 @@ namespace Hydra.Tests
 {
     public class ProveedoresTests
     {
-        private static string Unico(string prefijo)
-        {
-            return prefijo + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         private static int CrearProveedor(string nombre)
         {
             crear_proveedores f = new crear_proveedores();
@@ -23,7 +18,7 @@ namespace Hydra.Tests
             txt["Nombre"].Text = nombre;
             txt["RazonSocial"].Text = nombre + " SA de CV";
             txt["EmailGerente"].Text = "ventas@proveedor.example";
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
             Assert.Equal(DialogResult.OK, f.DialogResult);
             return HAgente.ObtenerProveedorIdByNombre(nombre);
         }
@@ -42,7 +37,7 @@ namespace Hydra.Tests
             productos.Rows.Add("Tuerca", "", 50m, "");
             Forma.Campo<TextBox>(f, "txtNotas").Text = notas;
 
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
 
             Assert.Equal(DialogResult.OK, f.DialogResult);
             return Convert.ToInt32(HAgente.ObtenerOrdenesCompra().Select("NotasGenerales = '" + notas + "'").Single()["Id"]);
@@ -52,7 +47,7 @@ namespace Hydra.Tests
         public void CrearProveedorLoGuardaYRechazaNombreVacioOExistente()
         {
             Sesion.Iniciar();
-            string nombre = Unico("Proveedor");
+            string nombre = Sesion.Unico("Proveedor ");
             int id = CrearProveedor(nombre);
 
             Assert.Equal("ventas@proveedor.example", HAgente.ObtenerProveedorById(id)["EmailGerente"]);
@@ -66,12 +61,12 @@ namespace Hydra.Tests
         public void EditarProveedorYElegirloDeLaLista()
         {
             Sesion.Iniciar();
-            int id = CrearProveedor(Unico("Proveedor"));
-            int activo = CrearProveedor(Unico("Proveedor"));
+            int id = CrearProveedor(Sesion.Unico("Proveedor "));
+            int activo = CrearProveedor(Sesion.Unico("Proveedor "));
             crear_proveedores f = new crear_proveedores(id);
             Forma.Campo<Dictionary<string, TextBox>>(f, "txt")["TelefonoLocal1"].Text = "3312345678";
             Forma.Campo<ComboBox>(f, "cbStatus").Text = HAgente.INACTIVO;
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
             Assert.Equal(DialogResult.OK, f.DialogResult);
             Assert.Equal("3312345678", HAgente.ObtenerProveedorById(id)["TelefonoLocal1"]);
 
@@ -90,8 +85,8 @@ namespace Hydra.Tests
         public void CrearOrdenConProductosYElegirlaDeLaLista()
         {
             Sesion.Iniciar();
-            int idProveedor = CrearProveedor(Unico("Proveedor"));
-            string notas = Unico("Orden");
+            int idProveedor = CrearProveedor(Sesion.Unico("Proveedor "));
+            string notas = Sesion.Unico("Orden ");
             int idOrden = CrearOrden(idProveedor, notas);
 
             DataTable items = HAgente.ObtenerProductosOrdenadosPorIdOrden(idOrden, 1);
@@ -112,7 +107,7 @@ namespace Hydra.Tests
         public void EditarOrdenGuardaUnaNuevaRevision()
         {
             Sesion.Iniciar();
-            int idOrden = CrearOrden(CrearProveedor(Unico("Proveedor")), Unico("Orden"));
+            int idOrden = CrearOrden(CrearProveedor(Sesion.Unico("Proveedor ")), Sesion.Unico("Orden "));
             Hashtable datos = new Hashtable { { "IdProveedor", HAgente.ObtenerOrdenDeCompraPorId(idOrden, 1)["IdProveedor"] }, { "Rev", 1 }, { "Status", "" } };
             editar_orden f = new editar_orden(idOrden, datos);
             Assert.Equal("Elija el status de la orden.", Forma.Llamar(f, "Validar"));
@@ -124,7 +119,7 @@ namespace Hydra.Tests
             nuevo["Nombre"] = "Arandela";
             articulos.Rows.Add(nuevo);
 
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
 
             Assert.Equal(DialogResult.OK, f.DialogResult);
             DataRow ultima = HAgente.ObtenerOrdenesCompra().Select("Id = " + idOrden).Single();
