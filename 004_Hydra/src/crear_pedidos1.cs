@@ -57,10 +57,7 @@ namespace Hydra
         /// </summary>
         private string TipoPrecioCliente = "1";
         private string NombreCliente = "";
-        /// <summary>
-        /// Also created along with the form, before any invoice is requested.
-        /// </summary>
-        private cydeVex.FacturaElectronica facturaE = new cydeVex.FacturaElectronica();
+        private cydeVex.FacturaElectronica facturaE;
         /// <summary>
         /// Field initializers run before the constructor body, so this discounts form is
         /// constructed every time this form is, even if it is never shown.
