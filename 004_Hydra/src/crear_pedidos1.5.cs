@@ -123,8 +123,8 @@ namespace Hydra
             gbImprimir = Poner(new GroupBox(), gbFinalizar, "Imprimir", 5, 15, 210, 45);
             rbTicket = Poner(new RadioButton(), gbImprimir, "Ticket", 5, 18, 55);
             rbPDF = Poner(new RadioButton { Checked = true }, gbImprimir, "PDF", 60, 18, 45);
-            rbPDFsinIVA = Poner(new RadioButton(), gbImprimir, "Sin IVA", 105, 18, 60);
-            rbSaltar = Poner(new RadioButton(), gbImprimir, "No", 165, 18, 40);
+            rbPDFsinIVA = Poner(new RadioButton(), gbImprimir, "Sin IVA", 103, 18, 70);
+            rbSaltar = Poner(new RadioButton(), gbImprimir, "No", 173, 18, 35);
             btnCrear = Poner(new Button(), gbFinalizar, "Cobrar", 5, 62, 210, 25);
             btnPresupuesto = Poner(new Button { Enabled = false }, gbFinalizar, "Presupuesto", 5, 90, 100);
             btnPropuestaFranquicia = Poner(new Button(), gbFinalizar, "Propuesta", 115, 90, 100);
