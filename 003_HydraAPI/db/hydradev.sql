@@ -69,7 +69,7 @@ CREATE TABLE agentes_sucursales (
 
 CREATE TABLE almacen_general (
   Id INT AUTO_INCREMENT PRIMARY KEY,
-  TotalSucursal DECIMAL(12,2),
+  TotalSucursal INT,
   IdSucursal INT,
   IdProducto INT,
   LicenciaId INT,
@@ -98,7 +98,7 @@ CREATE TABLE almacen_general_historial (
   Evento VARCHAR(50),
   IdOrdenCompra INT,
   Costo DECIMAL(12,2),
-  TotalSucursal DECIMAL(12,2),
+  TotalSucursal INT,
   Comentarios VARCHAR(255),
   FechaActualizacion DATETIME,
   IdUsuarioActualizo INT,
@@ -197,7 +197,7 @@ CREATE TABLE clientes (
   Saldo DECIMAL(12,2),
   Notificacion TINYINT(1),
   Online TINYINT,
-  descuento TINYINT(1)
+  descuento TINYINT DEFAULT 0
 );
 
 CREATE TABLE clientes_agentes (
@@ -486,8 +486,8 @@ CREATE TABLE productos (
   prefB DECIMAL(12,2),
   prefC DECIMAL(12,2),
   prefD DECIMAL(12,2),
-  IVA TINYINT(1),
-  IEPS TINYINT(1),
+  IVA TINYINT,
+  IEPS TINYINT,
   FechaActualizacion DATETIME,
   IdUsuarioActualizo INT,
   IdProductoPorLicencia INT,
