@@ -35,7 +35,7 @@ namespace cydeVex
             // project's build output folder.
             pathXmlRequestFiles = Path.GetDirectoryName(Path.GetDirectoryName(Directory.GetCurrentDirectory())) + @"\";
 
-            path = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "");
+            path = Path.Combine(Path.GetDirectoryName((Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).Location), "");
 
             //validamos que estemos trabajando en un proyecto o utilizándo PosHidra directamente
             try
@@ -77,7 +77,7 @@ namespace cydeVex
                 return false;
 
 
-            string path = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "");
+            string path = Path.Combine(Path.GetDirectoryName((Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).Location), "");
 
             string mensajeRequest = File.ReadAllText(pathXmlRequestFiles + "/requests/probar_conexion.xml");
             // Equals(1) only matches a boxed int 1; the other methods compare ToString() with "1",
