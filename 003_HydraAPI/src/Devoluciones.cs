@@ -422,9 +422,9 @@ namespace Hydra_API
                 }
                 else
                 {
-                    // Passes the change and the resulting total, computed the same way as the
-                    // route case.
-                    int resultado = HAgente.EditarAlmacenGeneralCantidad(Convert.ToInt32(producto["IDALMACENRUTA"]), Convert.ToInt32(producto["CantidadProducto"]), (decimal)(Convert.ToInt32(producto["CANTIDADALMACENRUTA"]) + Convert.ToInt32(producto["CantidadProducto"])), "DEVOLUCION_POR_CANTIDA1D", "Devolucion del pedido " + contrapedido.idPedidoViejo + " producto " + idProductoPedido);
+                    // The line holds the returned pieces as a negative quantity, so the stock
+                    // takes them back with the opposite sign.
+                    int resultado = HAgente.EditarAlmacenGeneralCantidad(Convert.ToInt32(producto["IDALMACENRUTA"]), -Convert.ToInt32(producto["CantidadProducto"]), (decimal)(Convert.ToInt32(producto["CANTIDADALMACENRUTA"]) - Convert.ToInt32(producto["CantidadProducto"])), "DEVOLUCION_POR_CANTIDA1D", "Devolucion del pedido " + contrapedido.idPedidoViejo + " producto " + idProductoPedido);
                     if (resultado < 1)
                     {
                         MessageBox.Show("Error en el almacén " + Convert.ToInt32(producto["IDALMACENRUTA"]) + " -" + HAgente.conn.Error + " - " + Environment.NewLine);
