@@ -332,7 +332,7 @@ namespace Hydra
                     HAgente.EditarCliente(idCliente, SaldoNuevo);
                 }
                 // Validar que se haya insertado correctamente
-                if (PedidoId == -1)
+                if (PedidoId == -1 || PedidoId == -4)
                 {
                     string message = "El pedido no pudo ser creado probablemente por que no hay una conexión a la Base de Datos estable, favor de intentar de nuevo.";
                     MessageBox.Show(message);
@@ -446,7 +446,8 @@ namespace Hydra
 
                 //Set Margin of Printing Page. 
                 pd.DefaultPageSettings.Margins = new Margins(10, 10, 0, 50);
-                pd.PrinterSettings.PrinterName = printerName;
+                // The printer is the CUPS queue of that name, spaces written as '_'
+                pd.PrinterSettings.PrinterName = printerName.Replace(' ', '_');
 
                 try
                 {
