@@ -153,8 +153,11 @@ namespace Hydra
             txtRecibido.TextChanged += txtRecibido_TextChanged;
             lblSubtotal.TextChanged += lblSubtotal_TextChanged;
             btnCrear.Click += btnCrear_Click;
+            ConectarPresupuesto();
             ResumeLayout(false);
         }
+
+        partial void ConectarPresupuesto();
 
         private T Poner<T>(T control, Control padre, string texto, int x, int y, int ancho = 0, int alto = 0) where T : Control
         {
