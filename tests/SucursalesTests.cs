@@ -12,18 +12,13 @@ namespace Hydra.Tests
 {
     public class SucursalesTests
     {
-        private static string Unico(string prefijo)
-        {
-            return prefijo + " " + Guid.NewGuid().ToString("N").Substring(0, 8);
-        }
-
         /// <summary>
         /// A product of the session's licence, created through the program's own call, with its
         /// stock row in the session's branch.
         /// </summary>
         private static int Producto(out string codigo)
         {
-            codigo = Unico("P").Replace(" ", "");
+            codigo = Sesion.Unico("P ").Replace(" ", "");
             HAgente.CrearProducto("", codigo, "Producto " + codigo, "", "Marca prueba", 1, "0", new List<decimal> { 100m, 100m, 100m, 100m }, "QR" + codigo, "");
             HAgente.ActualizarAlmacenDeSucursales(Sesion.IdSucursal, 0);
             return HAgente.ObtenerProductoIdByCodPersonalizado(codigo);
@@ -37,12 +32,12 @@ namespace Hydra.Tests
             Producto(out codigo);
             crear_sucursal f = new crear_sucursal(HAgente.LicenciaTitulo);
             Dictionary<string, TextBox> txt = Forma.Campo<Dictionary<string, TextBox>>(f, "txt");
-            string nombre = Unico("Sucursal");
+            string nombre = Sesion.Unico("Sucursal ");
             txt["Nombre"].Text = nombre;
             txt["Calle"].Text = "Juárez";
             Forma.Campo<CheckBox>(f, "chkFiscalIgual").Checked = true;
 
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
 
             Assert.Equal(DialogResult.OK, f.DialogResult);
             int id = HAgente.ObtenerSucursalIdByNombre(nombre);
@@ -61,10 +56,10 @@ namespace Hydra.Tests
             nombre.Text = HAgente.ObtenerSucursalById(Sesion.IdSucursal)["Nombre"].ToString();
             Assert.Equal("Ya existe una sucursal con ese nombre.", Forma.Llamar(f, "Validar"));
 
-            nombre.Text = Unico("Sucursal");
+            nombre.Text = Sesion.Unico("Sucursal ");
             Assert.Null(Forma.Llamar(f, "Validar"));
             // A licence whose quota is zero branches, made through the licence administration.
-            string licencia = Unico("Cupo");
+            string licencia = Sesion.Unico("Cupo ");
             Assert.True(HAgente.CrearLicencia(licencia, "Empresarial", 1, 0, DateTime.Today, DateTime.Today.AddYears(1), 0, "", "", false, false, false,
                 false, false, "", "", "", "", "", "", "", "", "", "", 1, "A", "", "", "", "", 0));
             int licenciaId = HAgente.LicenciaId;
@@ -92,7 +87,7 @@ namespace Hydra.Tests
         public void EditarSucursalGuardaDatosYCanal()
         {
             Sesion.Iniciar();
-            Hashtable canal = new Hashtable { { "Nombre", Unico("Canal") }, { "LicenciaId", HAgente.LicenciaId }, { "IdUsuarioSuperior", HAgente.UsuarioId } };
+            Hashtable canal = new Hashtable { { "Nombre", Sesion.Unico("Canal ") }, { "LicenciaId", HAgente.LicenciaId }, { "IdUsuarioSuperior", HAgente.UsuarioId } };
             int idCanal = Canales.Crear(canal);
             crear_sucursal f = new crear_sucursal(HAgente.LicenciaTitulo, Sesion.IdSucursal);
             Dictionary<string, TextBox> txt = Forma.Campo<Dictionary<string, TextBox>>(f, "txt");
@@ -100,7 +95,7 @@ namespace Hydra.Tests
             txt["TelefonoLocal1"].Text = "5512345678";
             Forma.Campo<ComboBox>(f, "cbCanal").SelectedItem = canal["Nombre"];
 
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
 
             Assert.Equal(DialogResult.OK, f.DialogResult);
             Hashtable sucursal = HAgente.ObtenerSucursalById(Sesion.IdSucursal);
@@ -113,16 +108,16 @@ namespace Hydra.Tests
         public void CrearCanalYElegirloDeLaLista()
         {
             Sesion.Iniciar();
-            string supervisor = Unico("Supervisor");
+            string supervisor = Sesion.Unico("Supervisor ");
             HAgente.CrearUsuario("", HAgente.TU_SUPERVISOR_VENTAS, supervisor, "clave", supervisor, "Ruiz", "Mora", "", "", "", "", "", "", "", "",
                 DateTime.Today.AddYears(-40), "Masculino", "", "", "", "", "", "", "", "", "", 0);
             crear_canal f = new crear_canal();
             Assert.Equal("Escriba el nombre del canal.", Forma.Llamar(f, "Validar"));
-            string nombre = Unico("Canal");
+            string nombre = Sesion.Unico("Canal ");
             Forma.Campo<TextBox>(f, "txtNombre").Text = nombre;
             Forma.Campo<ComboBox>(f, "cbSupervisor").SelectedItem = supervisor + " Ruiz Mora";
 
-            Forma.Llamar(f, "btnGuardar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnGuardar_Click");
 
             Assert.Equal(DialogResult.OK, f.DialogResult);
             listar_canales lista = new listar_canales(false);
@@ -154,7 +149,7 @@ namespace Hydra.Tests
             Forma.Llamar(f, "Mover", false);
             Forma.Campo<NumericUpDown>(f, "nudMin").Value = 1;
             Forma.Campo<NumericUpDown>(f, "nudMax").Value = 9;
-            Forma.Llamar(f, "btnMinMax_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnMinMax_Click");
 
             Hashtable ag = HAgente.ObtenerAlmacenGeneralById(almG);
             Assert.Equal(3m, Convert.ToDecimal(ag["TotalSucursal"]));
@@ -202,11 +197,11 @@ namespace Hydra.Tests
 
             Forma.Campo<TextBox>(f, "txtNombreSinAsignar").Text = "Luis";
             sinAsignar.Rows[0].Selected = true;
-            Forma.Llamar(f, "btnAsignar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnAsignar_Click");
             Assert.Equal(new[] { "Ana Pérez López", "Luis Gómez Ruiz" }, Nombres(asignados).OrderBy(n => n));
 
             asignados.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.Equals("Luis Gómez Ruiz")).Selected = true;
-            Forma.Llamar(f, "btnDesasignar_Click", null, EventArgs.Empty);
+            Forma.Clic(f, "btnDesasignar_Click");
             Assert.Equal(new[] { "Ana Pérez López" }, Nombres(asignados));
             Assert.Equal(new[] { "Ana Pérez López" }, HAgente.ObtenerAgentesNombresBySucursalId(Sesion.IdSucursal));
         }
