@@ -101,6 +101,7 @@ namespace Hydra
             btnDescuentos = Poner(new Button(), gbDetalles, "Descuentos", 10, 45, 100);
             btnCambioDevolucion = Poner(new Button(), gbDetalles, "Devolución", 115, 45, 100);
             btnRecuperar = Poner(new Button { Enabled = false }, gbDetalles, "Recuperar", 220, 45, 100);
+            btnVerPresupuestos = Poner(new Button(), gbDetalles, "Presupuestos", 10, 75, 100);
             txtDescuentos = Poner(new TextBox { Multiline = true, ReadOnly = true }, gbDetalles, null, 330, 45, 220, 50);
             label9 = Poner(new Label(), this, "Comentarios:", 450, 488);
             txtComentarios = Poner(new TextBox { Multiline = true }, this, null, 530, 485, 480, 40);
@@ -149,6 +150,7 @@ namespace Hydra
             nudServicio.ValueChanged += (s, e) => ActualizarCifrasDelTotal();
             btnDescuentos.Click += btnDescuentos_Click;
             btnCambioDevolucion.Click += btnCambioDevolucion_Click;
+            btnVerPresupuestos.Click += (s, e) => new Listar_Presupuestos(HAgente.LicenciaId).ShowDialog();
             cbFormaPago.SelectedIndexChanged += cbFormaPago_SelectedIndexChanged;
             txtRecibido.TextChanged += txtRecibido_TextChanged;
             lblSubtotal.TextChanged += lblSubtotal_TextChanged;
