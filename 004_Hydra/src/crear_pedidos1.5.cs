@@ -155,11 +155,9 @@ namespace Hydra
             txtRecibido.TextChanged += txtRecibido_TextChanged;
             lblSubtotal.TextChanged += lblSubtotal_TextChanged;
             btnCrear.Click += btnCrear_Click;
-            ConectarPresupuesto();
+            btnPresupuesto.Click += btnPresupuesto_Click;
             ResumeLayout(false);
         }
-
-        partial void ConectarPresupuesto();
 
         private T Poner<T>(T control, Control padre, string texto, int x, int y, int ancho = 0, int alto = 0) where T : Control
         {
@@ -324,6 +322,20 @@ namespace Hydra
             cbFormaPago.Text = "Saldo Devolución";
             txtRecibido.Text = devolucion.SaldoDevolucion.ToString();
             cbFormaPago.Enabled = txtRecibido.Enabled = false;
+        }
+
+        public void btnPresupuesto_Click(object sender, EventArgs e)
+        {
+            int IdPresupuesto = new Presupuesto(this).GuardarPresupuesto();
+            if (IdPresupuesto < 1)
+            {
+                MessageBox.Show("No se pudo guardar el presupuesto." + Environment.NewLine + Presupuestos.ErrorPresupuesto);
+                return;
+            }
+            MessageBox.Show("Se guardó el presupuesto " + IdPresupuesto + ".");
+            var sucursalTemporal = cbSucursal.Text;
+            RestaurarForma();
+            cbSucursal.Text = sucursalTemporal;
         }
 
         private void btnVerCliente_Click(object sender, EventArgs e)
