@@ -17,7 +17,7 @@ namespace Hydra
     {
         public bool Confirmado = false;
         public Devoluciones.ContraPedido contraPedido;
-        public decimal SaldoDevolucion = 0;
+        public decimal SaldoDevolucion { get; private set; }
         private int IdAgenteNueva, IdSucursalNueva, IdPedido = -1;
         private Hashtable infoPedido;
         private DataTable Productos;
