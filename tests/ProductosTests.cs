@@ -47,6 +47,40 @@ namespace Hydra.Tests
         }
 
         [Fact]
+        public void ProductosSeListanFiltranYEligen()
+        {
+            Sesion.Iniciar();
+            string a = Sesion.Unico("P"), b = Sesion.Unico("P");
+            CrearProducto(a, "MarcaUno", 100);
+            CrearProducto(b, "MarcaDos", 100);
+            using (var forma = new listar_productos(-1, true))
+            {
+                var listados = Campo<Label>(forma, "lblProductosListados");
+                Assert.Equal("2", listados.Text);
+                Campo<TextBox>(forma, "txtMarca").Text = "Dos";
+                Assert.Equal("1", listados.Text);
+                Campo<TextBox>(forma, "txtNombre").Text = a;
+                Assert.Equal("0", listados.Text);
+                Clic(forma, "btnLimpiar_Click");
+                Assert.Equal("2", listados.Text);
+                // "Exportar" opens the product details with the same filter.
+                Campo<TextBox>(forma, "txtCodPer").Text = b;
+                using (var detalles = new detalle_productos_todos(forma.EnviarFiltros()))
+                    Assert.Equal(b, ((DataTable)Campo<DataGridView>(detalles, "dgvProductos").DataSource).Rows.Cast<DataRow>().Single()["CodPersonalizado"]);
+            }
+            // Picking for an order: Enter on a row hands it back and closes with OK.
+            using (var forma = new listar_productos(Sesion.IdSucursal, -1))
+            {
+                forma.Show();
+                var grid = Campo<DataGridView>(forma, "dgvProductos");
+                grid.CurrentCell = grid.Rows.Cast<DataGridViewRow>().Single(r => b.Equals(r.Cells["CODIGO"].Value)).Cells["dgvcNombre"];
+                Llamar(forma, "dgvProductos_KeyDown", grid, new KeyEventArgs(Keys.Enter));
+                Assert.Equal(DialogResult.OK, forma.DialogResult);
+                Assert.Equal(b, forma.HtProductoSeleccionado["CodPersonalizado"]);
+            }
+        }
+
+        [Fact]
         public void CrearProductoNoSePermiteSinCodigoQr()
         {
             Sesion.Iniciar();
