@@ -77,7 +77,7 @@ namespace cydeVex
                 return false;
 
 
-            string path = Path.Combine(Path.GetDirectoryName(Assembly.GetEntryAssembly().Location), "");
+            string path = Path.Combine(Path.GetDirectoryName((Assembly.GetEntryAssembly() ?? Assembly.GetExecutingAssembly()).Location), "");
 
             string mensajeRequest = File.ReadAllText(pathXmlRequestFiles + "/requests/probar_conexion.xml");
             // Equals(1) only matches a boxed int 1; the other methods compare ToString() with "1",

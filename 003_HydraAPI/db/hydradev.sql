@@ -101,7 +101,7 @@ CREATE TABLE almacen_general_historial (
   Evento VARCHAR(50),
   IdOrdenCompra INT,
   Costo DECIMAL(12,2),
-  TotalSucursal DECIMAL(12,2),
+  TotalSucursal INT,
   Comentarios VARCHAR(255),
   FechaActualizacion DATETIME,
   IdUsuarioActualizo INT,
@@ -201,7 +201,7 @@ CREATE TABLE clientes (
   Saldo DECIMAL(12,2),
   Notificacion TINYINT(1),
   Online TINYINT,
-  descuento TINYINT(1)
+  descuento TINYINT DEFAULT 0
 );
 
 CREATE TABLE clientes_agentes (
@@ -495,8 +495,8 @@ CREATE TABLE productos (
   prefB DECIMAL(12,2),
   prefC DECIMAL(12,2),
   prefD DECIMAL(12,2),
-  IVA TINYINT(1),
-  IEPS TINYINT(1),
+  IVA TINYINT,
+  IEPS TINYINT,
   FechaActualizacion DATETIME,
   IdUsuarioActualizo INT,
   IdProductoPorLicencia INT,

@@ -57,9 +57,6 @@ namespace Hydra
         /// </summary>
         private string TipoPrecioCliente = "1";
         private string NombreCliente = "";
-        /// <summary>
-        /// Also created along with the form, before any invoice is requested.
-        /// </summary>
         private cydeVex.FacturaElectronica facturaE;
         /// <summary>
         /// Field initializers run before the constructor body, so this discounts form is
