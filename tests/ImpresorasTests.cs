@@ -15,20 +15,20 @@ namespace Hydra.Tests
         //Donde la impresora de prueba (.ci/run) deja lo que recibe cada cola
         private const string Carpeta = "/var/spool/hydra-impresoras/";
 
-        private static long Tamano(string cola)
+        internal static long Tamano(string cola)
         {
             FileInfo archivo = new FileInfo(Carpeta + cola);
             return archivo.Exists ? archivo.Length : 0;
         }
 
-        private static byte[] Recibido(string cola, long desde)
+        internal static byte[] Recibido(string cola, long desde)
         {
             for (int i = 0; i < 100 && Tamano(cola) <= desde; i++) Thread.Sleep(200);
             Thread.Sleep(500);
             return File.ReadAllBytes(Carpeta + cola).Skip((int)desde).ToArray();
         }
 
-        private static string[] TextoImpreso(byte[] postscript)
+        internal static string[] TextoImpreso(byte[] postscript)
         {
             string ps = Path.GetTempFileName();
             File.WriteAllBytes(ps, postscript);
