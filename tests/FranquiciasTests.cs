@@ -70,6 +70,38 @@ namespace Hydra.Tests
         [Theory]
         [InlineData("Surtidora")]
         [InlineData("Distribuidor")]
+        public void LaSurtidoraProponeElCarritoYLaFranquiciaLoAceptaEnUnPresupuesto(string tipo)
+        {
+            Escenario(tipo);
+            Entrar(S);
+            var venta = new crear_pedidos1();
+            venta.cbSucursal.Text = "Matriz";
+            venta.rbCodigo.Checked = true;
+            venta.txtCodigo.Text = Codigo;
+            Forma.Llamar(venta, "CheckEnter", venta.txtCodigo, new KeyEventArgs(Keys.Enter));
+            venta.UDCantidad.Value = 3;
+            venta.btnAgregar_Click(null, null);
+            int propuesta = (int)Forma.Llamar(venta, "EnviarPropuesta", sF);
+
+            Entrar(F);
+            var lista = new Listar_Propuesta();
+            Assert.NotEqual(DialogResult.Abort, lista.DialogResult);
+            Assert.Equal(propuesta, lista.dgvPropuestas.Rows[0].Cells["Id"].Value);
+            var detalle = new Detalle_Propuesta(propuesta);
+            Assert.Equal(new object[] { 3, 10 }, new[] { detalle.dgProductos.Rows[0].Cells["CantidadRequerida"].Value, detalle.dgProductos.Rows[0].Cells["Existencia"].Value });
+            detalle.dgProductos.Rows[0].Cells[detalle.dgvcCantidadRequerida.Index].Value = 2;
+            Forma.Clic(detalle, "btnAceptar_Click");
+
+            Assert.Equal(new object[] { "Guardado", 2, propuesta, 2 }, Fila("SELECT p.Status, p.TipoPresupuesto, p.IdPropuesta, pp.CantidadProducto FROM presupuesto1 p " +
+                "JOIN productos_presupuesto pp ON pp.IdPresupuesto=p.Id WHERE p.LicenciaId=" + S).ItemArray);
+            Assert.Equal(8, Existencia(sS));
+            Assert.Equal(new object[] { "Inactivo", 2 }, Fila("SELECT pr.Status, pp.Cantidad FROM propuesta pr JOIN propuesta_productos pp ON pp.IdPropuesta=pr.Id WHERE pr.Id=" + propuesta).ItemArray);
+            Assert.Equal(DialogResult.Abort, new Listar_Propuesta().DialogResult);
+        }
+
+        [Theory]
+        [InlineData("Surtidora")]
+        [InlineData("Distribuidor")]
         public void LaSurtidoraEnviaElPresupuestoYLaFranquiciaLoRecibe(string tipo)
         {
             Escenario(tipo);
@@ -123,6 +155,40 @@ namespace Hydra.Tests
             Assert.Equal(new[] { 0, 10 }, new[] { Existencia(sF), Existencia(sS) });
             Assert.Equal(new[] { "2", "12" }, excel.DatosExcel.Rows.Cast<DataRow>().Select(r => r["Cantidad"]));
             Assert.Equal(3, Fila("SELECT pd.Cantidad FROM producto_devolucion pd JOIN devolucion d ON d.Id=pd.IdDevolucion WHERE d.IdsucursalDestino=" + sF)[0]);
+        }
+
+        [Fact]
+        public void UnPresupuestoGuardadoSeDescartaOSeRecargaEnUnaVenta()
+        {
+            Sesion.Iniciar();
+            int producto = Producto(10);
+            Func<int> guardar = () =>
+            {
+                DataTable detalle = new DataTable();
+                foreach (string c in new[] { "IdProducto", "CantidadProducto", "IdAlmacenGeneral" }) detalle.Columns.Add(c);
+                detalle.Rows.Add(producto, 3, Fila("SELECT Id FROM almacen_general WHERE IdProducto=" + producto)[0]);
+                return HAgente.CrearPresupuesto(new Hashtable { { "Status", "Guardado" }, { "IdCliente", -1 }, { "IdAgente", -1 }, { "IdSucursal", Sesion.IdSucursal },
+                    { "TipoPrecioPedido", 1 }, { "Comentarios", "Mostrador" }, { "AbonoInicial", "0" }, { "LicenciaId", Sesion.IdLicencia } }, detalle);
+            };
+            int descartado = guardar(), recargado = guardar();
+            var lista = new Listar_Presupuestos(HAgente.LicenciaId);
+            lista.Show();
+            Action<int> elegir = id => lista.dgvPresupuestos.CurrentCell = lista.dgvPresupuestos.Rows.Cast<DataGridViewRow>().Single(r => id.Equals(r.Cells["Id"].Value)).Cells[0];
+            Func<int, object> status = id => Fila("SELECT Status FROM presupuesto1 WHERE Id=" + id)[0];
+            Assert.Equal(4, Existencia(Sesion.IdSucursal));
+
+            elegir(descartado);
+            Forma.Llamar(lista, "Descartar");
+            Assert.Equal(new object[] { "Descartado", 7 }, new[] { status(descartado), Existencia(Sesion.IdSucursal) });
+            elegir(descartado);
+            Assert.False(Forma.Campo<Button>(lista, "btnRecargar").Enabled || Forma.Campo<Button>(lista, "btnDescartar").Enabled);
+
+            elegir(recargado);
+            var venta = (crear_pedidos1)Forma.Llamar(lista, "Recargar");
+            Assert.Equal(new object[] { "Recargado", 10 }, new[] { status(recargado), Existencia(Sesion.IdSucursal) });
+            Assert.Equal(new object[] { recargado, Codigo, 3, "Mostrador" }, new[] { venta.PresupuestoInicial, venta.dgProductos.Rows[0].Cells["dgcCodigo"].Value,
+                venta.dgProductos.Rows[0].Cells["Cantidad"].Value, venta.txtComentarios.Text });
+            Assert.Equal(1, new detalle_presupuesto(recargado).dgProductos.Rows.Count);
         }
 
         [Fact]

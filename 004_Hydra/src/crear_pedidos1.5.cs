@@ -1,4 +1,6 @@
 using System;
+using System.Collections;
+using System.Collections.Generic;
 using System.Data;
 using System.Drawing;
 using System.Linq;
@@ -156,6 +158,7 @@ namespace Hydra
             lblSubtotal.TextChanged += lblSubtotal_TextChanged;
             btnCrear.Click += btnCrear_Click;
             btnPresupuesto.Click += btnPresupuesto_Click;
+            btnPropuestaFranquicia.Click += btnPropuestaFranquicia_Click;
             ResumeLayout(false);
         }
 
@@ -336,6 +339,41 @@ namespace Hydra
             var sucursalTemporal = cbSucursal.Text;
             RestaurarForma();
             cbSucursal.Text = sucursalTemporal;
+        }
+
+        /// <summary>
+        /// Propone el carrito como reabastecimiento a la sucursal de franquicia elegida; la franquicia lo ve en
+        /// Listar_Propuesta
+        /// </summary>
+        private void btnPropuestaFranquicia_Click(object sender, EventArgs e)
+        {
+            if (dgProductos.Rows.Count == 0)
+                return;
+            buscador_sucursal destino = new buscador_sucursal(false, true, true, -1, false, true);
+            if (destino.ShowDialog() != DialogResult.OK)
+                return;
+            int IdPropuesta = EnviarPropuesta(destino.IdSucursal);
+            if (IdPropuesta < 1)
+            {
+                MessageBox.Show("No se pudo enviar la propuesta.");
+                return;
+            }
+            MessageBox.Show("Se envió la propuesta " + IdPropuesta + " a " + destino.NombreSucursal + ".");
+            var sucursalTemporal = cbSucursal.Text;
+            RestaurarForma();
+            cbSucursal.Text = sucursalTemporal;
+        }
+
+        private int EnviarPropuesta(int IdSucursalDestino)
+        {
+            int LicenciaDestino = Convert.ToInt32(HAgente.ObtenerSucursalById(IdSucursalDestino)["LicenciaId"]);
+            List<Hashtable> productos = new List<Hashtable>();
+            foreach (DataGridViewRow fila in dgProductos.Rows)
+                productos.Add(new Hashtable { { "CodPersonalizado", fila.Cells[dgcCodigo.Index].Value }, { "LicenciaId", LicenciaDestino },
+                    { "Cantidad", fila.Cells[Cantidad.Index].Value }, { "CantidadSugerida", fila.Cells[Cantidad.Index].Value }, { "IdProductoOrigen", fila.Cells[ID.Index].Value } });
+            return Propuesta.CrearPropuesta(new Hashtable { { "IdSucursalDestino", IdSucursalDestino }, { "LicenciaIdOrigen", HAgente.LicenciaId },
+                { "IdSucursalOrigen", IdSucursal }, { "LicenciaId", LicenciaDestino }, { "TipoPrecioPedido", TipoPrecioPedido }, { "Status", "Activo" },
+                { "CreadoPor", HAgente.UsuarioId } }, productos);
         }
 
         private void btnVerCliente_Click(object sender, EventArgs e)
