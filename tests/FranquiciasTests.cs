@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -122,9 +123,14 @@ namespace Hydra.Tests
             Assert.Equal(0, envios().Rows.Count);
 
             Entrar(F);
+            // La franquicia lista lo que le envía su surtidora (lo de la distribuidora, solo la licencia 22): amarillo por recibir, verde recibido
+            Func<Color[]> colores = () => envios().Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.BackColor).ToArray();
+            Func<Color, Color[]> lista = c => tipo == "Surtidora" ? new[] { c } : new Color[0];
+            Assert.Equal(lista(Color.Yellow), colores());
             int idPedido = Convert.ToInt32(pedido["Id"]);
             var recepcion = new Detalle_Reabastecimiento(idPedido, HAgente.ObtenerProductosPedidos(idPedido, -1), HAgente.TipoAbastecimiento);
             Forma.Clic(recepcion, "btnRecibir_Click");
+            Assert.Equal(lista(Color.Green), colores());
             Assert.Equal(3, Existencia(sF));
             Assert.Equal(sF, Fila("SELECT IdAlmacenGeneralTraspaso FROM pedidos1 WHERE Id=" + idPedido)[0]);
         }

@@ -416,13 +416,13 @@ namespace Hydra_API
             int LicId = HAgente.LicenciaId;
             try
             {
-                // If the sibling-license lookup fails, for example because no row has that type,
-                // the exception is swallowed and the current license is used.
+                // If a sibling-license lookup fails because no row has that type, the exception is
+                // swallowed and the license chosen so far is kept.
                 string LicSurt = HAgente.LicenciasHermanas.Select("TipoAbastecimiento = 'Surtidora'")[0]["Id"].ToString();
-                string LicDist = HAgente.LicenciasHermanas.Select("TipoAbastecimiento = 'Distribuidor'")[0]["Id"].ToString();
 
                 if (IdLicenciaSurtidora)
                     LicId = Convert.ToInt32(LicSurt);
+                string LicDist = HAgente.LicenciasHermanas.Select("TipoAbastecimiento = 'Distribuidor'")[0]["Id"].ToString();
                 // License 22 reads orders from the distributor sibling instead of the supplier.
                 if (HAgente.LicenciaId == 22 & IdLicenciaSurtidora)
                     LicId = Convert.ToInt32(LicDist);
