@@ -110,7 +110,15 @@ namespace Hydra.Tests
             Assert.Equal(7, Existencia(sS));
 
             Func<DataGridView> envios = () => Forma.Campo<DataGridView>(new Listar_Reabastecimiento(), "dgvProductos");
-            Assert.Equal(presupuesto, envios().Rows[0].Cells["id"].Value);
+            var listado = new Listar_Reabastecimiento();
+            listado.Show();
+            Assert.Equal(presupuesto, Forma.Campo<DataGridView>(listado, "dgvProductos").Rows[0].Cells["id"].Value);
+            listado.miPDF.PerformClick();
+            string archivo = Path.Combine(Path.GetTempPath(), "FacturaPresupuesto " + presupuesto + ".pdf");
+            var pdf = new iTextSharp.text.pdf.PdfReader(archivo);
+            Assert.Contains("(" + Codigo + ")", System.Text.Encoding.GetEncoding(1252).GetString(pdf.GetPageContent(1)));
+            pdf.Close();
+            File.Delete(archivo);
 
             var envio = new Detalle_Reabastecimiento(presupuesto, Propuesta.ObtenerPresupuesto2(), HAgente.TipoAbastecimiento);
             Assert.Equal(1, envio.dgvProductos.Rows.Count);

@@ -214,14 +214,14 @@ namespace Hydra
         private void ImprimirPDF(object sender = null, EventArgs e = null)
         {
             int IdPropuesta = Convert.ToInt32(dgvProductos.SelectedRows[0].Cells[id.Index].Value);
+            bool surtidora = HAgente.TipoAbastecimiento.Equals("Surtidora") || HAgente.TipoAbastecimiento.Equals("Distribuidor");
 
-
-            // Only a Surtidora reads from dtpresupuesto. Every other type reads from dtpedidos,
-            // which the Franquicia branch of Listar fills.
-            Tabla = (HAgente.TipoAbastecimiento.Equals("Surtidora")) ? dtpresupuesto.Copy() : dtpedidos.Copy();
+            // A Surtidora or Distribuidor reads from dtpresupuesto, the table its Listar fills.
+            // Every other type reads from dtpedidos, which the Franquicia branch of Listar fills.
+            Tabla = surtidora ? dtpresupuesto.Copy() : dtpedidos.Copy();
             // Builds the filter "IdPresupuesto=<id>" for a Surtidora and "Id=<id>" otherwise, so
             // the key column depends on which table was copied.
-            var rows = Tabla.Select("%=".Replace("%", HAgente.TipoAbastecimiento.Equals("Surtidora") ? "IdPresupuesto" : "Id") + IdPropuesta);
+            var rows = Tabla.Select("%=".Replace("%", surtidora ? "IdPresupuesto" : "Id") + IdPropuesta);
             dtProductos = HAgente.ObtenerProductosPedidos(IdPropuesta, -1);
 
             int idSucursal = Convert.ToInt32(rows[0]["IdSucursal"]);
@@ -274,9 +274,9 @@ namespace Hydra
             Productos.Columns.Add("Importe Total");
             Productos.Columns.Add("LimiteDescuento");
 
-            // Product lines and totals are filled only for a Surtidora. Other types export an
-            // empty product table.
-            if (HAgente.TipoAbastecimiento.Equals("Surtidora"))
+            // Product lines and totals are filled only for a Surtidora or Distribuidor. Other types
+            // export an empty product table.
+            if (surtidora)
             {
                 double totPresupuesto = 0;
 
@@ -290,7 +290,7 @@ namespace Hydra
                     totPresupuesto += totProd;
 
                     Productos.Rows.Add(
-                        HAgente.TipoAbastecimiento.Equals("Surtidora") ? row["CantidadProducto"] : "",
+                        surtidora ? row["CantidadProducto"] : "",
                         row["CodPersonalizado"],
                         row["Descripcion"],
                         row["PrecioUnitario"],
