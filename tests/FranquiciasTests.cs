@@ -54,18 +54,17 @@ namespace Hydra.Tests
 
         private static int AlmacenS() => Convert.ToInt32(Fila("SELECT Id FROM almacen_general WHERE IdSucursal=" + sS)[0]);
 
-        // El presupuesto que una propuesta aceptada deja en la surtidora (lo que Presupuesto guarda desde Detalle_Propuesta): 3 piezas apartadas
-        private static int PresupuestoDePropuesta()
+        // Una propuesta de 3 piezas que la franquicia acepta: el presupuesto que deja apartado en la surtidora, de vuelta en la surtidora
+        private static int Aceptada()
         {
             Entrar(S);
             int propuesta = Propuesta.CrearPropuesta(
                 new Hashtable { { "IdSucursalDestino", sF }, { "LicenciaIdOrigen", S }, { "IdSucursalOrigen", sS }, { "LicenciaId", F }, { "TipoPrecioPedido", 1 }, { "Status", "Activo" }, { "CreadoPor", HAgente.UsuarioId } },
                 new List<Hashtable> { new Hashtable { { "CodPersonalizado", Codigo }, { "LicenciaId", F }, { "Cantidad", 3 }, { "CantidadSugerida", 3 }, { "IdProductoOrigen", productoS } } });
-            DataTable detalle = new DataTable();
-            foreach (string c in new[] { "IdProducto", "CantidadProducto", "IdAlmacenGeneral" }) detalle.Columns.Add(c);
-            detalle.Rows.Add(productoS, 3, AlmacenS());
-            return HAgente.CrearPresupuesto(new Hashtable { { "Status", "Guardado" }, { "IdCliente", -1 }, { "IdAgente", -1 }, { "IdSucursal", sS }, { "TipoPrecioPedido", 1 },
-                { "Comentarios", "A partir de la propuesta: " + propuesta }, { "AbonoInicial", "0" }, { "TipoPresupuesto", "2" }, { "IdPropuesta", propuesta }, { "LicenciaId", S } }, detalle);
+            Entrar(F);
+            Forma.Clic(new Detalle_Propuesta(propuesta), "btnAceptar_Click");
+            Entrar(S);
+            return Convert.ToInt32(Fila("SELECT Id FROM presupuesto1 WHERE IdPropuesta=" + propuesta)[0]);
         }
 
         [Theory]
@@ -106,7 +105,7 @@ namespace Hydra.Tests
         public void LaSurtidoraEnviaElPresupuestoYLaFranquiciaLoRecibe(string tipo)
         {
             Escenario(tipo);
-            int presupuesto = PresupuestoDePropuesta();
+            int presupuesto = Aceptada();
             Assert.Equal(7, Existencia(sS));
 
             Func<DataGridView> envios = () => Forma.Campo<DataGridView>(new Listar_Reabastecimiento(), "dgvProductos");
