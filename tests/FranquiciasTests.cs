@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Drawing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -53,18 +54,49 @@ namespace Hydra.Tests
 
         private static int AlmacenS() => Convert.ToInt32(Fila("SELECT Id FROM almacen_general WHERE IdSucursal=" + sS)[0]);
 
-        // El presupuesto que una propuesta aceptada deja en la surtidora (lo que Presupuesto guarda desde Detalle_Propuesta): 3 piezas apartadas
-        private static int PresupuestoDePropuesta()
+        // Una propuesta de 3 piezas que la franquicia acepta: el presupuesto que deja apartado en la surtidora, de vuelta en la surtidora
+        private static int Aceptada()
         {
             Entrar(S);
             int propuesta = Propuesta.CrearPropuesta(
                 new Hashtable { { "IdSucursalDestino", sF }, { "LicenciaIdOrigen", S }, { "IdSucursalOrigen", sS }, { "LicenciaId", F }, { "TipoPrecioPedido", 1 }, { "Status", "Activo" }, { "CreadoPor", HAgente.UsuarioId } },
                 new List<Hashtable> { new Hashtable { { "CodPersonalizado", Codigo }, { "LicenciaId", F }, { "Cantidad", 3 }, { "CantidadSugerida", 3 }, { "IdProductoOrigen", productoS } } });
-            DataTable detalle = new DataTable();
-            foreach (string c in new[] { "IdProducto", "CantidadProducto", "IdAlmacenGeneral" }) detalle.Columns.Add(c);
-            detalle.Rows.Add(productoS, 3, AlmacenS());
-            return HAgente.CrearPresupuesto(new Hashtable { { "Status", "Guardado" }, { "IdCliente", -1 }, { "IdAgente", -1 }, { "IdSucursal", sS }, { "TipoPrecioPedido", 1 },
-                { "Comentarios", "A partir de la propuesta: " + propuesta }, { "AbonoInicial", "0" }, { "TipoPresupuesto", "2" }, { "IdPropuesta", propuesta }, { "LicenciaId", S } }, detalle);
+            Entrar(F);
+            Forma.Clic(new Detalle_Propuesta(propuesta), "btnAceptar_Click");
+            Entrar(S);
+            return Convert.ToInt32(Fila("SELECT Id FROM presupuesto1 WHERE IdPropuesta=" + propuesta)[0]);
+        }
+
+        [Theory]
+        [InlineData("Surtidora")]
+        [InlineData("Distribuidor")]
+        public void LaSurtidoraProponeElCarritoYLaFranquiciaLoAceptaEnUnPresupuesto(string tipo)
+        {
+            Escenario(tipo);
+            Entrar(S);
+            var venta = new crear_pedidos1();
+            venta.cbSucursal.Text = "Matriz";
+            venta.rbCodigo.Checked = true;
+            venta.txtCodigo.Text = Codigo;
+            Forma.Llamar(venta, "CheckEnter", venta.txtCodigo, new KeyEventArgs(Keys.Enter));
+            venta.UDCantidad.Value = 3;
+            venta.btnAgregar_Click(null, null);
+            int propuesta = (int)Forma.Llamar(venta, "EnviarPropuesta", sF);
+
+            Entrar(F);
+            var lista = new Listar_Propuesta();
+            Assert.NotEqual(DialogResult.Abort, lista.DialogResult);
+            Assert.Equal(propuesta, lista.dgvPropuestas.Rows[0].Cells["Id"].Value);
+            var detalle = new Detalle_Propuesta(propuesta);
+            Assert.Equal(new object[] { 3, 10 }, new[] { detalle.dgProductos.Rows[0].Cells["CantidadRequerida"].Value, detalle.dgProductos.Rows[0].Cells["Existencia"].Value });
+            detalle.dgProductos.Rows[0].Cells[detalle.dgvcCantidadRequerida.Index].Value = 2;
+            Forma.Clic(detalle, "btnAceptar_Click");
+
+            Assert.Equal(new object[] { "Guardado", 2, propuesta, 2 }, Fila("SELECT p.Status, p.TipoPresupuesto, p.IdPropuesta, pp.CantidadProducto FROM presupuesto1 p " +
+                "JOIN productos_presupuesto pp ON pp.IdPresupuesto=p.Id WHERE p.LicenciaId=" + S).ItemArray);
+            Assert.Equal(8, Existencia(sS));
+            Assert.Equal(new object[] { "Inactivo", 2 }, Fila("SELECT pr.Status, pp.Cantidad FROM propuesta pr JOIN propuesta_productos pp ON pp.IdPropuesta=pr.Id WHERE pr.Id=" + propuesta).ItemArray);
+            Assert.Equal(DialogResult.Abort, new Listar_Propuesta().DialogResult);
         }
 
         [Theory]
@@ -73,11 +105,19 @@ namespace Hydra.Tests
         public void LaSurtidoraEnviaElPresupuestoYLaFranquiciaLoRecibe(string tipo)
         {
             Escenario(tipo);
-            int presupuesto = PresupuestoDePropuesta();
+            int presupuesto = Aceptada();
             Assert.Equal(7, Existencia(sS));
 
             Func<DataGridView> envios = () => Forma.Campo<DataGridView>(new Listar_Reabastecimiento(), "dgvProductos");
-            Assert.Equal(presupuesto, envios().Rows[0].Cells["id"].Value);
+            var listado = new Listar_Reabastecimiento();
+            listado.Show();
+            Assert.Equal(presupuesto, Forma.Campo<DataGridView>(listado, "dgvProductos").Rows[0].Cells["id"].Value);
+            listado.miPDF.PerformClick();
+            string archivo = Path.Combine(Path.GetTempPath(), "FacturaPresupuesto " + presupuesto + ".pdf");
+            var pdf = new iTextSharp.text.pdf.PdfReader(archivo);
+            Assert.Contains("(" + Codigo + ")", System.Text.Encoding.GetEncoding(1252).GetString(pdf.GetPageContent(1)));
+            pdf.Close();
+            File.Delete(archivo);
 
             var envio = new Detalle_Reabastecimiento(presupuesto, Propuesta.ObtenerPresupuesto2(), HAgente.TipoAbastecimiento);
             Assert.Equal(1, envio.dgvProductos.Rows.Count);
@@ -90,9 +130,14 @@ namespace Hydra.Tests
             Assert.Equal(0, envios().Rows.Count);
 
             Entrar(F);
+            // La franquicia lista lo que le envía su surtidora (lo de la distribuidora, solo la licencia 22): amarillo por recibir, verde recibido
+            Func<Color[]> colores = () => envios().Rows.Cast<DataGridViewRow>().Select(r => r.DefaultCellStyle.BackColor).ToArray();
+            Func<Color, Color[]> lista = c => tipo == "Surtidora" ? new[] { c } : new Color[0];
+            Assert.Equal(lista(Color.Yellow), colores());
             int idPedido = Convert.ToInt32(pedido["Id"]);
             var recepcion = new Detalle_Reabastecimiento(idPedido, HAgente.ObtenerProductosPedidos(idPedido, -1), HAgente.TipoAbastecimiento);
             Forma.Clic(recepcion, "btnRecibir_Click");
+            Assert.Equal(lista(Color.Green), colores());
             Assert.Equal(3, Existencia(sF));
             Assert.Equal(sF, Fila("SELECT IdAlmacenGeneralTraspaso FROM pedidos1 WHERE Id=" + idPedido)[0]);
         }
@@ -123,6 +168,40 @@ namespace Hydra.Tests
             Assert.Equal(new[] { 0, 10 }, new[] { Existencia(sF), Existencia(sS) });
             Assert.Equal(new[] { "2", "12" }, excel.DatosExcel.Rows.Cast<DataRow>().Select(r => r["Cantidad"]));
             Assert.Equal(3, Fila("SELECT pd.Cantidad FROM producto_devolucion pd JOIN devolucion d ON d.Id=pd.IdDevolucion WHERE d.IdsucursalDestino=" + sF)[0]);
+        }
+
+        [Fact]
+        public void UnPresupuestoGuardadoSeDescartaOSeRecargaEnUnaVenta()
+        {
+            Sesion.Iniciar();
+            int producto = Producto(10);
+            Func<int> guardar = () =>
+            {
+                DataTable detalle = new DataTable();
+                foreach (string c in new[] { "IdProducto", "CantidadProducto", "IdAlmacenGeneral" }) detalle.Columns.Add(c);
+                detalle.Rows.Add(producto, 3, Fila("SELECT Id FROM almacen_general WHERE IdProducto=" + producto)[0]);
+                return HAgente.CrearPresupuesto(new Hashtable { { "Status", "Guardado" }, { "IdCliente", -1 }, { "IdAgente", -1 }, { "IdSucursal", Sesion.IdSucursal },
+                    { "TipoPrecioPedido", 1 }, { "Comentarios", "Mostrador" }, { "AbonoInicial", "0" }, { "LicenciaId", Sesion.IdLicencia } }, detalle);
+            };
+            int descartado = guardar(), recargado = guardar();
+            var lista = new Listar_Presupuestos(HAgente.LicenciaId);
+            lista.Show();
+            Action<int> elegir = id => lista.dgvPresupuestos.CurrentCell = lista.dgvPresupuestos.Rows.Cast<DataGridViewRow>().Single(r => id.Equals(r.Cells["Id"].Value)).Cells[0];
+            Func<int, object> status = id => Fila("SELECT Status FROM presupuesto1 WHERE Id=" + id)[0];
+            Assert.Equal(4, Existencia(Sesion.IdSucursal));
+
+            elegir(descartado);
+            Forma.Llamar(lista, "Descartar");
+            Assert.Equal(new object[] { "Descartado", 7 }, new[] { status(descartado), Existencia(Sesion.IdSucursal) });
+            elegir(descartado);
+            Assert.False(Forma.Campo<Button>(lista, "btnRecargar").Enabled || Forma.Campo<Button>(lista, "btnDescartar").Enabled);
+
+            elegir(recargado);
+            var venta = (crear_pedidos1)Forma.Llamar(lista, "Recargar");
+            Assert.Equal(new object[] { "Recargado", 10 }, new[] { status(recargado), Existencia(Sesion.IdSucursal) });
+            Assert.Equal(new object[] { recargado, Codigo, 3, "Mostrador" }, new[] { venta.PresupuestoInicial, venta.dgProductos.Rows[0].Cells["dgcCodigo"].Value,
+                venta.dgProductos.Rows[0].Cells["Cantidad"].Value, venta.txtComentarios.Text });
+            Assert.Equal(1, new detalle_presupuesto(recargado).dgProductos.Rows.Count);
         }
 
         [Fact]
