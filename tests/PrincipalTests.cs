@@ -1,5 +1,7 @@
+using System.Linq;
 using Hydra_API;
 using Xunit;
+using static Hydra.Tests.ImpresorasTests;
 
 namespace Hydra.Tests
 {
@@ -34,6 +36,33 @@ namespace Hydra.Tests
                 }
                 finally { HAgente.EstoyEnLocalHost = false; }
             }
+        }
+        [Fact]
+        public void AbrirCajaLlegaALaImpresoraDeCadaTipo()
+        {
+            Sesion.Iniciar();
+            short configurada = HAgente.ImpresoraConfigurada;
+            try
+            {
+                using (var ventana = new principal())
+                {
+                    HAgente.ImpresoraConfigurada = ArchivoConfiguracion.IMPRESORA_EPSON;
+                    long antes = Tamano("EPSON_TM-T20II_Receipt5");
+                    Forma.Clic(ventana, "abrirCajaToolStripMenuItem_Click");
+                    Assert.Equal(new byte[] { 27, 112, 48, 55, 121 }, Recibido("EPSON_TM-T20II_Receipt5", antes));
+
+                    HAgente.ImpresoraConfigurada = ArchivoConfiguracion.IMPRESORA_ECLINE;
+                    antes = Tamano("EC_Printer_EC-PM-80320");
+                    Forma.Clic(ventana, "abrirCajaToolStripMenuItem_Click");
+                    Assert.Equal(new byte[] { 27, 112, 0, 40, 63 }, Recibido("EC_Printer_EC-PM-80320", antes));
+
+                    HAgente.ImpresoraConfigurada = ArchivoConfiguracion.IMPRESORA_EMPOP_USB;
+                    StarMicronics.StarIO.Factory.Escrito.Remove("usbprn:Star POP10");
+                    Forma.Clic(ventana, "abrirCajaToolStripMenuItem_Click");
+                    Assert.Equal(Ticketmpop.AbrirCaja, System.Text.Encoding.UTF8.GetString(StarMicronics.StarIO.Factory.Escrito["usbprn:Star POP10"].ToArray()));
+                }
+            }
+            finally { HAgente.ImpresoraConfigurada = configurada; }
         }
     }
 }
