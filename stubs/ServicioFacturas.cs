@@ -34,7 +34,7 @@ namespace Stubs
             var s = ConfigurationManager.AppSettings;
             foreach (string cuenta in s["CUENTAS_EF"].Split(new[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
                 cuentas[cuenta.Substring(0, cuenta.IndexOf(':')).Trim()] = cuenta.Substring(cuenta.IndexOf(':') + 1).Trim();
-            var listener = new HttpListener { AuthenticationSchemes = AuthenticationSchemes.Basic };
+            var listener = new HttpListener();
             listener.Prefixes.Add(s["URL_EF_REST"]);
             listener.Start();
             Console.WriteLine("Servicio de facturación en " + s["URL_EF_REST"] + " (REST en v6/, SOAP en cualquier otra ruta)");
@@ -46,6 +46,15 @@ namespace Stubs
                 try
                 {
                     string cuerpo = new StreamReader(c.Request.InputStream, Encoding.UTF8).ReadToEnd();
+                    if (c.Request.Headers["Authorization"] == null)
+                    {
+                        // Basic challenge once the body is read, closing the connection (the client sends its account again on a new one)
+                        c.Response.StatusCode = 401;
+                        c.Response.AddHeader("WWW-Authenticate", "Basic realm=\"EnlaceFiscal\"");
+                        c.Response.KeepAlive = false;
+                        c.Response.Close();
+                        continue;
+                    }
                     respuesta = rest ? Rest(c.Request, cuerpo).ToString() : Soap11(c.Request, cuerpo).ToString(SaveOptions.DisableFormatting);
                 }
                 catch (Exception ex)
