@@ -64,6 +64,7 @@ namespace Stubs
                 byte[] bytes = Encoding.UTF8.GetBytes(respuesta);
                 c.Response.ContentType = rest ? "application/json; charset=utf-8" : "text/xml; charset=utf-8";
                 c.Response.ContentLength64 = bytes.Length;
+                c.Response.KeepAlive = false;
                 try { c.Response.OutputStream.Write(bytes, 0, bytes.Length); c.Response.Close(); } catch (Exception) { }
             }
         }

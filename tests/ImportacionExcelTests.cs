@@ -108,6 +108,8 @@ namespace Hydra.Tests
             Assert.Equal("Datos subidos con éxito a la plataforma.", mensajes);
             Assert.Equal(new[] { "Chica", "Mediana", "Grande" }, Productos.ObtenerCaracteristicas(entidad).Rows.Cast<DataRow>().Select(r => r["Nombre"].ToString()));
             foreach (string otra in entidades.Where(e => e != entidad)) Sesion.Ejecutar("DELETE FROM `" + otra + "` WHERE Nombre=''");
+            // A new entity adds a column to productos_detalle: the next tests get the database as the schema makes it
+            Sesion.Iniciar(nueva: true);
         }
     }
 }

@@ -275,6 +275,8 @@ namespace Hydra.Tests
             DataRow caracteristica = Productos.ObtenerCaracteristicas(entidad).Rows.Cast<DataRow>().Single();
             Assert.Equal("Azul", caracteristica["Nombre"]);
             Assert.Equal(1, Convert.ToInt32(caracteristica["Status"]));
+            // A new entity adds a column to productos_detalle: the next tests get the database as the schema makes it
+            Sesion.Iniciar(nueva: true);
         }
 
         [Fact]

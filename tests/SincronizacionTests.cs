@@ -52,6 +52,8 @@ namespace Hydra.Tests
             }
             finally
             {
+                // Other tests read information_schema without naming the database: the copy must not stay beside them
+                Sesion.Ejecutar("DROP DATABASE IF EXISTS hydradev_localhost");
                 Sesion.BaseDeDatos = bd;
             }
         }

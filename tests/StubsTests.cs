@@ -94,6 +94,7 @@ namespace Hydra.Tests
                 "(SELECT COUNT(*) FROM information_schema.triggers WHERE TRIGGER_SCHEMA='{0}'), (SELECT COUNT(*) FROM {0}.canales WHERE Nombre='respaldo;prueba')";
             Assert.Equal(Sesion.Consultar(string.Format(cuentas, bd)).Rows[0].ItemArray, Sesion.Consultar(string.Format(cuentas, bd + "_copia")).Rows[0].ItemArray);
             Assert.NotEqual(0L, Sesion.Consultar(string.Format(cuentas, bd + "_copia")).Rows[0][1]);
+            Sesion.Ejecutar("DROP DATABASE " + bd + "_copia");
         }
 
         [Fact]
