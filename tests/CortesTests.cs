@@ -49,8 +49,14 @@ namespace Hydra.Tests
         public void CrearElCorteDelDiaYRechazarUnSegundo()
         {
             Sesion.Iniciar();
-            Venta(300, true, (1, 200), (2, 100));
+            PuntoDeVentaTests.Producto("C1", 100m, 5);
+            var venta = PuntoDeVentaTests.Venta();
+            PuntoDeVentaTests.Agregar(venta, "C1", 1);
+            venta.txtRecibido.Text = "116";
+            venta.btnCrear_Click(null, null);
+            Venta(184, true, (2, 100), (1, 84));
             var f = new crear_cortediario();
+            Assert.Equal("200.00", Total(f, "AbonosEfectivo"));
             Forma.Control<NumericUpDown>(f, "TotalEfectivoBilletes").Value = 180;
             Forma.Control<NumericUpDown>(f, "TotalEfectivoMonedas").Value = 20;
             Forma.Control<NumericUpDown>(f, "TotalDebito").Value = 100;

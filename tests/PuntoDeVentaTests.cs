@@ -14,7 +14,7 @@ namespace Hydra.Tests
     {
         private static string Num(decimal d) => d.ToString(CultureInfo.InvariantCulture);
 
-        private static int Producto(string codigo, decimal precio, int existencia, string ajustes = null)
+        internal static int Producto(string codigo, decimal precio, int existencia, string ajustes = null)
         {
             Sesion.Ejecutar("INSERT INTO productos (Status, LicenciaId, CodPersonalizado, Nombre, Descripcion, tipoPrecio, LimiteDescuento, PrecioUnico, " +
                 "PrecioTemporal, PrecioDigital, PrecioExpo, SA, SB, SC, prefA, prefB, prefC, prefD, IVA, IEPS, QR, IdMarca) VALUES ('Activo', " +
@@ -38,7 +38,7 @@ namespace Hydra.Tests
         private static object Llamar(object forma, string metodo, params object[] argumentos) =>
             forma.GetType().GetMethod(metodo, BindingFlags.Instance | BindingFlags.NonPublic | BindingFlags.Public).Invoke(forma, argumentos);
 
-        private static crear_pedidos1 Venta()
+        internal static crear_pedidos1 Venta()
         {
             Thread.CurrentThread.CurrentCulture = new CultureInfo("es-MX");
             var venta = new crear_pedidos1();
@@ -48,7 +48,7 @@ namespace Hydra.Tests
             return venta;
         }
 
-        private static void Agregar(crear_pedidos1 venta, string codigo, int cantidad)
+        internal static void Agregar(crear_pedidos1 venta, string codigo, int cantidad)
         {
             venta.rbCodigo.Checked = true;
             venta.txtCodigo.Text = codigo;
