@@ -83,6 +83,36 @@ namespace Hydra.Tests
         }
 
         [Fact]
+        public void AlmacenSumaLaExistenciaConElComentarioYNombraLoQueNoCarga()
+        {
+            Sesion.Iniciar();
+            string codigo = Sesion.Unico("S");
+            int producto = PuntoDeVentaTests.Producto(codigo, 50m, 4);
+            string mensajes;
+            // ImportarAlmacen asks for the transaction's comment in a modal prompt: the timer answers it inside its loop
+            using (var timer = new Timer { Interval = 100 })
+            {
+                timer.Tick += (s, e) =>
+                {
+                    Form prompt = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Agregar Comentario");
+                    if (prompt == null) return;
+                    prompt.Controls.OfType<TextBox>().Single().Text = "Conteo " + codigo;
+                    prompt.Close();
+                };
+                timer.Start();
+                mensajes = Importar("Almacen", new[] { "NombreSucursal", "QR", "AgregarStock", "Min", "Max" },
+                    new[] { "Matriz", "QR" + codigo, "3", "1", "9" }, new[] { "Matriz", "QR" + codigo + "X", "2", "", "" }, new[] { "Matriz", "QR" + codigo, "-20", "", "" });
+            }
+            Assert.Contains("El producto QR" + codigo + "X no existe en la sucursal seleccionada.", mensajes);
+            Assert.Contains("Por intentar hacer el stock negativo", mensajes);
+            DataRow almacen = Sesion.Consultar("SELECT * FROM almacen_general WHERE IdProducto = " + producto).Rows[0];
+            Assert.Equal(7, Convert.ToInt32(almacen["TotalSucursal"]));
+            Assert.Equal("Conteo " + codigo, almacen["Comentarios"]);
+            Assert.Equal("ENTRADA", almacen["Evento"]);
+            Assert.Equal(9m, Convert.ToDecimal(almacen["Max"]));
+        }
+
+        [Fact]
         public void ProductosSeEditanPorSuCodigo()
         {
             Sesion.Iniciar();
