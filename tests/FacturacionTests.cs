@@ -25,8 +25,6 @@ namespace Hydra.Tests
     {
         static FacturacionTests()
         {
-            // The WCF client and the service wait on pool threads; earlier tests leave some of them busy
-            ThreadPool.SetMinThreads(32, 32);
             new Thread(() =>
             {
                 try { AppDomain.CurrentDomain.ExecuteAssembly(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "stubs.exe")); } catch (HttpListenerException) { }

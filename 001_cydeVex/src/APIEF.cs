@@ -3,6 +3,7 @@ using System.Text;
 using System.ServiceModel;
 using System.ServiceModel.Web;
 using System.Net;
+using System.Threading;
 using System.Xml.Linq;
 
 namespace cydeVex
@@ -43,6 +44,22 @@ namespace cydeVex
         /// propagate.
         /// </summary>
         public string executeOperation(string xmlRequestString, operacionesAPIEF operation)
+        {
+            // Under Mono the channel ends the call through the caller's SynchronizationContext: on a
+            // window's thread, waiting here for that end, the call hung until its timeout.
+            SynchronizationContext contexto = SynchronizationContext.Current;
+            SynchronizationContext.SetSynchronizationContext(null);
+            try
+            {
+                return ejecutarOperacion(xmlRequestString, operation);
+            }
+            finally
+            {
+                SynchronizationContext.SetSynchronizationContext(contexto);
+            }
+        }
+
+        private string ejecutarOperacion(string xmlRequestString, operacionesAPIEF operation)
         {
             string responseXmlString = "";
 
