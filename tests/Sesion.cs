@@ -23,7 +23,7 @@ namespace Hydra.Tests
         {
             var s = ConfigurationManager.AppSettings;
             return "Server=" + s["DbServidor"] + ";Uid=" + s["DbUsuario"] + ";Pwd=" + s["DbPassword"] + ";" +
-                   (bd == null ? "" : "Database=" + bd + ";") + "Allow User Variables=True;CharSet=utf8;";
+                   (bd == null ? "" : "Database=" + bd + ";") + "Allow User Variables=True;Connection Timeout=300;POOLING=FALSE; CharSet=utf8;";
         }
 
         private static string ArchivoEsquema()
