@@ -29,7 +29,7 @@ namespace Hydra.Tests
 
             var selector = new listar_agentes(false);
             Forma.Campo<TextBox>(selector, "txtBuscar").Text = "Vega";
-            Forma.Llamar(selector, "dgvAgentes_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
+            Forma.Llamar(selector, "dgvLista_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
             Assert.Equal(DialogResult.OK, selector.DialogResult);
             Assert.Equal("Raúl Vega ", selector.NombreAgente);
             Assert.Equal("raúl@hydra.test", selector.EmailAgente);
@@ -61,8 +61,8 @@ namespace Hydra.Tests
             Assert.Equal("5599887766", agente["Celular"]);
             Assert.Equal(HAgente.INACTIVO, agente["Status"]);
             Assert.Equal(HAgente.LicenciaTitulo, agente["CONTRASENA"]);
-            Assert.Equal(1, Forma.Campo<DataGridView>(new listar_agentes(true), "dgvAgentes").Rows.Count);
-            Assert.Equal(0, Forma.Campo<DataGridView>(new listar_agentes(false), "dgvAgentes").Rows.Count);
+            Assert.Equal(1, Forma.Campo<DataGridView>(new listar_agentes(true), "dgvLista").Rows.Count);
+            Assert.Equal(0, Forma.Campo<DataGridView>(new listar_agentes(false), "dgvLista").Rows.Count);
         }
 
         [Fact]

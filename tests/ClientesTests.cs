@@ -34,8 +34,8 @@ namespace Hydra.Tests
 
             var selector = new listar_clientes(false);
             Forma.Campo<TextBox>(selector, "txtBuscar").Text = "Luis G";
-            Assert.Equal(1, Forma.Campo<DataGridView>(selector, "dgvClientes").Rows.Count);
-            Forma.Llamar(selector, "dgvClientes_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
+            Assert.Equal(1, Forma.Campo<DataGridView>(selector, "dgvLista").Rows.Count);
+            Forma.Llamar(selector, "dgvLista_CellDoubleClick", null, new DataGridViewCellEventArgs(0, 0));
             Assert.Equal(DialogResult.OK, selector.DialogResult);
             Assert.Equal(id, selector.idCliente);
             Assert.Equal("Luis Gómez ", selector.NombreCliente);
@@ -77,8 +77,8 @@ namespace Hydra.Tests
             Assert.Equal("5512345678", cliente["Celular"]);
             Assert.Equal(HAgente.INACTIVO, cliente["Status"]);
             Assert.Equal("juan@hydra.test", cliente["Email"]);
-            Assert.Equal(2, Forma.Campo<DataGridView>(new listar_clientes(true), "dgvClientes").Rows.Count);
-            Assert.Equal(1, Forma.Campo<DataGridView>(new listar_clientes(false), "dgvClientes").Rows.Count);
+            Assert.Equal(2, Forma.Campo<DataGridView>(new listar_clientes(true), "dgvLista").Rows.Count);
+            Assert.Equal(1, Forma.Campo<DataGridView>(new listar_clientes(false), "dgvLista").Rows.Count);
         }
 
         [Fact]
