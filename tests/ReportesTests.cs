@@ -68,10 +68,10 @@ namespace Hydra.Tests
             using (var forma = new productos_pedidos())
             {
                 Clic(forma, "btnRefresh_Click");
-                Assert.Equal("Líneas: 2   Piezas: 3   Importe: " + 348m.ToString("C"), Campo<Label>(forma, "lblTotales").Text);
+                Assert.Equal("Líneas: 2   Piezas: 3   Importe: " + 348m.ToString("C"), Campo<Label>(forma, "lblTotal").Text);
                 Campo<DateTimePicker>(forma, "dtpDesde").Value = Campo<DateTimePicker>(forma, "dtpHasta").Value = DateTime.Today.AddDays(-1);
                 Clic(forma, "btnRefresh_Click");
-                Assert.StartsWith("Líneas: 0 ", Campo<Label>(forma, "lblTotales").Text);
+                Assert.StartsWith("Líneas: 0 ", Campo<Label>(forma, "lblTotal").Text);
             }
         }
 
@@ -83,7 +83,7 @@ namespace Hydra.Tests
             using (var forma = new abonos_detalle())
             {
                 Clic(forma, "btnRefresh_Click");
-                var abonos = (DataTable)Campo<DataGridView>(forma, "dgvAbonos").DataSource;
+                var abonos = (DataTable)Campo<DataGridView>(forma, "dgvReporte").DataSource;
                 Assert.Equal(new[] { "Efectivo", "Tarjeta de Crédito" }, abonos.Rows.Cast<DataRow>().Select(r => r["MetodoDePago"] + "").OrderBy(m => m));
                 Assert.Equal("Total abonado: " + 348m.ToString("C"), Campo<Label>(forma, "lblTotal").Text);
             }
@@ -99,7 +99,7 @@ namespace Hydra.Tests
             using (var forma = new reportes_ventas())
             {
                 Clic(forma, "btnRefresh_Click");
-                var filas = Campo<DataGridView>(forma, "dgvVentas").Rows.Cast<DataGridViewRow>().ToList();
+                var filas = Campo<DataGridView>(forma, "dgvReporte").Rows.Cast<DataGridViewRow>().ToList();
                 Assert.Equal(new[] { "Superior", "Licencia", "Canal", "Sucursal", "Vendedor" }, filas.Select(f => f.Cells[1].Value + ""));
                 Assert.Equal("            Mostrador", filas[2].Cells[0].Value);
                 Assert.All(filas, f => Assert.Equal(348m.ToString("C"), f.Cells[4].Value));
