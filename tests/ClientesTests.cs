@@ -1,5 +1,6 @@
 using System;
 using System.Data;
+using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
 using Hydra_API;
@@ -135,6 +136,17 @@ namespace Hydra.Tests
         public static void Poner(object forma, string campo, object valor)
         {
             Miembro(forma, campo).SetValue(forma, valor);
+        }
+
+        /// <summary>
+        /// A timer that answers, from inside the modal loop that waits for it, each open form of the given title
+        /// </summary>
+        public static Timer Responder(string titulo, Action<Form> respuesta)
+        {
+            var timer = new Timer { Interval = 100 };
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Text == titulo).ToList().ForEach(respuesta);
+            timer.Start();
+            return timer;
         }
 
         public static T Control<T>(Control forma, string nombre) where T : Control

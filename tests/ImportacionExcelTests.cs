@@ -60,11 +60,11 @@ namespace Hydra.Tests
         {
             Sesion.Iniciar();
             string rfc = Sesion.Unico("IMP");
-            string mensajes = Importar("Proveedores", new[] { "Nombre", "Razon Social", "RFC", "Telefono Local 1", "Email Contacto" },
-                new[] { "Telas del Norte", "Telas del Norte SA", rfc, "8111111111", "ventas@telas.test" }, new[] { "Hilos Finos", "Hilos Finos SA", rfc, "", "" });
+            string mensajes = Importar("Proveedores", new[] { "Nombre", "Razon Social", "RFC", "Telefono Local 1", "Email Contacto", "Fiscal_Calle" },
+                new[] { "Telas del Norte", "Telas del Norte SA", rfc, "8111111111", "ventas@telas.test", "Hidalgo" }, new[] { "Hilos Finos", "Hilos Finos SA", rfc, "", "", "" });
             Assert.Equal("Datos subidos con éxito a la plataforma.", mensajes);
             Assert.Equal(2, Contar("SELECT COUNT(*) FROM proveedores WHERE RFC='" + rfc + "' AND LicenciaId=" + Sesion.IdLicencia));
-            Assert.Equal(1, Contar("SELECT COUNT(*) FROM proveedores WHERE RFC='" + rfc + "' AND RazonSocial='Telas del Norte SA' AND TelefonoLocal1='8111111111'"));
+            Assert.Equal(1, Contar("SELECT COUNT(*) FROM proveedores WHERE RFC='" + rfc + "' AND RazonSocial='Telas del Norte SA' AND TelefonoLocal1='8111111111' AND FiscalCalle='Hidalgo'"));
         }
 
         [Fact]
@@ -90,16 +90,8 @@ namespace Hydra.Tests
             int producto = PuntoDeVentaTests.Producto(codigo, 50m, 4);
             string mensajes;
             // ImportarAlmacen asks for the transaction's comment in a modal prompt: the timer answers it inside its loop
-            using (var timer = new Timer { Interval = 100 })
+            using (Forma.Responder("Agregar Comentario", prompt => { prompt.Controls.OfType<TextBox>().Single().Text = "Conteo " + codigo; prompt.Close(); }))
             {
-                timer.Tick += (s, e) =>
-                {
-                    Form prompt = Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == "Agregar Comentario");
-                    if (prompt == null) return;
-                    prompt.Controls.OfType<TextBox>().Single().Text = "Conteo " + codigo;
-                    prompt.Close();
-                };
-                timer.Start();
                 mensajes = Importar("Almacen", new[] { "NombreSucursal", "QR", "AgregarStock", "Min", "Max" },
                     new[] { "Matriz", "QR" + codigo, "3", "1", "9" }, new[] { "Matriz", "QR" + codigo + "X", "2", "", "" }, new[] { "Matriz", "QR" + codigo, "-20", "", "" });
             }

@@ -29,6 +29,7 @@ namespace Hydra.Tests
         private static int CrearOrden(int idProveedor, string notas)
         {
             crear_orden f = new crear_orden();
+            f.Show();
             Assert.Equal("Elija el proveedor.", Forma.Llamar(f, "Validar"));
             Forma.Llamar(f, "CargarProveedor", idProveedor);
             DataTable productos = Forma.Campo<DataTable>(f, "dtProductos");
@@ -36,8 +37,12 @@ namespace Hydra.Tests
             productos.Rows.Add("Tornillo", "Acero 1/4", 100m, "QR-T");
             productos.Rows.Add("Tuerca", "", 50m, "");
             Forma.Campo<TextBox>(f, "txtNotas").Text = notas;
+            // The grid's cursor left on its new row, untouched; a refusal is closed so that it fails the test
+            DataGridView grid = Forma.Campo<DataGridView>(f, "dgvProductos");
+            grid.CurrentCell = grid.Rows[grid.NewRowIndex].Cells[0];
 
-            Forma.Clic(f, "btnGuardar_Click");
+            using (Forma.Responder("", negativa => negativa.Close()))
+                Forma.Clic(f, "btnGuardar_Click");
 
             Assert.Equal(DialogResult.OK, f.DialogResult);
             return Convert.ToInt32(HAgente.ObtenerOrdenesCompra().Select("NotasGenerales = '" + notas + "'").Single()["Id"]);

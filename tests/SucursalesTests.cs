@@ -222,13 +222,24 @@ namespace Hydra.Tests
             HAgente.EditarProductoAlmacen(HAgente.ObtenerIdAlmacenGeneral(Sesion.IdSucursal, HAgente.ObtenerProductoIdByCodPersonalizado("XYZ-002")), 0, 10, "", -1, "ENTRADA");
 
             TraspasosAlmacen f = new TraspasosAlmacen();
+            f.Show();
             ComboBox origen = Forma.Campo<ComboBox>(f, "cbOrigen"), hacia = Forma.Campo<ComboBox>(f, "cbDestino");
             origen.SelectedItem = "Matriz";
             Assert.Equal("Destino", hacia.Text);
-            EMImportar excel = Forma.Campo<EMImportar>(f, "Excel");
-            excel.ImportarDesdeExcel(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Datos", "traspaso.xlsx"));
-            ProgressBar barra = Forma.Campo<ProgressBar>(f, "Barra");
+            // The sheet is picked in the file dialog of the button
+            using (Forma.Responder("Open", dialogo =>
+            {
+                IEnumerable<Control> controles = dialogo.Controls.Cast<Control>();
+                controles.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text =
+                    System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Datos", "traspaso.xlsx");
+                controles.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+            }))
+                Forma.Clic(f, "btnArchivo_Click");
             Label datos = Forma.Campo<Label>(f, "lblDatos");
+            Assert.True(Forma.Campo<Button>(f, "btnSubir").Enabled);
+            Assert.Equal("Datos Traspasados 0 de 2", datos.Text);
+            EMImportar excel = Forma.Campo<EMImportar>(f, "Excel");
+            ProgressBar barra = Forma.Campo<ProgressBar>(f, "Barra");
 
             ResultadoTraspaso resultado = Traspasos.Traspasar(excel.DatosExcelHash, ref barra, Sesion.IdSucursal, destino, ref datos, ref origen, ref hacia, " prueba ");
 
@@ -238,6 +249,7 @@ namespace Hydra.Tests
             Assert.Equal(5, existencia(destino, "ABC-001"));
             Assert.Equal(10, existencia(Sesion.IdSucursal, "XYZ-002"));
             Assert.Equal(0, existencia(destino, "XYZ-002"));
+            f.Close();
         }
     }
 }

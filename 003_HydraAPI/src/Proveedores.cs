@@ -201,7 +201,7 @@ namespace Hydra_API
                         "'" + Escapar(proveedor["Razon Social"]) + "', " +
                         "'" + Escapar(proveedor["RFC"]) + "', " +
 
-                         "'" + Escapar(proveedor["Fisca_lCalle"]) + "', " +
+                         "'" + Escapar(proveedor["Fiscal_Calle"]) + "', " +
                         "'" + Escapar(proveedor["Fiscal_Exterior"]) + "', " +
                         "'" + Escapar(proveedor["Fiscal_Interior"]) + "', " +
                         "'" + Escapar(proveedor["Fiscal_Colonia"]) + "', " +

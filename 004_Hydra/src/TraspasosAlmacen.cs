@@ -37,6 +37,8 @@ namespace Hydra
             DataColumnCollection columnasOriginales = original.Columns;
 
             dgItems.DataSource = original;
+            // Mono raises no RowsAdded for a bound grid: the upload is enabled and the count shown here
+            dgItems_RowsAdded(null, null);
         }
 
         private void btnSubir_Click(object sender, EventArgs e)

@@ -2,6 +2,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Data;
+using System.Linq;
 using System.Windows.Forms;
 using Hydra_API;
 
@@ -74,10 +75,13 @@ namespace Hydra
 
         /// <summary>
         /// The refusal to show, or null when the order can be saved; shared with editar_orden,
-        /// whose item rows name the product in the given column.
+        /// whose item rows name the product in the given column. Rows left untouched (every column
+        /// at its default, as the grid's new row commits them) are dropped first.
         /// </summary>
         internal static string ValidarProductos(DataTable productos, string columnaNombre)
         {
+            foreach (DataRow r in productos.Select())
+                if (productos.Columns.Cast<DataColumn>().All(c => r[c].Equals(c.DefaultValue))) productos.Rows.Remove(r);
             if (productos.Rows.Count == 0) return "Agregue al menos un producto.";
             foreach (DataRow r in productos.Rows)
                 if (r[columnaNombre].ToString().Trim() == "" || r["Cantidad"] == DBNull.Value || Convert.ToDecimal(r["Cantidad"]) <= 0)
