@@ -199,7 +199,6 @@ namespace Hydra.Tests
         public void ConfiguracionGeneralGuardaLosCambiosYConservaLoDemas()
         {
             Sesion.Iniciar();
-            Directory.CreateDirectory(Path.GetDirectoryName(HAgente.ARCHIVO_CONFIG));
             ArchivoConfiguracion.config = new ArchivoConfiguracion(false, "caja2", ArchivoConfiguracion.IMPRESORA_EPSON, "127.0.0.1", "hydra", "hydradev",
                 "secreto", "127.0.0.1", "");
             using (var forma = new configuracion_general())

@@ -11,7 +11,6 @@ namespace Hydra.Tests
         [Fact]
         public void LaConfiguracionGuardadaSeLeeIgualAlIniciar()
         {
-            Directory.CreateDirectory(Path.GetDirectoryName(HAgente.ARCHIVO_CONFIG));
             ArchivoConfiguracion.config = new ArchivoConfiguracion(true, "caja1", ArchivoConfiguracion.IMPRESORA_ECLINE,
                 "127.0.0.1", "hydra", "hydradev", "secreto", "127.0.0.1", "Generica");
             Assert.True(ArchivoConfiguracion.GuardarConfig());

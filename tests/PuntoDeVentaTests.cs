@@ -40,7 +40,6 @@ namespace Hydra.Tests
 
         internal static crear_pedidos1 Venta()
         {
-            Thread.CurrentThread.CurrentCulture = new CultureInfo("es-MX");
             var venta = new crear_pedidos1();
             venta.cbSucursal.Text = "Matriz";
             venta.cbAgenteVenta.SelectedIndex = 0;
@@ -72,6 +71,9 @@ namespace Hydra.Tests
             Assert.Equal(5, venta.UDCantidad.Maximum);
             venta.UDCantidad.Value = 2;
             venta.btnAgregar_Click(null, null);
+            venta.txtRecibido.Text = "200";
+            Assert.Equal("-$32.00", venta.lblCambio1.Text);
+            Assert.False(venta.btnCrear.Enabled);
             venta.txtRecibido.Text = "250";
             Assert.Equal("$232.00", venta.lblTotal.Text);
             Assert.Equal("$18.00", venta.lblCambio1.Text);

@@ -109,6 +109,7 @@ namespace Hydra_API
             try
             {
                 BinaryFormatter binaryFormatter = new BinaryFormatter();
+                Directory.CreateDirectory(Path.GetDirectoryName(HAgente.ARCHIVO_CONFIG));
                 FileStream fileStream = File.Open(HAgente.ARCHIVO_CONFIG, FileMode.OpenOrCreate);
                 binaryFormatter.Serialize(fileStream, config);
                 fileStream.Close();
