@@ -37,7 +37,7 @@ namespace Hydra.Tests
         private static int Producto(int existencia)
         {
             HAgente.AgregarMarca("Marca", "");
-            int id = HAgente.CrearProducto("", Codigo, "Playera", "Algodón", "Marca", 1, "0", new List<decimal> { 100, 0, 0, 0 }, Codigo, "")[0];
+            int id = HAgente.CrearProducto("", Codigo, "Playera", "Algodón", "Marca", 1, "0000", new List<decimal> { 100, 0, 0, 0 }, Codigo, "")[0];
             HAgente.ActualizarAlmacenDeSucursales(Codigo, existencia);
             return id;
         }
@@ -175,15 +175,15 @@ namespace Hydra.Tests
         {
             Sesion.Iniciar();
             int producto = Producto(10);
-            Func<int> guardar = () =>
+            Func<int, int> guardar = lista =>
             {
                 DataTable detalle = new DataTable();
                 foreach (string c in new[] { "IdProducto", "CantidadProducto", "IdAlmacenGeneral" }) detalle.Columns.Add(c);
                 detalle.Rows.Add(producto, 3, Fila("SELECT Id FROM almacen_general WHERE IdProducto=" + producto)[0]);
                 return HAgente.CrearPresupuesto(new Hashtable { { "Status", "Guardado" }, { "IdCliente", -1 }, { "IdAgente", -1 }, { "IdSucursal", Sesion.IdSucursal },
-                    { "TipoPrecioPedido", 1 }, { "Comentarios", "Mostrador" }, { "AbonoInicial", "0" }, { "LicenciaId", Sesion.IdLicencia } }, detalle);
+                    { "TipoPrecioPedido", lista }, { "Comentarios", "Mostrador" }, { "AbonoInicial", "0" }, { "LicenciaId", Sesion.IdLicencia } }, detalle);
             };
-            int descartado = guardar(), recargado = guardar();
+            int descartado = guardar(1), recargado = guardar(2);
             var lista = new Listar_Presupuestos(HAgente.LicenciaId);
             lista.Show();
             Action<int> elegir = id => lista.dgvPresupuestos.CurrentCell = lista.dgvPresupuestos.Rows.Cast<DataGridViewRow>().Single(r => id.Equals(r.Cells["Id"].Value)).Cells[0];
@@ -201,6 +201,7 @@ namespace Hydra.Tests
             Assert.Equal(new object[] { "Recargado", 10 }, new[] { status(recargado), Existencia(Sesion.IdSucursal) });
             Assert.Equal(new object[] { recargado, Codigo, 3, "Mostrador" }, new[] { venta.PresupuestoInicial, venta.dgProductos.Rows[0].Cells["dgcCodigo"].Value,
                 venta.dgProductos.Rows[0].Cells["Cantidad"].Value, venta.txtComentarios.Text });
+            Assert.Equal(2, venta.TipoPrecioPedido);
             Assert.Equal(1, new detalle_presupuesto(recargado).dgProductos.Rows.Count);
         }
 

@@ -410,11 +410,14 @@ namespace Hydra.Tests
         }
 
         [Fact]
-        public void LosDigitosDeLaTarjetaQuedanEnLaVentaYLleganAlPedido()
+        public void LosDigitosDeLaTarjetaYElClienteLleganAlPedidoYNoALaVentaSiguiente()
         {
             Sesion.Iniciar();
             Producto("C1", 100m, 5);
+            int cliente = Cliente("Laura", "Sin Tipo");
             var venta = Venta();
+            venta.cbVentaPublico.Checked = false;
+            venta.cbCliente.Text = "Laura Ruiz Vega";
             Agregar(venta, "C1", 1);
             var tarjeta = new numero_tarjeta { frmTrigger = venta };
             ((TextBox)typeof(numero_tarjeta).GetField("txtTarjeta", BindingFlags.Instance | BindingFlags.NonPublic).GetValue(tarjeta)).Text = "4321";
@@ -422,9 +425,15 @@ namespace Hydra.Tests
             tarjeta.btnAceptar_Click(null, null);
             venta.txtRecibido.Text = "116";
             venta.btnCrear_Click(null, null);
+            // The window's next sale starts as a public one; its agent is chosen again
+            venta.cbAgenteVenta.SelectedIndex = 0;
+            Agregar(venta, "C1", 2);
+            venta.txtRecibido.Text = "232";
+            venta.btnCrear_Click(null, null);
 
             Assert.Equal(DialogResult.OK, tarjeta.DialogResult);
-            Assert.Equal("4321", Sesion.Consultar("SELECT NoTarjeta FROM pedidos1 WHERE LicenciaId = " + Sesion.IdLicencia).Rows[0][0]);
+            DataTable pedidos = Sesion.Consultar("SELECT IdCliente, NoTarjeta FROM pedidos1 WHERE LicenciaId = " + Sesion.IdLicencia + " ORDER BY Id");
+            Assert.Equal(new object[] { cliente, "4321", -1, "" }, pedidos.Rows.Cast<DataRow>().SelectMany(r => r.ItemArray));
         }
 
         [Fact]

@@ -47,8 +47,8 @@ namespace Hydra
         {
             dgvPresupuestos.Rows.Clear();
             foreach (DataRow r in HAgente.ObtenerPresupuestos().Rows)
-                dgvPresupuestos.Rows.Add(r["Id"], r["FechaCreacion"], r["Status"], r["SucursalNombre"], r["ClienteNombre"], r["AgenteNombre"],
-                    r["Modelos"], r["Articulos"], r["TotalEstimado"].ToString().MoneyStringFormat(), r["Comentarios"]);
+                dgvPresupuestos.Rows[dgvPresupuestos.Rows.Add(r["Id"], r["FechaCreacion"], r["Status"], r["SucursalNombre"], r["ClienteNombre"], r["AgenteNombre"],
+                    r["Modelos"], r["Articulos"], r["TotalEstimado"].ToString().MoneyStringFormat(), r["Comentarios"])].Tag = r;
             dgvPresupuestos_SelectionChanged(null, null);
         }
 
@@ -105,6 +105,9 @@ namespace Hydra
                 return null;
             }
             crear_pedidos1 venta = new crear_pedidos1();
+            // The budget's price list is chosen before its branch, whose stock is priced by it (a proposal's budget may have none, -1)
+            int lista = Convert.ToInt32(((DataRow)fila.Tag)["TipoPrecioPedido"]);
+            if (lista > 0) new[] { venta.rbPrecioUnico, venta.rbPrecioTemporal, venta.rbPrecioDigital, venta.rbPrecioExpo }[lista - 1].Checked = true;
             venta.cbSucursal.Text = fila.Cells["Sucursal"].Value + "";
             venta.cbCliente.Text = fila.Cells["Cliente"].Value + "";
             foreach (DataRow r in Presupuestos.ObtenerProductosPresupuestos(id).Rows)

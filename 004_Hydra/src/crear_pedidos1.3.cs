@@ -758,6 +758,9 @@ namespace Hydra
             rbCodigoQR.Checked = true;
             pnlPersonas.Enabled = true;
             cbCliente.Text = string.Empty;
+            // Mono raises the change of customer above while the last one's name is still in the box
+            cbCliente_SelectedIndexChanged(null, null);
+            noTarjeta = string.Empty;
             PresupuestoInicial = -1;
             nudServicio.Value = decimal.Zero;
             ContarModelos();
