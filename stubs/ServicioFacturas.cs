@@ -110,7 +110,7 @@ namespace Stubs
 
         private static XDocument Falla(string texto)
         {
-            return new XDocument(new XElement(Soap + "Envelope", new XElement(Soap + "Body", new XElement(Soap + "Fault",
+            return new XDocument(new XElement(Soap + "Envelope", new XAttribute(XNamespace.Xmlns + "soap", Soap), new XElement(Soap + "Body", new XElement(Soap + "Fault",
                 new XElement("faultcode", "soap:Client"), new XElement("faultstring", texto)))));
         }
 

@@ -139,12 +139,12 @@ namespace Hydra.Tests
         }
 
         /// <summary>
-        /// A timer that answers, from inside the modal loop that waits for it, each open form of the given title
+        /// A timer that answers, from inside the modal loop that waits for it, each open form of the given title (any, when null)
         /// </summary>
         public static Timer Responder(string titulo, Action<Form> respuesta)
         {
             var timer = new Timer { Interval = 100 };
-            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => f.Text == titulo).ToList().ForEach(respuesta);
+            timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => titulo == null || f.Text == titulo).ToList().ForEach(respuesta);
             timer.Start();
             return timer;
         }

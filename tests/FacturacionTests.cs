@@ -8,6 +8,7 @@ using System.Globalization;
 using System.IO;
 using System.Net;
 using System.Net.Sockets;
+using System.Reflection;
 using System.Threading;
 using System.Threading.Tasks;
 using System.Windows.Forms;
@@ -147,6 +148,80 @@ namespace Hydra.Tests
             Assert.Contains("estatusDocumento=\"aceptado\"", respuesta);
             Assert.Contains("juan@cliente.test", respuesta);
             Assert.Contains("estatusDocumento=\"rechazado\"", facturaE.reenviarEmail((int.Parse(folio) + 1).ToString(), "juan@cliente.test"));
+        }
+
+        // A customer with the fiscal data the list checks, under the given receiver RFC
+        private static int ClienteFiscal(string rfc)
+        {
+            int id = ClientesTests.CrearCliente(Sesion.Unico("Cliente"), "Morales");
+            Sesion.Ejecutar("UPDATE clientes SET RazonSoc = 'Juan Morales Pérez', RFC = '" + rfc + "', Calle = 'Juárez', Exterior = '10', Colonia = 'Centro', " +
+                "Municipio = 'Puebla', Estado = 'Puebla', CodigoPostal = '72000' WHERE Id = " + id);
+            return id;
+        }
+
+        // Pedidos › Listar Pedidos as a user works it: "Cliente Fiscal" from the order's menu (rejected, then accepted), the e-mail
+        // re-sent at once, the global invoice of what is left; the dialogs answered as a user would, each message kept
+        [Fact]
+        public void LaListaFacturaAlClienteYAlPublicoYReenviaElCorreo()
+        {
+            int publico = ListarPedidosTests.Pedido(1, 100, 1);
+            int rechazado = ListarPedidosTests.Pedido(1, 100, 1, ClienteFiscal("PEGL-99"));
+            int aceptado = ListarPedidosTests.Pedido(2, 200, 1, ClienteFiscal("MOPJ800101AB1"));
+            var f = new listar_pedidos1(false);
+            f.Show();
+            Button global = Forma.Campo<Button>(f, "btnFacPubG"), correo = Forma.Campo<Button>(f, "btnCorreo");
+            Assert.True(global.Visible && correo.Visible);
+            var mensajes = new List<string>();
+            var vistos = new HashSet<Form>();
+            Func<int, DataGridViewRow> fila = id => f.dgvPedidos.Rows.Cast<DataGridViewRow>().Single(r => r.Cells["dgvcIdPedido"].Value.Equals(id));
+            Action<int> facturar = id =>
+            {
+                f.dgvPedidos.CurrentCell = fila(id).Cells[0];
+                Forma.Poner(f, "ClienteId", Convert.ToInt32(fila(id).Cells["idCliente"].Value));
+                Forma.Llamar(f, "contextMenuClickEvent", Forma.Campo<MenuItem>(f, "miClienteFis"), EventArgs.Empty);
+            };
+            using (var t = Forma.Responder(null, d =>
+            {
+                if (d.Text == "Datos de la Factura") d.AcceptButton.PerformClick();
+                FieldInfo texto = d.GetType().GetField("msgbox_text", BindingFlags.Instance | BindingFlags.NonPublic);
+                if (texto == null) return;
+                Button si = d.Controls.OfType<Button>().FirstOrDefault(b => b.Text == "Yes");
+                if (si != null) si.PerformClick();
+                else if (!vistos.Add(d)) { mensajes.Add((string)texto.GetValue(d)); d.Close(); }
+            }))
+            {
+                t.Interval = 1000;
+                facturar(rechazado);
+                Assert.StartsWith("Descripcion de error de Enlace Fiscal", mensajes.Last());
+                Assert.DoesNotContain(Application.OpenForms.Cast<Form>(), w => w.Text == "Procesando");
+                Forma.Campo<Button>(f, "btnRefresh").PerformClick();
+                Assert.Equal("Sin Asignar", fila(rechazado).Cells["tipoFacturacion"].Value);
+
+                Forma.Campo<CheckBox>(f, "chTipoFac").Checked = true;
+                facturar(aceptado);
+                Assert.Equal("Tipo de Facturación asignado correctamente", mensajes.Last());
+                Assert.Equal(PedidoGuardado(aceptado)["NoFolio"].ToString(), fila(aceptado).Cells["folio"].Value);
+                Forma.Campo<ComboBox>(f, "cbTipoFact").Text = "Cliente Fiscal";
+                correo.PerformClick();
+                Assert.Contains("estatusDocumento=\"aceptado\"", mensajes.Last());
+
+                Forma.Campo<ComboBox>(f, "cbTipoFact").Text = "Sin Especificación";
+                Forma.Campo<ComboBox>(f, "cbTipoFact").Text = "TODOS";
+                Assert.False(correo.Enabled);
+                Forma.Campo<ComboBox>(f, "cbTipoFact").Text = "Sin Especificación";
+                global.PerformClick();
+                Assert.Equal("Tipo de Facturación asignado correctamente", mensajes.Last());
+            }
+            Assert.Equal(new object[] { "Publico General", "Publico General", "Cliente Fiscal" },
+                new[] { publico, rechazado, aceptado }.Select(id => PedidoGuardado(id)["TipoFacturacion"]));
+            // A quote typed in a filter box never reaches the listing's filter
+            foreach (string caja in new[] { "txtCliente", "txtAgente", "txtSucursal", "txtVendedor", "txtUsuario", "txtCanal", "txtIdpedido" })
+            {
+                var tecla = new KeyPressEventArgs('\'');
+                Forma.Llamar(Forma.Campo<TextBox>(f, caja), "OnKeyPress", tecla);
+                Assert.True(tecla.Handled, caja);
+            }
+            f.Close();
         }
 
         [Fact]

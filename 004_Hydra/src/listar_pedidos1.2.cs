@@ -20,6 +20,8 @@ namespace Hydra
             else
                 this.InitializeComponent();
             this.listar_consigna = listar_consigna;
+            foreach (TextBox filtro in new[] { txtCliente, txtAgente, txtVendedor, txtUsuario, txtCanal, txtIdpedido }) filtro.KeyPress += NoPermitirComillaSimple;
+            txtSucursal.KeyPress += txtSucursal_KeyPress;
 
             if (listar_consigna)
                 this.Text = "Listar Consigna";
@@ -165,7 +167,7 @@ namespace Hydra
                 // reflects the previous listing.
                 if (this.dgvPedidos.Rows.Count > 0)
                 {
-                    if (this.dgvPedidos.SelectedRows[0].Cells[11].Value.ToString() != "Sin Asignar")
+                    if (this.dgvPedidos.SelectedRows[0].Cells[tipoFacturacion.Index].Value.ToString() != "Sin Asignar")
                         this.btnCorreo.Enabled = true;
                     else
                         this.btnCorreo.Enabled = false;

@@ -75,8 +75,8 @@ namespace Hydra
                     miClienteFis.Checked = true;
                     miEfectivo.Checked = false;
                     // The menu checks are switched before the update runs. The update itself runs
-                    // on a separate thread inside the waiting window.
-                    Thread thread = new Thread(new ThreadStart(thrFacClien));
+                    // on the window's thread, handed there by a separate one, inside the waiting window.
+                    Thread thread = new Thread(() => Invoke((ThreadStart)thrFacClien));
                     ventanaEspera(thread);
                 }                            
             }

@@ -371,10 +371,12 @@ namespace Hydra
             {
                 MessageBox.Show("Tipo de Facturación asignado correctamente");
                 dgvPedidos.SelectedRows[0].Cells[tipoFacturacion.Index].Value = "Cliente Fiscal";
+                dgvPedidos.SelectedRows[0].Cells[this.folio.Index].Value = folio;
                 DataRow[] filas = dtPedidos.Select("Id = " + dgvPedidos.SelectedRows[0].Cells[0].Value);
                 foreach (DataRow item in filas)
                 {
                     item["TipoFacturacion"] = "Cliente Fiscal";
+                    item["NoFolio"] = folio;
                 }
             }
             else return;
@@ -382,9 +384,9 @@ namespace Hydra
         }
 
         /// <summary>
-        /// Runs on a worker thread started by ventanaEspera. It invoices every listed order to the
-        /// general public, with one invoice per payment method code 1, 2 and 3, then marks all the
-        /// orders "Público General". UI controls are reached from this thread.
+        /// Runs on the window's thread, handed there by the worker that ventanaEspera starts. It
+        /// invoices every listed order to the general public, with one invoice per payment method
+        /// code 1, 2 and 3, then marks all the orders "Público General".
         /// </summary>
         private void thrFacPub()
         {
@@ -527,9 +529,7 @@ namespace Hydra
                     }
                     foreach (DataGridViewRow row in dgvPedidos.Rows)
                     {
-                        // Column 10 is addressed by position, while btnCorreo_Click reads column
-                        // 11 for the same label.
-                        row.Cells[10].Value = "Público General";
+                        row.Cells[tipoFacturacion.Index].Value = "Público General";
                     }
                 }
                 Thread.Sleep(1000);
@@ -571,9 +571,9 @@ namespace Hydra
             }
             else
             {
-                // The invoicing runs off the UI thread while the modal wait window blocks the
-                // form. The worker closes it through ww.Trigger.
-                Thread thrFactPub = new System.Threading.Thread(thrFacPub);
+                // The invoicing runs on the window's thread, handed there by a worker, while the
+                // modal wait window blocks the form. It closes that window through ww.Trigger.
+                Thread thrFactPub = new System.Threading.Thread(() => Invoke((ThreadStart)thrFacPub));
                 ventanaEspera(thrFactPub);
             }
         }
@@ -653,7 +653,7 @@ namespace Hydra
             // The general-public label means the issuer's own email, as used when those invoices
             // were created. Otherwise the email comes from the order's customer. rfc is read but
             // not used.
-            if (dgvPedidos.SelectedRows[0].Cells[11].Value.ToString() == "Público General")
+            if (dgvPedidos.SelectedRows[0].Cells[tipoFacturacion.Index].Value.ToString() == "Público General")
             {
                 email = htDF["Email"].ToString();
                 rfc = htDF["RFC"].ToString();

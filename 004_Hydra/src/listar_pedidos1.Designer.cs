@@ -10,7 +10,12 @@ namespace Hydra
 {
 	public partial class listar_pedidos1 : global::System.Windows.Forms.Form
 	{
-		private void InitializeComponent() => InitializeComponentTablet();
+		private void InitializeComponent()
+		{
+			InitializeComponentTablet();
+			// The desktop layout shows the global invoice and the e-mail re-send that the tablet layout hides
+			this.btnFacPubG.Visible = this.btnCorreo.Visible = true;
+		}
 
 		private void InitializeComponentTablet()
 		{
