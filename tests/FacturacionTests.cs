@@ -190,6 +190,8 @@ namespace Hydra.Tests
                 else if (!vistos.Add(d)) { mensajes.Add((string)texto.GetValue(d)); d.Close(); }
             }))
             {
+                // A message is closed on the tick after it is first seen, a second or more later, as a reader would: the wait
+                // window's own timer runs beneath it meanwhile
                 t.Interval = 1000;
                 facturar(rechazado);
                 Assert.StartsWith("Descripcion de error de Enlace Fiscal", mensajes.Last());
