@@ -160,7 +160,7 @@ namespace Hydra.Tests
         }
 
         // Pedidos › Listar Pedidos as a user works it: "Cliente Fiscal" from the order's menu (rejected, then accepted), the e-mail
-        // re-sent at once, the global invoice of what is left; the dialogs answered as a user would, each message kept
+        // re-sent at once, the global invoice of what is left, each one's folio shown and its e-mail re-sent; the dialogs answered as a user would, each message kept
         [Fact]
         public void LaListaFacturaAlClienteYAlPublicoYReenviaElCorreo()
         {
@@ -213,6 +213,15 @@ namespace Hydra.Tests
                 Forma.Campo<ComboBox>(f, "cbTipoFact").Text = "Sin Especificación";
                 global.PerformClick();
                 Assert.Equal("Tipo de Facturación asignado correctamente", mensajes.Last());
+                // Each invoiced order shows its folio, and its e-mail is re-sent at once, the list filtered on the general
+                // public as the user enables the button
+                Forma.Campo<ComboBox>(f, "cbTipoFact").Text = "Público General";
+                foreach (int id in new[] { publico, rechazado })
+                    Assert.Equal(PedidoGuardado(id)["NoFolio"].ToString(), fila(id).Cells["folio"].Value);
+                f.dgvPedidos.CurrentCell = fila(publico).Cells[0];
+                Assert.True(correo.Enabled);
+                correo.PerformClick();
+                Assert.Contains("estatusDocumento=\"aceptado\"", mensajes.Last());
             }
             Assert.Equal(new object[] { "Publico General", "Publico General", "Cliente Fiscal" },
                 new[] { publico, rechazado, aceptado }.Select(id => PedidoGuardado(id)["TipoFacturacion"]));

@@ -472,6 +472,7 @@ namespace Hydra
                             ww.Trigger = true;
                             return;
                         }
+                        foreach (int id in idPedido) foreach (DataRow item in dtPedidos.Select("Id = " + id)) item["NoFolio"] = folio;
 
                     }
                     if (arrayCreditosP != null && arrayCreditosP.Length != 0)
@@ -489,6 +490,7 @@ namespace Hydra
                             ww.Trigger = true;
                             return;
                         }
+                        foreach (int id in idPedido) foreach (DataRow item in dtPedidos.Select("Id = " + id)) item["NoFolio"] = folio;
                     }
                     if (arrayCreditos != null && arrayCreditos.Length != 0)
                     {
@@ -505,6 +507,7 @@ namespace Hydra
                             ww.Trigger = true;
                             return;
                         }
+                        foreach (int id in idPedido) foreach (DataRow item in dtPedidos.Select("Id = " + id)) item["NoFolio"] = folio;
                     }
                 }
                 catch
@@ -524,7 +527,7 @@ namespace Hydra
                         DataRow[] rows = dtPedidos.Select("Id = " + Ids[i]);
                         foreach (DataRow item in rows)
                         {
-                            item["TipoFacturacion"] = "Público General";
+                            item["TipoFacturacion"] = "Publico General";
                         }
                     }
                     foreach (DataGridViewRow row in dgvPedidos.Rows)
