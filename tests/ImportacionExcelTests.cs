@@ -65,6 +65,8 @@ namespace Hydra.Tests
             Assert.Equal("Datos subidos con éxito a la plataforma.", mensajes);
             Assert.Equal(2, Contar("SELECT COUNT(*) FROM proveedores WHERE RFC='" + rfc + "' AND LicenciaId=" + Sesion.IdLicencia));
             Assert.Equal(1, Contar("SELECT COUNT(*) FROM proveedores WHERE RFC='" + rfc + "' AND RazonSocial='Telas del Norte SA' AND TelefonoLocal1='8111111111' AND FiscalCalle='Hidalgo'"));
+            // Listed as Listar Proveedores and the purchase order's picker ask for them
+            Assert.Equal(2, HAgente.BuscarProveedores(new[] { "RFC" }, "'" + HAgente.ACTIVO + "'").Select("RFC = '" + rfc + "'").Length);
         }
 
         [Fact]

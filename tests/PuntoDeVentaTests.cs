@@ -336,7 +336,7 @@ namespace Hydra.Tests
         private static string Impreso(string cola, long desde, string esperado)
         {
             string texto = "";
-            for (int i = 0; i < 100 && !texto.Contains(esperado); i++, Thread.Sleep(100))
+            for (int i = 0; i < 300 && !(texto.Contains(esperado) && texto.Contains("%!PS")); i++, Thread.Sleep(100))
                 using (var archivo = new System.IO.FileStream("/var/spool/hydra-impresoras/" + cola, System.IO.FileMode.Open, System.IO.FileAccess.Read, System.IO.FileShare.ReadWrite))
                 {
                     archivo.Position = desde;

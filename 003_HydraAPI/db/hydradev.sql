@@ -608,7 +608,7 @@ CREATE TABLE propuesta_productos (
 
 CREATE TABLE proveedores (
   Id INT AUTO_INCREMENT PRIMARY KEY,
-  Status VARCHAR(20),
+  Status VARCHAR(20) DEFAULT 'Activo',
   Nombre VARCHAR(150),
   Calle VARCHAR(150),
   Exterior VARCHAR(20),
