@@ -6,6 +6,7 @@ using System.IO;
 using System.Windows.Forms;
 using System.Net;
 using System.Security;
+using System.Globalization;
 using Hydra_API;
 
 namespace cydeVex
@@ -101,29 +102,28 @@ namespace cydeVex
 
         /// <summary>
         /// Pads an amount's text with zeros. Examples: 12 gives "12.00", 1.5 gives "1.500", and
-        /// 12.50 (length 5) is returned as it is. It works on the current culture's text, so with a
-        /// ',' separator the '.' test fails and ".00" is appended; callers then replace ',' with
-        /// '.'.
+        /// 12.50 (length 5) is returned as it is. It works on the invariant culture's text, so the
+        /// separator is always '.'.
         /// </summary>
         private string ValidarImporte(decimal importe)
         {
-            if (importe.ToString().Contains('.'))
+            if (importe.ToString(CultureInfo.InvariantCulture).Contains('.'))
             {
-                string residuo = importe.ToString().Substring(importe.ToString().IndexOf('.') + 1);
+                string residuo = importe.ToString(CultureInfo.InvariantCulture).Substring(importe.ToString(CultureInfo.InvariantCulture).IndexOf('.') + 1);
 
 
-                if (importe.ToString().Length >= 5)
-                    return importe.ToString();
+                if (importe.ToString(CultureInfo.InvariantCulture).Length >= 5)
+                    return importe.ToString(CultureInfo.InvariantCulture);
                 if (residuo.Length < 4)
                 {
                     if (residuo.Length < 4)
-                        return importe.ToString() + "00";
+                        return importe.ToString(CultureInfo.InvariantCulture) + "00";
                     else
-                        return importe.ToString();
+                        return importe.ToString(CultureInfo.InvariantCulture);
                 }
             }
 
-            return importe.ToString() + ".00";
+            return importe.ToString(CultureInfo.InvariantCulture) + ".00";
 
         }
 
@@ -210,9 +210,9 @@ namespace cydeVex
                             pbruto = pb *cantidad ;
                             
                             
-                            // The unit price is written in the current culture without replacing
-                            // ','; only the importe gets the '.' replacement.
-                            partidas += "<valorUnitario>" + Math.Round( pb,5) + "</valorUnitario>"
+                            // The unit price is written with the invariant culture; the importe
+                            // gets the '.' replacement.
+                            partidas += "<valorUnitario>" + Math.Round( pb,5).ToString(CultureInfo.InvariantCulture) + "</valorUnitario>"
                                 + Environment.NewLine
                                 + "<importe>" + ValidarImporte(Math.Round(pbruto, 5)).Replace(',', '.') + "</importe>"
                                 + Environment.NewLine
@@ -220,7 +220,7 @@ namespace cydeVex
                                 + Environment.NewLine;
                         }
                         else {
-                            partidas += "<valorUnitario>" + Math.Round(Convert.ToDecimal(dr["PrecioBruto"]) / Convert.ToDecimal(dr["CantidadProducto"]), 5) + "</valorUnitario>"
+                            partidas += "<valorUnitario>" + Math.Round(Convert.ToDecimal(dr["PrecioBruto"]) / Convert.ToDecimal(dr["CantidadProducto"]), 5).ToString(CultureInfo.InvariantCulture) + "</valorUnitario>"
                                  + Environment.NewLine
                                  + "<importe>" + ValidarImporte(Math.Round(Convert.ToDecimal(dr["PrecioBruto"]), 5)).Replace(',', '.') + "</importe>"
                                  + Environment.NewLine
@@ -292,11 +292,12 @@ namespace cydeVex
                 return true;
 
             // Takes the text between <texto> and </texto> for the error message. If either tag is
-            // missing, the indexes do not match up and Substring throws.
+            // missing, the whole response is shown instead.
             int inicioCadena = informacionResponseString.IndexOf("<texto>") + 7;
             int finCadena = informacionResponseString.IndexOf("</texto>");
+            string detalle = (inicioCadena >= 7 && finCadena >= inicioCadena) ? informacionResponseString.Substring(inicioCadena, finCadena - inicioCadena) : informacionResponseString;
 
-            MessageBox.Show("EnlaceFiscal.com dice: " + informacionResponseString.Substring(inicioCadena, finCadena - inicioCadena), "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
+            MessageBox.Show("EnlaceFiscal.com dice: " + detalle, "Error", MessageBoxButtons.OK, MessageBoxIcon.Error);
 
             return false;
 
