@@ -223,8 +223,10 @@ namespace Hydra.Tests
         {
             Sesion.Iniciar();
             ConexionBD.CadenaConexion = HAgente.CONN_STRING;
-            string nombre = "banner" + Guid.NewGuid().ToString("N") + ".png";
-            Imagenes.Agregar(nombre, "no-existe.png");
+            string nombre = "banner" + Guid.NewGuid().ToString("N") + ".png", ruta = Path.GetTempFileName();
+            Assert.Equal(0, Imagenes.Agregar(nombre, "no-existe.png"));
+            Assert.Equal(0, Sesion.Consultar("SELECT * FROM imagenes_carrousel WHERE nombre_imagen='" + nombre + "'").Rows.Count);
+            Imagenes.Agregar(nombre, ruta);
             using (var forma = new Configuracion_imagenes())
             {
                 forma.Show();

@@ -24,9 +24,10 @@ namespace Hydra_API
                 command.Parameters.AddWithValue("?nombre_imagen", nombre);
                 command.Parameters.AddWithValue("?eliminado", 0);
                 command.Parameters.AddWithValue("?visible", 1);
-                // Subir_Imagen reports failure only through its return value, which is ignored
-                // here, so the row is inserted even when the upload did not happen.
-                Subir_Imagen(nombre, ruta);
+                // Subir_Imagen reports failure only through its return value; when the upload
+                // did not happen no row is inserted.
+                if (!Subir_Imagen(nombre, ruta))
+                    return 0;
                 return ConexionBD.EjecutarConsulta(command);
             }
             catch (MySqlException ex)
@@ -107,15 +108,16 @@ namespace Hydra_API
         }
 
         /// <summary>
-        /// Uploads into the carrousel folder under HAgente.SourceFTP; any exception becomes a false
-        /// return instead of propagating.
+        /// Uploads into the carrousel folder under HAgente.SourceFTP; a failed upload or any
+        /// exception becomes a false return instead of propagating.
         /// </summary>
         private static bool Subir_Imagen(string nombreImagen,string rutaImagen)
         {
             try
             {
                 FTPManager.FTPManagerClass miFtp = new FTPManager.FTPManagerClass(HAgente.USUARIO_FTP, HAgente.PASS_FTP, HAgente.SourceFTP + @"/carrousel");
-                miFtp.UploadFile(rutaImagen, nombreImagen);
+                if (!miFtp.UploadFile(rutaImagen, nombreImagen))
+                    return false;
             }
             catch (Exception){
                 return false;
