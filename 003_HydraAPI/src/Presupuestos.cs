@@ -49,9 +49,9 @@ namespace Hydra_API
                     foreach (DataRow r in Productos.Rows) r[s] = ht[s] + "";
                 }
             }
-            // On insert failure the header row is marked "Descartado", retrying until Editar
-            // reports success; if the update keeps failing this loop never ends.
-            if (!db.InsertRecords(Productos, "productos_presupuesto", false)) { ErrorPresupuesto = "-1: " + db.Error; bool flagE = false; while (!flagE) { flagE = Presupuestos.Editar(db, Convert.ToInt32(idPresupuesto), "Descartado"); } return -1; }
+            // On insert failure the header row is marked "Descartado" with a single attempt;
+            // if that update fails the header row keeps its current status.
+            if (!db.InsertRecords(Productos, "productos_presupuesto", false)) { ErrorPresupuesto = "-1: " + db.Error; Presupuestos.Editar(db, Convert.ToInt32(idPresupuesto), "Descartado"); return -1; }
             // Stock is deducted only after both inserts succeed; a failure here leaves the quote
             // and its lines saved without a deduction or a status change.
             if (RestarAlmacen(Convert.ToInt32(idPresupuesto))) return Convert.ToInt32(idPresupuesto);
