@@ -241,9 +241,9 @@ namespace Hydra_API
                 {
                     foreach (Object items in rows.ItemArray)
                     {
-                        // The cast requires every cell value to be a string; a number, date or
-                        // DBNull throws, and the catch below shows only the message.
-                        tabla.AddCell(CrearCelda((string)items,//dr.rows en orden, y se le agrega el valor a la celda de forma indiferente 
+                        // Every cell value is converted to its text form; DBNull becomes an
+                        // empty string.
+                        tabla.AddCell(CrearCelda(Convert.ToString(items),//dr.rows en orden, y se le agrega el valor a la celda de forma indiferente 
                                                         colorBlanco, fuenteNegroChica
                                                         , Rectangle.BOX
                                                         , null
