@@ -456,9 +456,11 @@ namespace Hydra_API
 
                 // History rows are uploaded whole because they carry no offline marker filter;
                 // other tables send only rows still marked Online=0, meaning created offline.
-                // CopyToDataTable throws when the filter matches no row, so a table with rows but
-                // none offline stops here.
-                t = t.Select(TablaNombre.Contains("historial") ? "" : Online).CopyToDataTable();
+                // A table with rows but none offline has nothing to upload and returns here.
+                DataRow[] FilasPorSubir = t.Select(TablaNombre.Contains("historial") ? "" : Online);
+                if (FilasPorSubir.Length < 1)
+                    return;
+                t = FilasPorSubir.CopyToDataTable();
                
                 if (t.Columns.Contains("Online"))
                     t.Columns.Remove("Online");
