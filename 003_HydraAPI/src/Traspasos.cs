@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Windows.Forms;
+using MySql.Data.MySqlClient;
 
 namespace Hydra_API
 {
@@ -69,7 +70,18 @@ namespace Hydra_API
                     else
                     {
                         if (db.ExecuteQuery(query1))
+                        {
                             BanderaSalida = db.ExecuteQuery(query2);
+                            // Si no se pudo sumar en el destino, devuelve la cantidad a la sucursal de origen
+                            if (!BanderaSalida)
+                            {
+                                MySqlCommand devolucion = new MySqlCommand("UPDATE almacen_general SET TotalSucursal=TotalSucursal+?cantidad WHERE IdProducto=?producto AND IdSucursal=?sucursal;");
+                                devolucion.Parameters.AddWithValue("?cantidad", Convert.ToInt32(Fila["Cantidad"]));
+                                devolucion.Parameters.AddWithValue("?producto", IdProducto);
+                                devolucion.Parameters.AddWithValue("?sucursal", IdSucursalA);
+                                db.ExecuteQuery(devolucion);
+                            }
+                        }
                     }
 
                     if (!BanderaSalida)// Si el traspaso no se realizo con exito

@@ -113,6 +113,15 @@ namespace MySqlAdapterP
         }
 
         /// <summary>
+        /// Ejecuta un comando SQL con sus parámetros.
+        /// </summary>
+        /// <returns>Indica si el comando se realizó con éxito o no.</returns>
+        public bool ExecuteQuery(MySqlCommand comando)
+        {
+            return EjecutarComando(comando);
+        }
+
+        /// <summary>
         ///     Ejecuta un query SQL 
         /// </summary>
         /// <param name="query">Query a ejecutar.</param>
