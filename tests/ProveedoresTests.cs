@@ -135,8 +135,15 @@ namespace Hydra.Tests
             Assert.Equal(2, items.Rows.Count);
             Assert.Contains(items.Rows.Cast<DataRow>(), r => r["NomProducto"].ToString() == "Arandela" && Convert.ToDecimal(r["Cantidad"]) == 1);
             Assert.Equal(2, HAgente.ObtenerProductosOrdenadosPorIdOrden(idOrden, 1).Rows.Count);
-            DataGridView lista = Forma.Campo<DataGridView>(new listar_ordenes(true), "dgvPedidos");
-            Assert.Equal("2", lista.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt32(r.Cells[0].Value) == idOrden).Cells["dgcRevision"].Value.ToString());
+            var listar = new listar_ordenes(true);
+            DataGridView lista = Forma.Campo<DataGridView>(listar, "dgvPedidos");
+            Func<DataGridViewRow> fila = () => lista.Rows.Cast<DataGridViewRow>().Single(r => Convert.ToInt32(r.Cells[0].Value) == idOrden);
+            Assert.Equal("2", fila().Cells["dgcRevision"].Value.ToString());
+            // Saved from the list's own editor, the new revision shows in the list at once.
+            fila().Selected = true;
+            using (Forma.Responder("Orden de compra " + idOrden + " - revisión 2", e => Forma.Clic(e, "btnGuardar_Click")))
+                Forma.Llamar(listar, "dgvPedidos_CellMouseDoubleClick", null, new DataGridViewCellMouseEventArgs(0, fila().Index, 0, 0, new MouseEventArgs(MouseButtons.Left, 2, 0, 0, 0)));
+            Assert.Equal("3", fila().Cells["dgcRevision"].Value.ToString());
         }
     }
 }

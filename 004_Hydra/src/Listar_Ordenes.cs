@@ -52,9 +52,9 @@ namespace Hydra {
         }
 
         /// <summary>
-        /// Rebuilds the grid from the copy of orders loaded once in the constructor; nothing is
-        /// fetched again, so orders saved elsewhere only appear in a new window. Wired to every
-        /// filter control's change event, so it runs on each keystroke.
+        /// Rebuilds the grid from the copy of orders loaded in the constructor and again after an
+        /// edit is saved; nothing is fetched here, so orders saved elsewhere only appear in a new
+        /// window. Wired to every filter control's change event, so it runs on each keystroke.
         /// </summary>
         private void ListarOrdenes(object sender = null, EventArgs e = null) {
             string Filtro= string.Empty;
@@ -96,8 +96,10 @@ namespace Hydra {
             if (DobleClicklParaEditar) {
                 frmEditar = new editar_orden(IdOrdenCompra, htDatosPedido);
                 frmEditar.ShowDialog();
-                if (frmEditar.DialogResult == DialogResult.OK)
+                if (frmEditar.DialogResult == DialogResult.OK) {
+                    dtOrdenes = Hydra_API.HAgente.ObtenerOrdenesCompra();
                     this.ListarOrdenes();
+                }
             } else {
                 DialogResult = DialogResult.OK;
                 this.Close();
