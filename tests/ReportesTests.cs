@@ -152,6 +152,9 @@ namespace Hydra.Tests
                 // Both averages divide by two: two orders, and two order lines.
                 Assert.Equal(174m.ToString("C"), Celda(grid, "PIEZA PROMEDIO MENSUAL"));
                 Assert.Equal(174m.ToString("C"), Celda(grid, "TICKET PROMEDIO MENSUAL"));
+                // With no goal set, the 300 sold is all surplus and lowers the daily goal left.
+                int restantes = DateTime.DaysInMonth(DateTime.Today.Year, DateTime.Today.Month) - DateTime.Today.Day;
+                Assert.Equal((-300.0 / restantes).ToString("C"), Celda(grid, "META DIARIA REAL"));
             }
         }
 

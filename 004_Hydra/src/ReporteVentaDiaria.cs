@@ -312,10 +312,9 @@ namespace Hydra
                 dgvPedidos.Rows.Add(new object[] { "DIFERENCIA APROXIMADA EN PROYECTADA", (ProyectadoMensual-Meta).ToString("C") });
                 dgvPedidos.Rows[dgvPedidos.Rows.Count - 1].DefaultCellStyle.BackColor = Color.White;
 
-                // The pro-rated daily goal for the remaining days is increased by the size of the
-                // accumulated difference, spread over those days. Math.Abs means a surplus also
-                // raises it.
-                dgvPedidos.Rows.Add(new object[] { "META DIARIA REAL", (((MetaDiaria * DiasRestantes) + Math.Abs(DiferenciaAproximadaAcumulado)) / DiasRestantes).ToString("C") });
+                // The pro-rated daily goal for the remaining days is raised by a shortfall in the
+                // accumulated difference and lowered by a surplus, spread over those days.
+                dgvPedidos.Rows.Add(new object[] { "META DIARIA REAL", (((MetaDiaria * DiasRestantes) - DiferenciaAproximadaAcumulado) / DiasRestantes).ToString("C") });
                 dgvPedidos.Rows[dgvPedidos.Rows.Count - 1].DefaultCellStyle.BackColor = ColorTranslator.FromHtml(Colores[0]);
 
 
@@ -363,17 +362,17 @@ namespace Hydra
 
                 // Extra copy recipients depend on the user's first assigned branch, not on the
                 // branch picked in the filter.
-                if (HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString().Equals("67"))
+                if (HAgente.IdsSucursalesAsignadas.Rows.Count > 0 && HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString().Equals("67"))
                 {
                     mail.CC.Add("usuario10@correo.example");
                     mail.CC.Add("usuario11@correo.example");
                 }
 
-                if (HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString().Equals("56")) 
+                if (HAgente.IdsSucursalesAsignadas.Rows.Count > 0 && HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString().Equals("56")) 
                 {
                     mail.CC.Add("usuario7@grupo-d.example");
                 }
-                if (HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString().Equals("71"))
+                if (HAgente.IdsSucursalesAsignadas.Rows.Count > 0 && HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString().Equals("71"))
                 {
                     mail.CC.Add("usuario12@correo.example");
                     mail.CC.Add("usuario13@correo.example");
@@ -390,7 +389,7 @@ namespace Hydra
 
             // The subject also names the first assigned branch, which can differ from the branch
             // shown in the grid for the top admin.
-            Hashtable Sucursal = HAgente.ObtenerSucursalById(Convert.ToInt32(HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString()));
+            Hashtable Sucursal = HAgente.ObtenerSucursalById(HAgente.IdsSucursalesAsignadas.Rows.Count > 0 ? Convert.ToInt32(HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString()) : IdSucursal);
 
             mail.Subject = "Reporte De Ventas Diaria de " + HAgente.LicenciaTitulo + " " + Sucursal["Nombre"] + " " + HAgente.conn.TimeServer();
 
