@@ -106,7 +106,11 @@ namespace Hydra
                 // user-added rows are off.
                 lblDatos.Text = "Datos Traspasados " + resTraspaso.ProductosExitosos + " de " + dgItems.Rows.Count;
             }
-            catch (Exception fatalError) { new MySqlAdapterP.ArchivoTexto(fatalError.Message, Hydra_API.HAgente.Usuario, Hydra_API.HAgente.SourceFTP, true); }
+            catch (Exception fatalError)
+            {
+                new MySqlAdapterP.ArchivoTexto(fatalError.Message, Hydra_API.HAgente.Usuario, Hydra_API.HAgente.SourceFTP, true);
+                MessageBox.Show("Se ha producido un error durante el traspaso, verifique si los datos se subieron antes de intentarlo de nuevo." + Environment.NewLine + fatalError.Message);
+            }
             finally
             {
                 // Resets the bar whether the transfer, the document or an exception ended the run.
