@@ -191,6 +191,8 @@ namespace Hydra.Tests
             Sesion.Iniciar();
             HAgente.CrearAgente("", "Luis", "Gómez", "Ruiz", "", "", "", "", "", "", "", "", DateTime.Today.AddYears(-25), "Masculino", "",
                 "", "", "", "", "", "", "", "");
+            HAgente.CrearSucursal(null, "Norte", "Reforma", "", "1", "Centro", "Cuauhtémoc", "CDMX", "06000", "Hydra SA de CV", "XAXX010101000",
+                true, "", "", "", "", "", "", "", "5555555555", "", "", "", "", "", "");
             asignacion_agentes f = new asignacion_agentes();
             DataGridView sinAsignar = Forma.Campo<DataGridView>(f, "dgvAgentesSinAsignar"), asignados = Forma.Campo<DataGridView>(f, "dgvAgentesAsignados");
             Assert.Equal(new[] { "Ana Pérez López" }, Nombres(asignados));
@@ -204,6 +206,11 @@ namespace Hydra.Tests
             Forma.Clic(f, "btnDesasignar_Click");
             Assert.Equal(new[] { "Ana Pérez López" }, Nombres(asignados));
             Assert.Equal(new[] { "Ana Pérez López" }, HAgente.ObtenerAgentesNombresBySucursalId(Sesion.IdSucursal));
+
+            // Moving to another branch without the mouse shows that branch's agents.
+            DataGridView sucursales = Forma.Campo<DataGridView>(f, "dgvSucursal");
+            sucursales.CurrentCell = sucursales.Rows.Cast<DataGridViewRow>().Single(r => r.Cells[0].Value.Equals("Norte")).Cells[0];
+            Assert.Empty(Nombres(asignados));
         }
 
         [Fact]

@@ -66,7 +66,7 @@ namespace Hydra
             dgvSucursal.Rows.Clear();
             // Single quotes are replaced with spaces so the typed name cannot close the
             // DataTable.Select string literal; an empty box gives "%%", which matches every row.
-            var filter = "Nombre LIKE '%" + txtNombreSucursal.Text.Replace("'", " ") + "%' ";
+            var filter = "Nombre LIKE '%" + FiltroLike.Escapar(txtNombreSucursal.Text.Replace("'", " ")) + "%' ";
             dtSucursales = Sucursales.ObtenerSucursalesByLicenciaid("Nombre");
 
             foreach (DataRow dr in dtSucursales.Select(filter))
@@ -82,10 +82,10 @@ namespace Hydra
         {
             dgvAgentesAsignados.Rows.Clear();
 
-            // Nothing is read until a branch row exists, because CurrentRow is dereferenced two
-            // lines below; with no branches the grid is simply left cleared.
-            if (dgvSucursal.Rows.Count == 0) return;   
-            var filter = "NomAgente LIKE '%" + txtNombreAsignado.Text.Replace("'", " ") + "%' ";
+            // Nothing is read until a current branch row exists, because CurrentRow is dereferenced two
+            // lines below; without one the grid is simply left cleared.
+            if (dgvSucursal.CurrentRow == null) return;   
+            var filter = "NomAgente LIKE '%" + FiltroLike.Escapar(txtNombreAsignado.Text.Replace("'", " ")) + "%' ";
 
             // The branch is looked up by its display name, so two branches with the same name
             // resolve to whichever id this lookup returns.
@@ -103,7 +103,7 @@ namespace Hydra
         /// </summary>
         void LlenarAgentesSinAsignar()
         {
-            var filter = "NomAgente LIKE '%" + txtNombreSinAsignar.Text.Replace("'", " ") + "%' ";
+            var filter = "NomAgente LIKE '%" + FiltroLike.Escapar(txtNombreSinAsignar.Text.Replace("'", " ")) + "%' ";
 
             dgvAgentesSinAsignar.Rows.Clear();
             if (dgvSucursal.Rows.Count == 0) return;
@@ -160,6 +160,11 @@ namespace Hydra
         }
 
         private void dgvSucursal_CellMouseClick(object sender, DataGridViewCellMouseEventArgs e)
+        {
+            LlenarAgentesAsignados();
+        }
+
+        private void dgvSucursal_CurrentCellChanged(object sender, EventArgs e)
         {
             LlenarAgentesAsignados();
         }
@@ -308,6 +313,7 @@ namespace Hydra
             this.dgvSucursal.StandardTab = true;
             this.dgvSucursal.TabIndex = 46;
             this.dgvSucursal.CellMouseClick += new DataGridViewCellMouseEventHandler(this.dgvSucursal_CellMouseClick);
+            this.dgvSucursal.CurrentCellChanged += new EventHandler(this.dgvSucursal_CurrentCellChanged);
             // 
             // nombre
             // 
