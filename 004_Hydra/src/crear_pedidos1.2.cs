@@ -68,18 +68,18 @@ namespace Hydra
             get { return almacenCantidad; }
             set
             {
-                // Start from the stock already held in AlmacenCantidad1 and subtract what is
+                // Start from the stock passed in and subtract what is
                 // already in the order grid for the current product, so the spinner cannot exceed
                 // what is left. For example, with 10 in stock and 3 already on a row, the maximum
                 // becomes 7.
-                int ACantidad = AlmacenCantidad1;
+                int ACantidad = value;
 
                 // Only the first grid row with a matching product ID is subtracted, because the
                 // loop stops at the first match.
                 foreach (DataGridViewRow Fila in dgProductos.Rows)
                     if (Convert.ToInt32(Fila.Cells[ID.Index].Value) == IdProducto)
                     {
-                        ACantidad = AlmacenCantidad1 - Convert.ToInt32(Fila.Cells[Cantidad.Index].Value);
+                        ACantidad = value - Convert.ToInt32(Fila.Cells[Cantidad.Index].Value);
                         break;
                     }
 
@@ -89,11 +89,11 @@ namespace Hydra
                 // Remaining-after value: with 7 available and the spinner at 2, this shows 5.
                 lblRestanteD.Text = (ACantidad - UDCantidad.Value).ToString();
 
-                // The reduced figure is written back, so the next set subtracts from this value
-                // rather than from the original stock.
+                // The reduced figure is written back to AlmacenCantidad1. Each set starts again
+                // from the stock passed in.
                 AlmacenCantidad1 = ACantidad;
                 // The value passed in is stored as given. The labels and the spinner maximum come
-                // from AlmacenCantidad1.
+                // from that value less the grid quantity.
                 almacenCantidad = value;
             }
         }
@@ -142,6 +142,7 @@ namespace Hydra
             get { return htDatosProducto; }
             set
             {
+                htDatosProducto = value;
                 // Stock is read from the branch table only when a branch and a product are chosen
                 // and data already exists. Otherwise the available amount is reset to 0.
                 if (IdSucursal > 0 && IdProducto > 0 && htDatosProducto != null)
