@@ -164,6 +164,7 @@ namespace Hydra.Tests
         {
             Sesion.Iniciar();
             Producto("R1", 0m, 20, "tipoPrecio = 2, SA = 1, RangoMinA = 1, PrecioA = 100, SB = 1, RangoMinB = 5, PrecioB = 90, SC = 1, RangoMinC = 10, PrecioC = 80");
+            Producto("R2", 0m, 20, "tipoPrecio = 2, SA = 1, RangoMinA = 5, PrecioA = 50");
             var venta = Venta();
 
             Agregar(venta, "R1", 6);
@@ -171,6 +172,10 @@ namespace Hydra.Tests
             Agregar(venta, "R1", 4);
             Assert.Equal(10, venta.dgProductos.Rows[0].Cells["Cantidad"].Value);
             Assert.Equal(800m, Celda(venta, 0, "PrecioBruto"));
+
+            // A quantity below every minimum gets no price, not the row above's.
+            Agregar(venta, "R2", 1);
+            Assert.Equal(0m, Celda(venta, 1, "PrecioBruto"));
         }
 
         [Fact]

@@ -129,13 +129,13 @@ namespace Hydra
                         PixelCount++;
                     }
                 }
-            // Throws DivideByZeroException when no pixel falls inside the 101–239 range on all
-            // channels. Each channel is offset by +20, so an average of 239 becomes 259, and
-            // FromArgb rejects values above 255.
-            Dominio_High /= PixelCount;
-            Dominio_Med /= PixelCount;
-            Dominio_Low /= PixelCount;
-            return Color.FromArgb(Dominio_High, Dominio_Med, Dominio_Low);
+            // Returns black when no pixel falls inside the 101–239 range on all channels.
+            // Each channel is offset by +20, so an average of 239 becomes 259, which is
+            // capped at 255.
+            Dominio_High /= Math.Max(PixelCount, 1);
+            Dominio_Med /= Math.Max(PixelCount, 1);
+            Dominio_Low /= Math.Max(PixelCount, 1);
+            return Color.FromArgb(Math.Min(Dominio_High, 255), Math.Min(Dominio_Med, 255), Math.Min(Dominio_Low, 255));
         }
 
         public bool obtenerDatosFiscalesCliente(int ClienteId)
@@ -414,37 +414,31 @@ namespace Hydra
                         continue;
                     }
                     // The tiers are checked A, then B, then C, and each one whose minimum quantity
-                    // is met recalculates the row, so the last qualifying tier wins. Prices are
+                    // is met sets the price, so the last qualifying tier wins. Prices are
                     // truncated through Convert.ToInt32, which rounds to the nearest integer.
+                    PrecioAplicable = 0;
                     if (Convert.ToDouble(drAlmacenProd["SA"]) == 1)
                         if (cantidadProducto >= Convert.ToDouble(drAlmacenProd["RangoMinA"]))
                         {
                             PrecioAplicable = Convert.ToInt32(drAlmacenProd["PrecioA"]);
-                            RecalcularPreciosPorCliente(PrecioAplicable, row);
                         }
                     if (Convert.ToDouble(drAlmacenProd["SB"]) == 1)
                         if (cantidadProducto >= Convert.ToDouble(drAlmacenProd["RangoMinB"]))
                         {
                             PrecioAplicable = Convert.ToInt32(drAlmacenProd["PrecioB"]);
-                            RecalcularPreciosPorCliente(PrecioAplicable, row);
                         }
-                    // The fallback recalculation sits only under tier C's flag. If C is disabled,
-                    // the row is recalculated with PrecioAplicable as it was left, which may be
-                    // carried over from a previous row.
+                    // The row is recalculated once, with the last qualifying tier's price, or 0
+                    // when no tier minimum is met.
                     if (Convert.ToDouble(drAlmacenProd["SC"]) == 1)
                     {
 
                         if (cantidadProducto >= Convert.ToDouble(drAlmacenProd["RangoMinC"]))
                         {
                             PrecioAplicable = Convert.ToInt32(drAlmacenProd["PrecioC"]);
-                            RecalcularPreciosPorCliente(PrecioAplicable, row);
                         }
                     }
-                    else //precio normal producto
-                    {
-                        RecalcularPreciosPorCliente(PrecioAplicable, row);
-
-                    }
+                    //precio normal producto
+                    RecalcularPreciosPorCliente(PrecioAplicable, row);
                 }
 
 
@@ -589,8 +583,9 @@ namespace Hydra
             // Creation is allowed when there is no change shortfall (no minus sign in the change
             // label), or when a customer is set or the amount received covers the total.
             // Substring(1) strips the leading currency symbol before parsing, and a non-numeric
-            // received amount throws.
-            btnCrear.Enabled = !((string.IsNullOrWhiteSpace(txtRecibido.Text) || Convert.ToDecimal(txtRecibido.Text) < Convert.ToDecimal(lblTotal.Text.Substring(1))) && string.IsNullOrWhiteSpace(cbCliente.Text)) || !lblCambio1.Text.Contains("-");
+            // received amount counts as not covering the total.
+            decimal recibido;
+            btnCrear.Enabled = !((!decimal.TryParse(txtRecibido.Text, out recibido) || recibido < Convert.ToDecimal(lblTotal.Text.Substring(1))) && string.IsNullOrWhiteSpace(cbCliente.Text)) || !lblCambio1.Text.Contains("-");
             this.rbCodigos_CheckedChanged(null, null);
 
             // Runs last so that a missing payment method overrides the enablement computed above.
@@ -604,11 +599,11 @@ namespace Hydra
                 if (!ProductosCodigo.Contains(row["CodPersonalizado"].ToString()))
                     ProductosCodigo.Add(row["CodPersonalizado"].ToString());
 
-            // "-1" in QR1 marks products with no QR code. CopyToDataTable throws when no rows
-            // match.
+            // "-1" in QR1 marks products with no QR code. An empty table with the same columns
+            // is used when no rows match.
             DataRow[] rows = dtAlmacenSucursal.Select("QR1 <> '-1'");
 
-            ProductosCodigoQR = rows.CopyToDataTable();
+            ProductosCodigoQR = rows.Length > 0 ? rows.CopyToDataTable() : dtAlmacenSucursal.Clone();
         }
 
         public int obtenerIdProductoInterno(string codigo = "", string qr = "")
@@ -637,7 +632,7 @@ namespace Hydra
             if (ProductoCargado == true)
                 return;
 
-            if (!ProductosCodigo.Contains(txtCodigo.Text) || cbSucursal.Text == "")
+            if (cbSucursal.Text == "" || (txtCodigo.Text == "" ? obtenerIdProductoInterno(string.Empty, txtCodigoQr.Text) == -1 : !ProductosCodigo.Contains(txtCodigo.Text)))
             {
                 AlmacenCantidad = AlmacenCantidad1 = 0;
                 lblRestanteD.Text = lblRestanteA.Text = "0";
