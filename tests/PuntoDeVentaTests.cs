@@ -229,6 +229,7 @@ namespace Hydra.Tests
             marcas[0].Checked = marcas[1].Checked = true;
             alPedido[0].Value = 10;
             alPedido[1].Value = 5;
+            aProductos[0].Value = 20;
             aProductos[2].Value = 50;
 
             descuentos.btnAceptar_Click(null, null);
@@ -239,6 +240,13 @@ namespace Hydra.Tests
             Assert.False(venta.dgcDescuentoC.ReadOnly);
             Assert.Equal(85.5m, Celda(venta, 0, "PrecioBruto"));
             Assert.Equal(42.75m, Celda(venta, 1, "PrecioBruto"));
+
+            // Each product row keeps only the discounts ticked on it, also after a box is unticked.
+            venta.dgProductos.Rows[0].Cells["dgcDescuentoC"].Value = false;
+            venta.txtRecibido.Text = "200";
+            venta.btnCrear_Click(null, null);
+            var guardados = Sesion.Consultar("SELECT DescuentoA, DescuentoC FROM productos_pedidos WHERE IdPedido = (SELECT MAX(Id) FROM pedidos1) ORDER BY Id").Rows;
+            Assert.Equal(new[] { 0m, 0m, 0m, 50m }, new[] { guardados[0][0], guardados[0][1], guardados[1][0], guardados[1][1] }.Select(Convert.ToDecimal));
         }
 
         [Fact]

@@ -71,9 +71,16 @@ namespace Hydra
                         txtRecibido.Text = "0";
                     }
                     // When the list is bound through DataSource, Items holds DataRowView objects
-                    // rather than strings, so this Contains check may not find the text.
+                    // rather than strings, so the bound table is copied without the option.
+                    var formasActuales = cbFormaPago.DataSource as DataTable;
                     if (cbFormaPago.Items.Contains("Saldo Membresía"))
                         cbFormaPago.Items.RemoveAt(cbFormaPago.Items.IndexOf("Saldo Membresía"));
+                    else if (formasActuales != null && formasActuales.Select("Nombre='Saldo Membresía'").Length > 0)
+                    {
+                        var y = formasActuales.Copy();
+                        y.Rows.Remove(y.Select("Nombre='Saldo Membresía'")[0]);
+                        cbFormaPago.DataSource = y;
+                    }
 
                 }
             }
@@ -237,16 +244,15 @@ namespace Hydra
                     htb.Add("PrecioBruto", row.Cells["PrecioBruto"].Value);
                     htb.Add("IDALMACENRUTA", row.Cells["IDALMACENRUTA"].Value);
                     htb.Add("CANTIDADALMACENRUTA", row.Cells["CANTIDADALMACENRUTA"].Value);
-                    // Turns each discount cell into a strict bool: any non-null value, including
-                    // false, becomes true and null becomes false. The casts below depend on this
+                    // Turns each discount cell into a strict bool: only a ticked cell (true)
+                    // becomes true; null and false become false. The casts below depend on this
                     // happening first.
-                    row.Cells[dgcDescuentoA.Index].Value = (row.Cells[dgcDescuentoA.Index].Value != null);
-                    row.Cells[dgcDescuentoB.Index].Value = (row.Cells[dgcDescuentoB.Index].Value != null);
-                    row.Cells[dgcDescuentoC.Index].Value = (row.Cells[dgcDescuentoC.Index].Value != null);
-                    // Every flag cell was turned into a bool just above, so this condition is
-                    // always true and DescuentoA always carries dProdA. The B and C columns, by
-                    // contrast, follow their checkbox.
-                    htb.Add("DescuentoA", !(row.Cells[dgcDescuentoA.Index].Value == null && !(bool)row.Cells[dgcDescuentoA.Index].Value) ? dProdA.ToString() : "0");
+                    row.Cells[dgcDescuentoA.Index].Value = true.Equals(row.Cells[dgcDescuentoA.Index].Value);
+                    row.Cells[dgcDescuentoB.Index].Value = true.Equals(row.Cells[dgcDescuentoB.Index].Value);
+                    row.Cells[dgcDescuentoC.Index].Value = true.Equals(row.Cells[dgcDescuentoC.Index].Value);
+                    // Every flag cell was turned into a bool just above, so DescuentoA, like the
+                    // B and C columns, follows its checkbox.
+                    htb.Add("DescuentoA", (bool)row.Cells[dgcDescuentoA.Index].Value ? dProdA.ToString() : "0");
                     htb.Add("DescuentoB", (bool)row.Cells[dgcDescuentoB.Index].Value ? dProdB.ToString() : "0");
                     htb.Add("DescuentoC", (bool)row.Cells[dgcDescuentoC.Index].Value ? dProdC.ToString() : "0");
                     htb.Add("LimiteDescuento", row.Cells[dgvcLimiteDescuento.Index].Value);
@@ -322,13 +328,13 @@ namespace Hydra
                 Barra.Value += 35;
 
                 //Cobro de membresía en caso de seleccionar como forma de pago membresía
-                if (fp == 4)
+                if (fp == 4 && PedidoId > 0)
                 {
                     // Assumes lblSaldo reads "Saldo Membresía: $" followed by the amount, so the
                     // 18-character prefix is skipped before parsing; if that label text changes,
                     // this parse throws after the order has already been created. Only the amount
-                    // typed in txtRecibido is deducted, not the order total.
-                    var SaldoNuevo = Convert.ToDouble(lblSaldo.Text.Substring(18)) - Convert.ToDouble(txtRecibido.Text);
+                    // charged (importe) is deducted.
+                    var SaldoNuevo = Convert.ToDouble(lblSaldo.Text.Substring(18)) - importe;
                     HAgente.EditarCliente(idCliente, SaldoNuevo);
                 }
                 // Validar que se haya insertado correctamente
@@ -542,7 +548,7 @@ namespace Hydra
                 {
                     // Both this line and the one below depend on the same 18-character prefix of
                     // lblSaldo. The new balance subtracts the full total, while the deduction made
-                    // in btnCrear uses the amount received.
+                    // in btnCrear uses the amount charged.
                     lines3.Add("Saldo Anterior: $" + Convert.ToDouble(lblSaldo.Text.Substring(18)));
                     lines3.Add("Saldo Actual: $" + (Convert.ToDouble(lblSaldo.Text.Substring(18)) - Convert.ToDouble(lblTotal.Text.Substring(1))).ToString());
                 }
