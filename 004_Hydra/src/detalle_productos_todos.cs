@@ -41,8 +41,10 @@ namespace Hydra
             Cursor.Current = Cursors.WaitCursor;
 
             D = Productos.ObtenerADetalle();
-            // CopyToDataTable throws when the filter matches no rows.
-            var T = D.Select(Filtro).CopyToDataTable();
+            // CopyToDataTable throws when the filter matches no rows, so an empty copy of the
+            // table stands in then.
+            var R = D.Select(Filtro);
+            var T = R.Length > 0 ? R.CopyToDataTable() : D.Clone();
             // The duplicate code column is dropped from the list.
             T.Columns.Remove("CodPersonalizado1");
 
