@@ -99,11 +99,11 @@ namespace Hydra
         private void ListarPedidos(object sender = null, EventArgs e = null)
         {
             string expression = "";
-            // Text boxes are placed directly inside the filter's quoted literals. The key handlers
-            // that reject single quotes keep the expression parseable.
-            string str1 = expression + " Cliente LIKE '%" + this.txtCliente.Text + "%' ";
-            string str2 = str1 + " AND Agente LIKE '%" + this.txtAgente.Text + "%' ";
-            string str3 = str2 + " AND Sucursal LIKE '%" + this.txtSucursal.Text + "%' " + " AND Vendedor LIKE '%" + this.txtVendedor.Text + "%' " + " AND Usuario LIKE '%" + this.txtUsuario.Text + "%' " + " AND Canal LIKE '%" + this.txtCanal.Text + "%' " + " AND IdPersonalizado LIKE '%" + this.txtIdpedido.Text + "%' ";
+            // Text boxes are placed inside the filter's quoted literals, escaped so quotes and
+            // wildcards keep the expression parseable.
+            string str1 = expression + " Cliente LIKE '%" + FiltroLike.Escapar(this.txtCliente.Text) + "%' ";
+            string str2 = str1 + " AND Agente LIKE '%" + FiltroLike.Escapar(this.txtAgente.Text) + "%' ";
+            string str3 = str2 + " AND Sucursal LIKE '%" + FiltroLike.Escapar(this.txtSucursal.Text) + "%' " + " AND Vendedor LIKE '%" + FiltroLike.Escapar(this.txtVendedor.Text) + "%' " + " AND Usuario LIKE '%" + FiltroLike.Escapar(this.txtUsuario.Text) + "%' " + " AND Canal LIKE '%" + FiltroLike.Escapar(this.txtCanal.Text) + "%' " + " AND IdPersonalizado LIKE '%" + FiltroLike.Escapar(this.txtIdpedido.Text) + "%' ";
             string status = this.cbStatus.Text.Equals("TODOS") ? "" : this.cbStatus.Text;
             str3 = str3 + " AND Status LIKE '%" + status + "%' ";
             if (HAgente.TipoAbastecimiento == "Franquicia" && HAgente.UsuarioTipoId != HAgente.TU_SUPERVISOR_LICENCIAS && HAgente.UsuarioTipoId != HAgente.TU_ADMIN_LICENCIAS)
@@ -219,6 +219,8 @@ namespace Hydra
                     }
                     catch (Exception)
                     {
+                        while (doubleList1.Count < HAgente.MetodosDePago.Rows.Count)
+                            doubleList1.Add(0.0);
                     }
                     if (row["FechaLiquidacion"] != null)
                     {
