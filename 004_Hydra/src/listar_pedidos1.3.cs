@@ -192,10 +192,10 @@ namespace Hydra
 
                 //Esta variable contendrá el total de piezas por pedido
                 int totalPiezas = 0;
-                // Remanente starts from ImporteTotal, without Servicio, and each payment is
-                // subtracted from it. For example, a total of 1000 with payments of 300 and 200
-                // leaves 500.
-                double remanente = total2;
+                // Remanente starts from the printed total, ImporteTotal plus Servicio, and each
+                // payment is subtracted from it. For example, a total of 1000 with payments of 300
+                // and 200 leaves 500.
+                double remanente = total2 + servicio;
                 foreach (DataRow Producto in DTproductos.Rows)
                     if (Convert.ToInt32(Producto["CantidadProducto"]) != 0)
                     {
