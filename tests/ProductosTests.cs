@@ -61,6 +61,11 @@ namespace Hydra.Tests
                 Assert.Equal("1", listados.Text);
                 Campo<TextBox>(forma, "txtNombre").Text = a;
                 Assert.Equal("0", listados.Text);
+                // Brackets and wildcards typed into a box are matched as themselves.
+                Campo<TextBox>(forma, "txtNombre").Text = "[" + a + "*";
+                Assert.Equal("0", listados.Text);
+                using (var detalles = new detalle_productos_todos(forma.EnviarFiltros()))
+                    Assert.Empty(((DataTable)Campo<DataGridView>(detalles, "dgvProductos").DataSource).Rows);
                 Clic(forma, "btnLimpiar_Click");
                 Assert.Equal("2", listados.Text);
                 // "Exportar" opens the product details with the same filter.

@@ -134,19 +134,19 @@ namespace Hydra
         private List<string> ListaParaBuscarCodPer = new List<string>();
 
         /// <summary>
-        /// Builds a DataTable.Select expression. Each quote is doubled so typed text stays inside
-        /// its LIKE literal. An empty box gives '%%', which matches any non-null value. The export
+        /// Builds a DataTable.Select expression. Typed text is escaped so its quotes and wildcards
+        /// stay inside its LIKE literal. An empty box gives '%%', which matches any non-null value. The export
         /// receives the same string, so it sees the same rows as the grid.
         /// </summary>
         public string EnviarFiltros()
         {
-            string qrReplaceAll = this.txtQr.Text.Replace("'", "''");
-            string str1 = " MARCA like '%" + this.txtMarca.Text.Replace("'", "''") + "%' ";
-            string str2 = str1 + "AND Nombre like '%" + this.txtNombre.Text.Replace("'", "''") + "%' ";
-            string str3 = str2 + "AND TallaMX LIKE '%" + this.txtTallaMX.Text.Replace("'", "''") + "%'";
-            string str4 = str3 + "AND TallaUSA LIKE '%" + this.txtTallaUSA.Text.Replace("'", "''") + "%'";
+            string qrReplaceAll = FiltroLike.Escapar(this.txtQr.Text);
+            string str1 = " MARCA like '%" + FiltroLike.Escapar(this.txtMarca.Text) + "%' ";
+            string str2 = str1 + "AND Nombre like '%" + FiltroLike.Escapar(this.txtNombre.Text) + "%' ";
+            string str3 = str2 + "AND TallaMX LIKE '%" + FiltroLike.Escapar(this.txtTallaMX.Text) + "%'";
+            string str4 = str3 + "AND TallaUSA LIKE '%" + FiltroLike.Escapar(this.txtTallaUSA.Text) + "%'";
             string str5 = str4 + "AND QR1 LIKE '%" + qrReplaceAll + "%'";
-            string str6 = str5 + "AND CodPersonalizado LIKE '%" + this.txtCodPer.Text.Replace("'", "''") + "%' ";
+            string str6 = str5 + "AND CodPersonalizado LIKE '%" + FiltroLike.Escapar(this.txtCodPer.Text) + "%' ";
             // Franchise users below the admin and licence roles only see products with a unique
             // price above zero.
             if (HAgente.TipoAbastecimiento == "Franquicia" && HAgente.UsuarioTipoId != HAgente.TU_ADMIN_SUPERIOR && (HAgente.UsuarioTipoId != HAgente.TU_ADMIN_LICENCIAS && HAgente.UsuarioTipoId != HAgente.TU_SUPERVISOR_LICENCIAS))
