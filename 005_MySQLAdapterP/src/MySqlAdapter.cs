@@ -102,6 +102,8 @@ namespace MySqlAdapterP
         {
             try
             {
+                if (MyConn != null)
+                    MyConn.Close();
                 MyConn = new MySqlConnection();
                 MyConn.ConnectionString = ConnectionString;
                 MyConn.Open();
@@ -165,9 +167,10 @@ namespace MySqlAdapterP
         /// <returns>Indica si el Query se realizó con éxito o no.</returns>
         public bool ExecuteMultiQueries(string[] queries)
         {
+            MySqlConnection conn = null;
             try
             {               
-                MySqlConnection conn = new MySqlConnection();
+                conn = new MySqlConnection();
                 conn.ConnectionString = ConnectionString;
                 conn.Open();
 
@@ -187,6 +190,8 @@ namespace MySqlAdapterP
             }
             catch (Exception ex)
             {
+                if (conn != null)
+                    conn.Close();
                 Error = ex.Message + Environment.NewLine;
                 return false;
             }
@@ -198,10 +203,11 @@ namespace MySqlAdapterP
         /// <returns>Indica si el Query se realizó con éxito o no.</returns>
         public bool ExecuteQuery(String query)
         {
+            MySqlConnection conn = null;
             try
             {
 
-                MySqlConnection conn = new MySqlConnection();
+                conn = new MySqlConnection();
                 conn.ConnectionString = ConnectionString;
                 conn.Open();
 
@@ -217,6 +223,8 @@ namespace MySqlAdapterP
             }
             catch (Exception ex)
             {
+                if (conn != null)
+                    conn.Close();
                 Error = ex.Message + Environment.NewLine;
                 return false;
             }
@@ -224,9 +232,10 @@ namespace MySqlAdapterP
 
         private bool EjecutarComando(MySqlCommand MyCmd, String previo = null)
         {
+            MySqlConnection conn = null;
             try
             {
-                MySqlConnection conn = new MySqlConnection();
+                conn = new MySqlConnection();
                 conn.ConnectionString = ConnectionString;
                 conn.Open();
 
@@ -244,6 +253,8 @@ namespace MySqlAdapterP
             }
             catch (Exception ex)
             {
+                if (conn != null)
+                    conn.Close();
                 Error = ex.Message + Environment.NewLine;
                 return false;
             }
@@ -442,8 +453,8 @@ namespace MySqlAdapterP
             foreach (String key in record.Keys)
             {
                 campos = campos + "," + key;
-                if (record[key].Equals(null) || record[key].Equals("NOW()"))
-                    datos = datos + ", " + record[key] + " ";
+                if (record[key] == null || record[key].Equals("NOW()"))
+                    datos = datos + ", " + (record[key] ?? "NULL") + " ";
                 else
                     datos = datos + "," + Parametro(cmd, record[key]);
             }
@@ -472,8 +483,8 @@ namespace MySqlAdapterP
             foreach (String key in record.Keys)
             {
                 campos = campos + "," + key;
-                if (record[key].Equals(null) || record[key].Equals("NOW()"))
-                    datos = datos + ", " + record[key] + " ";
+                if (record[key] == null || record[key].Equals("NOW()"))
+                    datos = datos + ", " + (record[key] ?? "NULL") + " ";
                 else
                     datos = datos + "," + Parametro(cmd, record[key]);
             }
@@ -539,7 +550,9 @@ namespace MySqlAdapterP
                         }
                     }
 
-                    if (valor.Equals(null) || valor.Equals("NOW()"))
+                    if (dr[dc] == DBNull.Value)
+                        datos = datos + ", NULL ";
+                    else if (valor.Equals(null) || valor.Equals("NOW()"))
                         datos = datos + ", " + valor + " ";
                     else
                         datos = datos + "," + Parametro(cmd, valor);
