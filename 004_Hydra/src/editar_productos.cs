@@ -1079,9 +1079,8 @@ namespace Hydra
                     {
                         string nombreFoto = HAgente.LicenciaId.ToString() +"_"+ i + "_producto" + extensionFoto;
 
-                        client.UploadFile(direccionDeFoto, nombreFoto);
-
-                        HAgente.EditarProducto(i, nombreFoto, false);
+                        if (client.UploadFile(direccionDeFoto, nombreFoto))
+                            HAgente.EditarProducto(i, nombreFoto, false);
 
                     }
                 }
