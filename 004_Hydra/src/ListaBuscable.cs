@@ -56,7 +56,7 @@ namespace Hydra {
         }
 
         private void Filtrar() {
-            dtLista.DefaultView.RowFilter = columna + " LIKE '%" + txtBuscar.Text.Replace("'", " ") + "%'";
+            dtLista.DefaultView.RowFilter = columna + " LIKE '%" + FiltroLike.Escapar(txtBuscar.Text.Replace("'", " ")) + "%'";
         }
 
         private void dgvLista_CellDoubleClick(object sender, DataGridViewCellEventArgs e) {

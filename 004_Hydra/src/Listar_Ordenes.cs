@@ -60,12 +60,12 @@ namespace Hydra {
             string Filtro= string.Empty;
             dgvPedidos.Rows.Clear();
             // The filter is DataTable.Select expression syntax. Supplier quotes become spaces,
-            // while invoice quotes are doubled so they match literally. Dates use the current
+            // while invoice quotes are doubled so they match literally; wildcards are escaped. Dates use the current
             // culture's short format with fixed day bounds, so the range covers both whole days.
-            Filtro = "RazonSocial LIKE '%" + txtProveedor.Text.Replace("'", " ").Trim() + "%'" +
+            Filtro = "RazonSocial LIKE '%" + FiltroLike.Escapar(txtProveedor.Text.Replace("'", " ").Trim()) + "%'" +
                 " AND FechaCreacion >= '" + dtpDesde.Value.ToShortDateString() + " 00:00:00'" +
                 " AND FechaCreacion <= '" + dtpHasta.Value.ToShortDateString() + " 23:59:59'" +
-                " AND ISNULL(IdInvoice, '') LIKE '%" + txtInvoice.Text.Replace("'", "''") + "%'" +
+                " AND ISNULL(IdInvoice, '') LIKE '%" + FiltroLike.Escapar(txtInvoice.Text) + "%'" +
                 " AND ISNULL(Status, '') LIKE '%" + (cbStatus.Text=="TODOS"? "" : cbStatus.Text) + "%'";
 
             // Row values are added by position; their order must match the column order in

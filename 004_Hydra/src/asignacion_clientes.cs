@@ -33,7 +33,7 @@ namespace Hydra {
                 if (Convert.ToInt32(r.Cells["Id"].Value) == idAgente)
                     dgvAgentes.CurrentCell = r.Cells["NomAgente"];
             dgvAgentes.SelectionChanged += (s, e) => LlenarAsignados();
-            txtSinAsignar.TextChanged += (s, e) => ((DataTable)dgvSinAsignar.DataSource).DefaultView.RowFilter = "NomCliente LIKE '%" + txtSinAsignar.Text.Replace("'", " ") + "%'";
+            txtSinAsignar.TextChanged += (s, e) => ((DataTable)dgvSinAsignar.DataSource).DefaultView.RowFilter = "NomCliente LIKE '%" + FiltroLike.Escapar(txtSinAsignar.Text.Replace("'", " ")) + "%'";
             btnAsignar.Click += btnAsignar_Click;
             btnDesasignar.Click += btnDesasignar_Click;
             LlenarSinAsignar();

@@ -59,7 +59,7 @@ namespace Hydra
 
         private void Filtrar()
         {
-            dtSucursales.DefaultView.RowFilter = "Nombre LIKE '%" + txtNombre.Text.Replace("'", " ") + "%'"
+            dtSucursales.DefaultView.RowFilter = "Nombre LIKE '%" + FiltroLike.Escapar(txtNombre.Text.Replace("'", " ")) + "%'"
                 + (idLicencia > 0 ? " AND LicenciaId = " + idLicencia : "");
         }
 

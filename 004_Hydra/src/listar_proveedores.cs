@@ -49,7 +49,7 @@ namespace Hydra
 
         private void Filtrar()
         {
-            dtProveedores.DefaultView.RowFilter = "Nombre LIKE '%" + txtNombre.Text.Replace("'", " ") + "%'";
+            dtProveedores.DefaultView.RowFilter = "Nombre LIKE '%" + FiltroLike.Escapar(txtNombre.Text.Replace("'", " ")) + "%'";
         }
 
         private void dgvProveedores_CellDoubleClick(object sender, DataGridViewCellEventArgs e)
