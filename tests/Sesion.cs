@@ -11,7 +11,7 @@ using Xunit;
 
 namespace Hydra.Tests
 {
-    // Test database (HYDRA_TEST_DB, default hydradev), made once per run from 003_HydraAPI/db/hydradev.sql, and the session
+    // Test database (HYDRA_TEST_DB, default hydradev), made once per run from Hydra_API/db/hydradev.sql, and the session
     // state a passed login leaves, set directly: nobody logs in.
     public static class Sesion
     {
@@ -30,11 +30,11 @@ namespace Hydra.Tests
         {
             for (var dir = new DirectoryInfo(AppDomain.CurrentDomain.BaseDirectory); dir != null; dir = dir.Parent)
             {
-                string ruta = Path.Combine(dir.FullName, "003_HydraAPI", "db", "hydradev.sql");
+                string ruta = Path.Combine(dir.FullName, "Hydra_API", "db", "hydradev.sql");
                 if (File.Exists(ruta))
                     return ruta;
             }
-            throw new FileNotFoundException("003_HydraAPI/db/hydradev.sql");
+            throw new FileNotFoundException("Hydra_API/db/hydradev.sql");
         }
 
         private static void Correr(string bd, string sql)
