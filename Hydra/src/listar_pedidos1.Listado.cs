@@ -101,11 +101,11 @@ namespace Hydra
             string expression = "";
             // Text boxes are placed inside the filter's quoted literals, escaped so quotes and
             // wildcards keep the expression parseable.
-            string str1 = expression + " Cliente LIKE '%" + FiltroLike.Escapar(this.txtCliente.Text) + "%' ";
-            string str2 = str1 + " AND Agente LIKE '%" + FiltroLike.Escapar(this.txtAgente.Text) + "%' ";
-            string str3 = str2 + " AND Sucursal LIKE '%" + FiltroLike.Escapar(this.txtSucursal.Text) + "%' " + " AND Vendedor LIKE '%" + FiltroLike.Escapar(this.txtVendedor.Text) + "%' " + " AND Usuario LIKE '%" + FiltroLike.Escapar(this.txtUsuario.Text) + "%' " + " AND Canal LIKE '%" + FiltroLike.Escapar(this.txtCanal.Text) + "%' " + " AND IdPersonalizado LIKE '%" + FiltroLike.Escapar(this.txtIdpedido.Text) + "%' ";
+            string filtro = expression + " Cliente LIKE '%" + FiltroLike.Escapar(this.txtCliente.Text) + "%' ";
+            filtro += " AND Agente LIKE '%" + FiltroLike.Escapar(this.txtAgente.Text) + "%' ";
+            filtro += " AND Sucursal LIKE '%" + FiltroLike.Escapar(this.txtSucursal.Text) + "%' " + " AND Vendedor LIKE '%" + FiltroLike.Escapar(this.txtVendedor.Text) + "%' " + " AND Usuario LIKE '%" + FiltroLike.Escapar(this.txtUsuario.Text) + "%' " + " AND Canal LIKE '%" + FiltroLike.Escapar(this.txtCanal.Text) + "%' " + " AND IdPersonalizado LIKE '%" + FiltroLike.Escapar(this.txtIdpedido.Text) + "%' ";
             string status = this.cbStatus.Text.Equals("TODOS") ? "" : this.cbStatus.Text;
-            str3 = str3 + " AND Status LIKE '%" + status + "%' ";
+            filtro = filtro + " AND Status LIKE '%" + status + "%' ";
             if (HAgente.TipoAbastecimiento == "Franquicia" && HAgente.UsuarioTipoId != HAgente.TU_SUPERVISOR_LICENCIAS && HAgente.UsuarioTipoId != HAgente.TU_ADMIN_LICENCIAS)
             {
                 // An empty first Id means the user has no branch assigned. The grid is cleared,
@@ -116,46 +116,46 @@ namespace Hydra
                     MessageBox.Show("Su usuario no tiene asignada una sucursal");
                     return;
                 }
-                string str4 = "";
-                foreach (DataRow row in (InternalDataCollectionBase)HAgente.IdsSucursalesAsignadas.Rows)
-                    str4 = !str4.Equals(string.Empty) ? str4 + "," + row["id"] : str4 + row["id"];
+                string sucursales = "";
+                foreach (DataRow row in HAgente.IdsSucursalesAsignadas.Rows)
+                    sucursales = !sucursales.Equals(string.Empty) ? sucursales + "," + row["id"] : sucursales + row["id"];
                 // The branch restriction is applied only when IdAgenteAsignado is not -1.
                 // Otherwise the user sees every branch.
-                str3 = str3 + (HAgente.IdAgenteAsignado != -1 ? " AND IdSucursal IN (" + str4 + ")" : "");
+                filtro = filtro + (HAgente.IdAgenteAsignado != -1 ? " AND IdSucursal IN (" + sucursales + ")" : "");
             }
             if (this.chFranquicia.Checked)
             {
-                str3 += " AND IdPropuesta > 0";
+                filtro += " AND IdPropuesta > 0";
             }
             if (this.chRango.Checked)
             {
                 // Both bounds cover whole days, from midnight on the start day to 23:59:59 on the
                 // end day.
-                str3 = str3 + " AND FechaCreacion >= '" + this.dtpDesde.Value.ToString("yyyy-MM-dd 00:00:00");
-                str3 = str3 + "' AND FechaCreacion <= '" + this.dtpHasta.Value.ToString("yyyy-MM-dd 23:59:59") + "'";
+                filtro = filtro + " AND FechaCreacion >= '" + this.dtpDesde.Value.ToString("yyyy-MM-dd 00:00:00");
+                filtro = filtro + "' AND FechaCreacion <= '" + this.dtpHasta.Value.ToString("yyyy-MM-dd 23:59:59") + "'";
             }
             if (this.chFechaLiq.Checked)
-                str3 = str3 + " AND FechaLiquidacion >= '" + this.dtpDesdeFac.Value.ToString("yyyy-MM-dd 00:00:00") + "' AND FechaLiquidacion <= '" + this.dtpHastaFac.Value.ToString("yyyy-MM-dd 23:59:59") + "'";
+                filtro = filtro + " AND FechaLiquidacion >= '" + this.dtpDesdeFac.Value.ToString("yyyy-MM-dd 00:00:00") + "' AND FechaLiquidacion <= '" + this.dtpHastaFac.Value.ToString("yyyy-MM-dd 23:59:59") + "'";
             this.cbTipoFact.Enabled = this.chTipoFac.Checked;
             // Audit mode turns off the invoice type filter below and drops cash and
             // membership-balance orders.
             if (this.txtAuditoria.Checked)
             {
                 this.chTipoFac.Checked = false;
-                str3 += " AND TipoFacturacion NOT LIKE 'Efectivo' AND TipoFacturacion NOT LIKE 'Saldo Membresía'";
+                filtro += " AND TipoFacturacion NOT LIKE 'Efectivo' AND TipoFacturacion NOT LIKE 'Saldo Membresía'";
             }
             // Unless returns are requested, only orders without a parent (IdPedidoPadre <= 0) are
             // listed.
             if (!this.chDevolucion.Checked)
             {
-                str3 += " AND IdPedidoPadre <= 0";
+                filtro += " AND IdPedidoPadre <= 0";
             }
             if (this.chTipoFac.Checked)
             {
                 if (this.cbTipoFact.Text.Equals("Sin Especificación"))
-                    str3 = str3 + "AND FechaLiquidacion >= '1999-01-01 00:00:00' AND  FechaLiquidacion < '" + (object)DateTime.Now.AddDays(1.0) + "' AND TipoFacturacion LIKE 'Sin Asignar'  ";
+                    filtro = filtro + "AND FechaLiquidacion >= '1999-01-01 00:00:00' AND  FechaLiquidacion < '" + DateTime.Now.AddDays(1.0) + "' AND TipoFacturacion LIKE 'Sin Asignar'  ";
                 else
-                    str3 = !this.cbTipoFact.Text.Equals("TODOS") ? str3 + " AND TipoFacturacion = '" + (this.cbTipoFact.Text.Equals("Público General") ? "Publico General" : this.cbTipoFact.Text) + "'" : str3 + " AND FechaLiquidacion >= '1999-01-01 00:00:00' AND  FechaLiquidacion < '" + (object)DateTime.Now.AddDays(1.0) + "'";
+                    filtro = !this.cbTipoFact.Text.Equals("TODOS") ? filtro + " AND TipoFacturacion = '" + (this.cbTipoFact.Text.Equals("Público General") ? "Publico General" : this.cbTipoFact.Text) + "'" : filtro + " AND FechaLiquidacion >= '1999-01-01 00:00:00' AND  FechaLiquidacion < '" + DateTime.Now.AddDays(1.0) + "'";
                 if (this.cbTipoFact.Text == "Sin Especificación" || this.cbTipoFact.Text == "Cancelado")
                 {
                     if (this.dgvPedidos.Rows.Count != 0)
@@ -179,54 +179,54 @@ namespace Hydra
                 this.btnFacPubG.Enabled = this.chTipoFac.Checked;
             }
             this.dgvPedidos.Rows.Clear();
-            List<object> objectList = new List<object>();
+            List<object> idsListados = new List<object>();
             this.dtPedidos.DefaultView.Sort = "Id Desc";
-            foreach (DataRow row in this.dtPedidos.Select(str3))
+            foreach (DataRow row in this.dtPedidos.Select(filtro))
             {
                 // The filtered rows can repeat an Id. Only the first row for each Id becomes a
-                // grid row, and objectList holds the Ids already added.
-                if (!objectList.Contains(row["Id"]))
+                // grid row, and idsListados holds the Ids already added.
+                if (!idsListados.Contains(row["Id"]))
                 {
-                    string str4;
+                    string facturacion;
                     // The invoice type is shown blank for orders not yet settled and still "Sin
                     // Asignar". "Publico General" is shown with its accent.
                     if (string.IsNullOrEmpty(row["FechaLiquidacion"].ToString()) && row["TipoFacturacion"].ToString() == "Sin Asignar")
-                        str4 = "";
+                        facturacion = "";
                     else
-                        str4 = !(row["TipoFacturacion"].ToString() == "Publico General") ? row["TipoFacturacion"].ToString() : "Público General";
-                    double num1 = 0.0;
-                    double num2 = 0.0;
-                    double num3 = 0.0;
-                    double num4 = 0.0;
-                    DateTime? nullable1 = new DateTime?();
-                    List<double> doubleList1 = new List<double>();
-                    List<double> doubleList2 = new List<double>();
+                        facturacion = !(row["TipoFacturacion"].ToString() == "Publico General") ? row["TipoFacturacion"].ToString() : "Público General";
+                    double saldo = 0.0;
+                    double importe = 0.0;
+                    double abonado = 0.0;
+                    double servicio = 0.0;
+                    DateTime? fechaLiquidada = null;
+                    List<double> abonos = new List<double>();
+                    List<double> abonosRedondeados = new List<double>();
                     // If any conversion fails, the amounts computed so far stay at 0 and the row
                     // is still added.
                     try
                     {
                         for (int index = 1; index < HAgente.MetodosDePago.Rows.Count + 1; ++index)
                         {
-                            doubleList1.Add(Math.Round(Convert.ToDouble(row["CantidadDineroAbonado" + index]), 2));
-                            doubleList2.Add(Math.Round(Convert.ToDouble(row["CantidadDineroAbonado" + index]), 0));
+                            abonos.Add(Math.Round(Convert.ToDouble(row["CantidadDineroAbonado" + index]), 2));
+                            abonosRedondeados.Add(Math.Round(Convert.ToDouble(row["CantidadDineroAbonado" + index]), 0));
                         }
-                        num2 = (Math.Round(Convert.ToDouble(row["ImporteTotal"]), 2) + 0.0);
-                        num3 = Math.Round(Convert.ToDouble(row["CantidadDineroAbonado"]), 2);
-                        num4 = Math.Round(Convert.ToDouble(row["Servicio"]), 2);
+                        importe = Math.Round(Convert.ToDouble(row["ImporteTotal"]), 2);
+                        abonado = Math.Round(Convert.ToDouble(row["CantidadDineroAbonado"]), 2);
+                        servicio = Math.Round(Convert.ToDouble(row["Servicio"]), 2);
                         // Balance owed is total plus service minus paid. For example, 100 + 10 -
                         // 120 gives -10; it is rounded further down and drives the row colour.
-                        num1 = num2 + num4 - num3;
+                        saldo = importe + servicio - abonado;
                     }
                     catch (Exception)
                     {
-                        while (doubleList1.Count < HAgente.MetodosDePago.Rows.Count)
-                            doubleList1.Add(0.0);
+                        while (abonos.Count < HAgente.MetodosDePago.Rows.Count)
+                            abonos.Add(0.0);
                     }
                     if (row["FechaLiquidacion"] != null)
                     {
-                        string str5 = row["FechaLiquidacion"].ToString();
-                        if (str5 != "")
-                            nullable1 = new DateTime?(Convert.ToDateTime(str5));
+                        string liquidacion = row["FechaLiquidacion"].ToString();
+                        if (liquidacion != "")
+                            fechaLiquidada = Convert.ToDateTime(liquidacion);
                     }
                     // The payment method column is named only when one method's amount, rounded to
                     // whole units, equals the rounded total plus service. For example, 149.60 +
@@ -234,46 +234,46 @@ namespace Hydra
                     // that method's name is shown. Otherwise the column shows "Multipago". IndexOf
                     // returns the first match, so if two methods both round to the total, the
                     // earlier one wins.
-                    int index1 = doubleList2.IndexOf(Math.Round(num2 + num4, 0));
-                    string str6 = doubleList2.Contains(Math.Round(num2 + num4, 0)) ? HAgente.MetodosDePago.Rows[index1]["Nombre"].ToString() : "Multipago";
-                    string str7 = HAgente.TiposPrecioPedidos.Select("Id=" + row["TipoPrecioPedido"].ToString())[0]["Tipo"].ToString();
+                    int indiceMetodo = abonosRedondeados.IndexOf(Math.Round(importe + servicio, 0));
+                    string metodoPago = abonosRedondeados.Contains(Math.Round(importe + servicio, 0)) ? HAgente.MetodosDePago.Rows[indiceMetodo]["Nombre"].ToString() : "Multipago";
+                    string tipoPrecio = HAgente.TiposPrecioPedidos.Select("Id=" + row["TipoPrecioPedido"].ToString())[0]["Tipo"].ToString();
                     // A parent Id of "-1" is shown as an empty cell.
-                    string str8 = row["IdPedidoPadre"].Equals((object)"-1") ? "" : row["IdPedidoPadre"].ToString();
+                    string pedidoPadre = row["IdPedidoPadre"].Equals("-1") ? "" : row["IdPedidoPadre"].ToString();
                     // The argument order must match the grid's column order exactly. Eleven
-                    // payment amounts are passed, doubleList1[0] to [10], so MetodosDePago must
+                    // payment amounts are passed, abonos[0] to [10], so MetodosDePago must
                     // have at least eleven rows. The coordinates cell joins X and Y with a comma,
                     // and an empty X or Y is shown as 0.
-                    this.dgvPedidos.Rows.Add((object)row["Id"], (object)row["IdPersonalizado"], (object)str8, (object)((row["X"].Equals((object)"") ? (object)0 : row["X"]) + "," + (row["Y"].Equals((object)"") ? (object)0 : row["Y"])), (object)Convert.ToDateTime(row["FechaCreacion"]), (object)row["Agente"], (object)row["Sucursal"], (object)row["Cliente"], (object)row["Vendedor"], (object)row["Usuario"], (object)num2, (object)num4, (object)(num2 + num4), (object)str7, (object)str6, doubleList1[0], doubleList1[1], doubleList1[2], doubleList1[3], doubleList1[4], doubleList1[5], doubleList1[6], doubleList1[7], doubleList1[8], doubleList1[9], doubleList1[10], (object)Math.Round(num1), row["Status"], row["Canal"], row["Articulos"], (object)nullable1, (object)str4, (object)row["NoFolio"].ToString(), row["ClienteId"] == null ? (object)"-" : row["ClienteId"], row["EMAIL"], row["_RFC"], row["CALLE"], row["EXTERIOR"], row["INTERIOR"], row["COLONIA"], row["MUNICIPIO"],
+                    this.dgvPedidos.Rows.Add(row["Id"], row["IdPersonalizado"], pedidoPadre, ((row["X"].Equals("") ? 0 : row["X"]) + "," + (row["Y"].Equals("") ? 0 : row["Y"])), Convert.ToDateTime(row["FechaCreacion"]), row["Agente"], row["Sucursal"], row["Cliente"], row["Vendedor"], row["Usuario"], importe, servicio, (importe + servicio), tipoPrecio, metodoPago, abonos[0], abonos[1], abonos[2], abonos[3], abonos[4], abonos[5], abonos[6], abonos[7], abonos[8], abonos[9], abonos[10], Math.Round(saldo), row["Status"], row["Canal"], row["Articulos"], fechaLiquidada, facturacion, row["NoFolio"].ToString(), row["ClienteId"] == null ? "-" : row["ClienteId"], row["EMAIL"], row["_RFC"], row["CALLE"], row["EXTERIOR"], row["INTERIOR"], row["COLONIA"], row["MUNICIPIO"],
                         row["ESTADO"], row["CP"], row["RAZON"], row["SucursalId"], row["SucursalTraspaso"], row["CostoTotal"]
                         );
                     //Efecto color
-                    Color lightGreen = Color.White;
+                    Color colorFila = Color.White;
                     // Slot 0 receives the whole row's style when the entire row is tinted.
                     // Otherwise each slot holds the style of a payment cell with a positive
                     // amount, so only those cells are coloured.
                     DataGridViewCellStyle[] styleArray = new DataGridViewCellStyle[HAgente.MetodosDePago.Rows.Count];
-                    num1 = Math.Round(num1);
+                    saldo = Math.Round(saldo);
                     // An active order with a negative balance is tinted OrangeRed, a deleted one
                     // Yellow. An unassigned invoice type that has a folio is tinted Gray. Anything
                     // else has only its paid method cells tinted LightGreen.
-                    if (row["Status"].Equals("Activo") && num1 < 0.0)
+                    if (row["Status"].Equals("Activo") && saldo < 0.0)
                     {
-                        lightGreen = Color.OrangeRed;
+                        colorFila = Color.OrangeRed;
                         styleArray[0] = this.dgvPedidos.Rows[this.dgvPedidos.Rows.Count - 1].DefaultCellStyle;
                     }
-                    else if (row["Status"].Equals("Borrado") && num1 < 0.0)
+                    else if (row["Status"].Equals("Borrado") && saldo < 0.0)
                     {
-                        lightGreen = Color.Yellow;
+                        colorFila = Color.Yellow;
                         styleArray[0] = this.dgvPedidos.Rows[this.dgvPedidos.Rows.Count - 1].DefaultCellStyle;
                     }
                     else if (row["tipoFacturacion"].Equals("Sin Asignar") && row["NoFolio"].ToString() != "")
                     {
-                        lightGreen = Color.Gray;
+                        colorFila = Color.Gray;
                         styleArray[0] = this.dgvPedidos.Rows[this.dgvPedidos.Rows.Count - 1].DefaultCellStyle;
                     }
                     else
                     {
-                        lightGreen = Color.LightGreen;
+                        colorFila = Color.LightGreen;
                         // The payment columns start at dgvcEfectivo and run for as many columns as
                         // there are payment methods. They must stay contiguous in the grid.
                         for (int index = this.dgvcEfectivo.Index; index < this.dgvcEfectivo.Index + HAgente.MetodosDePago.Rows.Count; ++index)
@@ -286,45 +286,45 @@ namespace Hydra
                     foreach (DataGridViewCellStyle defaultCellStyle in styleArray)
                     {
                         if (defaultCellStyle != null)
-                            defaultCellStyle.BackColor = lightGreen;
+                            defaultCellStyle.BackColor = colorFila;
                     }
-                    objectList.Add(row["Id"]);
+                    idsListados.Add(row["Id"]);
                 }
             }
-            double[] numArray = new double[HAgente.MetodosDePago.Rows.Count];
-            double num5 = 0.0;
-            double num6 = 0.0;
-            double num7 = 0.0;
-            foreach (DataGridViewRow row in (IEnumerable)this.dgvPedidos.Rows)
+            double[] totalesPorMetodo = new double[HAgente.MetodosDePago.Rows.Count];
+            double totalAbonado = 0.0;
+            double totalImporte = 0.0;
+            double totalServicio = 0.0;
+            foreach (DataGridViewRow row in this.dgvPedidos.Rows)
             {
                 for (int index = this.dgvcEfectivo.Index; index < this.dgvcEfectivo.Index + HAgente.MetodosDePago.Rows.Count; ++index)
                 {
-                    numArray[index - this.dgvcEfectivo.Index] += Convert.ToDouble(row.Cells[index].Value);
+                    totalesPorMetodo[index - this.dgvcEfectivo.Index] += Convert.ToDouble(row.Cells[index].Value);
                     // Each payment method needs a label named lblMetodoPago1 to lblMetodoPagoN.
                     // Find(...)[0] throws if one is missing.
                     string name = "lblMetodoPago" + (index - this.dgvcEfectivo.Index + 1);
-                    this.Controls.Find(name, true)[0].Text = numArray[index - this.dgvcEfectivo.Index].ToString("C");
-                    num5 += Convert.ToDouble(row.Cells[index].Value);
+                    this.Controls.Find(name, true)[0].Text = totalesPorMetodo[index - this.dgvcEfectivo.Index].ToString("C");
+                    totalAbonado += Convert.ToDouble(row.Cells[index].Value);
                 }
                 // Deleted orders are left out of the amount and service totals, but their payments
                 // are still added to the paid totals above.
                 if (row.Cells[this.dgvcStatus.Index].Value.ToString() != "Borrado")
                 {
-                    num6 += Convert.ToDouble(row.Cells[this.dgvcImporte.Index].Value);
-                    num7 += Convert.ToDouble(row.Cells[this.dgvcServicio.Index].Value);
+                    totalImporte += Convert.ToDouble(row.Cells[this.dgvcImporte.Index].Value);
+                    totalServicio += Convert.ToDouble(row.Cells[this.dgvcServicio.Index].Value);
                 }
             }
-            this.lblVentaAbonada.Text = num5.ToString("C");
+            this.lblVentaAbonada.Text = totalAbonado.ToString("C");
             // Net sale is the total paid minus the amounts in payment method positions 9 and 10,
             // which are array slots 8 and 9.
-            this.lblVentaNeta.Text = (num5 - (numArray[8] + numArray[9])).ToString("C");
-            this.lblServicio.Text = num7.ToString("C");
-            this.lblImporte.Text = num6.ToString("C");
-            this.lblIngreso.Text = (num6 + num7).ToString("C");
+            this.lblVentaNeta.Text = (totalAbonado - (totalesPorMetodo[8] + totalesPorMetodo[9])).ToString("C");
+            this.lblServicio.Text = totalServicio.ToString("C");
+            this.lblImporte.Text = totalImporte.ToString("C");
+            this.lblIngreso.Text = (totalImporte + totalServicio).ToString("C");
             this.lblPedidos.Text = this.dgvPedidos.Rows.Count.ToString();
             // Remaining is income from non-deleted orders minus everything paid across all listed
             // rows.
-            this.lblRestante.Text = (num6 + num7 - num5).ToString("C");
+            this.lblRestante.Text = (totalImporte + totalServicio - totalAbonado).ToString("C");
         }
 
         /// <summary>
@@ -384,7 +384,7 @@ namespace Hydra
         private void btnVerSucursal_Click(object sender, EventArgs e)
         {
             buscador_sucursal buscadorSucursal = new buscador_sucursal(false, false, false, -1, false, false);
-            if (!buscadorSucursal.ShowDialog().Equals((object)DialogResult.OK))
+            if (!buscadorSucursal.ShowDialog().Equals(DialogResult.OK))
                 return;
             this.txtSucursal.Text = buscadorSucursal.NombreSucursal;
             // The chosen branch Id is kept only in IdSucursalPadre and is not used by the listing
@@ -395,7 +395,7 @@ namespace Hydra
         private void btnVerAgente_Click(object sender, EventArgs e)
         {
             listar_agentes listarAgentes = new listar_agentes(false);
-            if (!listarAgentes.ShowDialog().Equals((object)DialogResult.OK))
+            if (!listarAgentes.ShowDialog().Equals(DialogResult.OK))
                 return;
             this.txtAgente.Text = listarAgentes.NombreAgente;
         }
@@ -403,7 +403,7 @@ namespace Hydra
         private void btnVerCliente_Click(object sender, EventArgs e)
         {
             listar_clientes listarClientes = new listar_clientes(false);
-            if (!listarClientes.ShowDialog().Equals((object)DialogResult.OK))
+            if (!listarClientes.ShowDialog().Equals(DialogResult.OK))
                 return;
             this.txtCliente.Text = listarClientes.NombreCliente;
         }
@@ -443,26 +443,26 @@ namespace Hydra
           int minRow = 0)
         {
             DataTable dataTable = new DataTable(tblName);
-            foreach (DataGridViewColumn column in (BaseCollection)dgv.Columns)
+            foreach (DataGridViewColumn column in dgv.Columns)
             {
-                DataColumn column1 = new DataColumn(column.HeaderText.ToString());
-                if (dataTable.Columns.Contains(column1.ColumnName))
-                    column1.ColumnName = column1.ColumnName + (object)column.Index;
-                dataTable.Columns.Add(column1);
+                DataColumn columna = new DataColumn(column.HeaderText.ToString());
+                if (dataTable.Columns.Contains(columna.ColumnName))
+                    columna.ColumnName = columna.ColumnName + column.Index;
+                dataTable.Columns.Add(columna);
             }
-            for (int index1 = 0; index1 < dgv.Rows.Count; ++index1)
+            for (int indiceFila = 0; indiceFila < dgv.Rows.Count; ++indiceFila)
             {
-                DataGridViewRow row = dgv.Rows[index1];
-                DataRow dataRow1 = dataTable.NewRow();
-                for (int index2 = 0; index2 < dgv.Columns.Count; ++index2)
-                    dataRow1[index2] = row.Cells[index2].Value == null ? (object)"" : (object)row.Cells[index2].Value.ToString();
-                dataTable.Rows.Add(dataRow1);
+                DataGridViewRow row = dgv.Rows[indiceFila];
+                DataRow fila = dataTable.NewRow();
+                for (int indiceColumna = 0; indiceColumna < dgv.Columns.Count; ++indiceColumna)
+                    fila[indiceColumna] = row.Cells[indiceColumna].Value == null ? "" : row.Cells[indiceColumna].Value.ToString();
+                dataTable.Rows.Add(fila);
             }
             for (int index = dgv.Rows.Count; index < minRow; ++index)
             {
                 DataRow dataRow = dataTable.NewRow();
                 for (int ordinal = 0; ordinal < dataTable.Columns.Count; ++ordinal)
-                    dataRow[ordinal] = (object)"  ";
+                    dataRow[ordinal] = "  ";
                 dataTable.Rows.Add(dataRow);
             }
             return dataTable;
