@@ -125,9 +125,9 @@ namespace Hydra
             this.Tabla = dtProdsLocales;
             this.InitializeComponent();
             this.Listar();
-            this.Text = this.Text + " ---(" + (object) HAgente.LicenciaTitulo + ")";
-            this.ttBotones.SetToolTip((Control) this.btnLimpiar, "Limpiar Búsqueda");
-            new ToolTip().SetToolTip((Control) this.btnLimpiar, "Limpia los campos de la forma.");
+            this.Text = this.Text + " ---(" + HAgente.LicenciaTitulo + ")";
+            this.ttBotones.SetToolTip(this.btnLimpiar, "Limpiar Búsqueda");
+            new ToolTip().SetToolTip(this.btnLimpiar, "Limpia los campos de la forma.");
             this.dgvProductos.Focus();
         }
 
@@ -140,18 +140,17 @@ namespace Hydra
         /// </summary>
         public string EnviarFiltros()
         {
-            string qrReplaceAll = FiltroLike.Escapar(this.txtQr.Text);
-            string str1 = " MARCA like '%" + FiltroLike.Escapar(this.txtMarca.Text) + "%' ";
-            string str2 = str1 + "AND Nombre like '%" + FiltroLike.Escapar(this.txtNombre.Text) + "%' ";
-            string str3 = str2 + "AND TallaMX LIKE '%" + FiltroLike.Escapar(this.txtTallaMX.Text) + "%'";
-            string str4 = str3 + "AND TallaUSA LIKE '%" + FiltroLike.Escapar(this.txtTallaUSA.Text) + "%'";
-            string str5 = str4 + "AND QR1 LIKE '%" + qrReplaceAll + "%'";
-            string str6 = str5 + "AND CodPersonalizado LIKE '%" + FiltroLike.Escapar(this.txtCodPer.Text) + "%' ";
+            string filtro = " MARCA like '%" + FiltroLike.Escapar(this.txtMarca.Text) + "%' ";
+            filtro += "AND Nombre like '%" + FiltroLike.Escapar(this.txtNombre.Text) + "%' ";
+            filtro += "AND TallaMX LIKE '%" + FiltroLike.Escapar(this.txtTallaMX.Text) + "%'";
+            filtro += "AND TallaUSA LIKE '%" + FiltroLike.Escapar(this.txtTallaUSA.Text) + "%'";
+            filtro += "AND QR1 LIKE '%" + FiltroLike.Escapar(this.txtQr.Text) + "%'";
+            filtro += "AND CodPersonalizado LIKE '%" + FiltroLike.Escapar(this.txtCodPer.Text) + "%' ";
             // Franchise users below the admin and licence roles only see products with a unique
             // price above zero.
             if (HAgente.TipoAbastecimiento == "Franquicia" && HAgente.UsuarioTipoId != HAgente.TU_ADMIN_SUPERIOR && (HAgente.UsuarioTipoId != HAgente.TU_ADMIN_LICENCIAS && HAgente.UsuarioTipoId != HAgente.TU_SUPERVISOR_LICENCIAS))
-                str6 += " AND PrecioUnico > 0";
-            return str6;
+                filtro += " AND PrecioUnico > 0";
+            return filtro;
         }
 
         /// <summary>
@@ -213,11 +212,11 @@ namespace Hydra
                 if (!this.DobleClickParaEditar)
                 {
                     if (this.triggerCP == null)
-                        this.htProductoSeleccionado = this.Tabla.Select("Id=" + (object) this.IdProductoSeleccionado)[0];
+                        this.htProductoSeleccionado = this.Tabla.Select("Id=" + this.IdProductoSeleccionado)[0];
                     else
                     {
                         this.triggerCP.almacenProdSeleccionado = Convert.ToInt32(this.dgvProductos.Rows[e.RowIndex].Cells[this.CANTIDAD.Index].Value);
-                        this.triggerCP.htProductoSeleccionado = this.Tabla.Select("Id=" + (object) this.IdProductoSeleccionado)[0];
+                        this.triggerCP.htProductoSeleccionado = this.Tabla.Select("Id=" + this.IdProductoSeleccionado)[0];
                     }
                     // Hidden rather than closed, so the caller can still read the selection after
                     // ShowDialog returns.
@@ -263,15 +262,14 @@ namespace Hydra
 
         private void dgvProductos_KeyDown(object sender, KeyEventArgs e)
         {
-            // Key value 13 is Enter. Enter on the current row selects it when the form is used for
-            // picking.
-            if (!e.KeyValue.Equals((object) 13) || this.dgvProductos.CurrentRow == null || this.dgvProductos.CurrentRow.Index < 0)
+            // Enter on the current row selects it when the form is used for picking.
+            if (e.KeyCode != Keys.Enter || this.dgvProductos.CurrentRow == null || this.dgvProductos.CurrentRow.Index < 0)
                 return;
             this.IdProductoSeleccionado = Convert.ToInt32(this.dgvProductos.Rows[this.dgvProductos.CurrentRow.Index].Cells[this.dgvcId.Index].Value);
             // In edit mode Enter only records the id and keeps the form open.
             if (this.DobleClickParaEditar)
                 return;
-            this.HtProductoSeleccionado = this.Tabla.Select("Id=" + (object) this.IdProductoSeleccionado)[0];
+            this.HtProductoSeleccionado = this.Tabla.Select("Id=" + this.IdProductoSeleccionado)[0];
             this.DialogResult = DialogResult.OK;
             this.Close();
         }
@@ -281,7 +279,7 @@ namespace Hydra
         /// </summary>
         private void txtQr_KeyDown(object sender, KeyEventArgs e)
         {
-            if (!e.KeyData.Equals((object)Keys.Return))
+            if (!e.KeyData.Equals(Keys.Return))
                 return;
             // For franchises, the scanned text has Ñ replaced with ':' and quotes replaced with
             // '-' before filtering.
