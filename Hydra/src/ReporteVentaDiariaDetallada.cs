@@ -149,7 +149,6 @@ namespace Hydra
             }
             mail.From = new MailAddress(txtEmail.Text);
             mail.To.Add(txtEmail.Text);
-            Hashtable htSucursalesAsignadas = HAgente.ObtenerSucursalById(Convert.ToInt32(HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString()));
             mail.Subject = "Reporte De Ventas Diaria de " + HAgente.LicenciaTitulo +" "+ HAgente.conn.TimeServer();
             mail.IsBodyHtml = true;
             string SendInfoToThis = " ";
