@@ -107,23 +107,24 @@ namespace cydeVex
         /// </summary>
         private string ValidarImporte(decimal importe)
         {
-            if (importe.ToString(CultureInfo.InvariantCulture).Contains('.'))
+            string texto = importe.ToString(CultureInfo.InvariantCulture);
+            if (texto.Contains('.'))
             {
-                string residuo = importe.ToString(CultureInfo.InvariantCulture).Substring(importe.ToString(CultureInfo.InvariantCulture).IndexOf('.') + 1);
+                string residuo = texto.Substring(texto.IndexOf('.') + 1);
 
 
-                if (importe.ToString(CultureInfo.InvariantCulture).Length >= 5)
-                    return importe.ToString(CultureInfo.InvariantCulture);
+                if (texto.Length >= 5)
+                    return texto;
                 if (residuo.Length < 4)
                 {
                     if (residuo.Length < 4)
-                        return importe.ToString(CultureInfo.InvariantCulture) + "00";
+                        return texto + "00";
                     else
-                        return importe.ToString(CultureInfo.InvariantCulture);
+                        return texto;
                 }
             }
 
-            return importe.ToString(CultureInfo.InvariantCulture) + ".00";
+            return texto + ".00";
 
         }
 
@@ -210,11 +211,10 @@ namespace cydeVex
                             pbruto = pb *cantidad ;
                             
                             
-                            // The unit price is written with the invariant culture; the importe
-                            // gets the '.' replacement.
+                            // The unit price, like the importe, is written with the invariant culture.
                             partidas += "<valorUnitario>" + Math.Round( pb,5).ToString(CultureInfo.InvariantCulture) + "</valorUnitario>"
                                 + Environment.NewLine
-                                + "<importe>" + ValidarImporte(Math.Round(pbruto, 5)).Replace(',', '.') + "</importe>"
+                                + "<importe>" + ValidarImporte(Math.Round(pbruto, 5)) + "</importe>"
                                 + Environment.NewLine
                                 + "</Partida>"
                                 + Environment.NewLine;
@@ -222,7 +222,7 @@ namespace cydeVex
                         else {
                             partidas += "<valorUnitario>" + Math.Round(Convert.ToDecimal(dr["PrecioBruto"]) / Convert.ToDecimal(dr["CantidadProducto"]), 5).ToString(CultureInfo.InvariantCulture) + "</valorUnitario>"
                                  + Environment.NewLine
-                                 + "<importe>" + ValidarImporte(Math.Round(Convert.ToDecimal(dr["PrecioBruto"]), 5)).Replace(',', '.') + "</importe>"
+                                 + "<importe>" + ValidarImporte(Math.Round(Convert.ToDecimal(dr["PrecioBruto"]), 5)) + "</importe>"
                                  + Environment.NewLine
                                  + "</Partida>"
                                  + Environment.NewLine;
@@ -280,8 +280,8 @@ namespace cydeVex
             // never itself replaced as a placeholder.
             mensajeRequest = mensajeRequest.Replace("[Partidas]", partidas);
             mensajeRequest = mensajeRequest.Replace("[Correos]", correos);
-            mensajeRequest = mensajeRequest.Replace("[TotImpuesto]", ValidarImporte(IVA).Replace(',', '.'));
-            mensajeRequest = mensajeRequest.Replace("[Importe]", ValidarImporte(importe).Replace(',', '.'));
+            mensajeRequest = mensajeRequest.Replace("[TotImpuesto]", ValidarImporte(IVA));
+            mensajeRequest = mensajeRequest.Replace("[Importe]", ValidarImporte(importe));
             mensajeRequest = mensajeRequest.Replace("[Titulo]", titulo == string.Empty ? "Título" : EscaparXml(titulo));
             mensajeRequest = mensajeRequest.Replace("[Texto]", texto == string.Empty ? "Texto" : EscaparXml(texto));
             mensajeRequest = mensajeRequest.Replace("[CampoPersonalizado]", personalizado == string.Empty ? "N/A" : EscaparXml(personalizado));
