@@ -89,11 +89,15 @@ namespace Hydra.Tests
         public void CrearProductoNoSePermiteSinCodigoQr()
         {
             Sesion.Iniciar();
+            CrearProducto(Sesion.Unico("P"), Sesion.Unico("M"), 100);
             using (var forma = new crear_productos(false))
             {
                 forma.Show();
                 var crear = Campo<Button>(forma, "btnDuplicar");
                 var qr = Campo<TextBox>(forma, "txtQr");
+                Campo<ComboBox>(forma, "cbMarca").SelectedIndex = 0;
+                Campo<TextBox>(forma, "txtPersonalizado").Text = Sesion.Unico("P");
+                Campo<TextBox>(forma, "txtNombre").Text = "Nuevo";
                 Assert.False(crear.Enabled);
                 qr.Text = "QR-1";
                 Assert.True(crear.Enabled);
@@ -143,6 +147,92 @@ namespace Hydra.Tests
                     Assert.Equal(tipo == HAgente.TU_ADMIN_SUPERIOR, Campo<GroupBox>(forma, "gbNucleo").Enabled);
                 }
             }
+            // A view-only role gets no brand button, whatever the supply type.
+            Sesion.Iniciar(HAgente.TU_JEFE_TALLER);
+            HAgente.TipoAbastecimiento = "Surtidora";
+            using (var forma = new editar_productos(CrearProducto(Sesion.Unico("P"), Sesion.Unico("M"), 100)))
+            {
+                forma.Show();
+                Assert.False(Campo<Button>(forma, "btnNuevaMarca").Visible);
+            }
+        }
+
+        [Fact]
+        public void EdicionCambiaElTipoDePrecioYNoGuardaConMarcasDeError()
+        {
+            Sesion.Iniciar();
+            using (var forma = new editar_productos(CrearProducto(Sesion.Unico("P"), Sesion.Unico("M"), 100)))
+            {
+                forma.Show();
+                Clic(forma, "btnEditar_Click_1");
+                var unico = Campo<RadioButton>(forma, "rbPUnico");
+                var volumen = Campo<RadioButton>(forma, "rbPPreferente");
+                var guardar = Campo<Button>(forma, "btnGuardar");
+                var nombre = Campo<TextBox>(forma, "txtNombre");
+                // Either pricing type can be chosen, and choosing one leaves the other.
+                Assert.True(volumen.Enabled);
+                volumen.PerformClick();
+                Assert.True(volumen.Checked);
+                Assert.False(unico.Checked);
+                Assert.True(Campo<GroupBox>(forma, "gbPreferente").Enabled);
+                Assert.True(guardar.Enabled);
+                // The name's marker sits in a group box and still holds the save back.
+                nombre.Text = "";
+                Assert.False(guardar.Enabled);
+                nombre.Text = "Cambiado";
+                Assert.True(guardar.Enabled);
+                // Opening the new-brand dialog keeps what is being edited.
+                using (Responder(null, f => { if (f is crear_marca) f.Close(); }))
+                    Clic(forma, "btnNuevaMarca_Click");
+                Assert.Equal("Cambiado", nombre.Text);
+                Assert.True(volumen.Checked);
+                Assert.Equal(4, Campo<List<decimal>>(forma, "ltPrecios").Count);
+            }
+        }
+
+        [Fact]
+        public void FotosElegidasEnDosRanurasSeSubenCadaUnaConSuNombre()
+        {
+            Sesion.Iniciar();
+            string codigo = Sesion.Unico("P");
+            int id = CrearProducto(codigo, Sesion.Unico("M"), 100);
+            // Stored photos in slots 0 and 2, none in 1.
+            var imagenes = new DataTable();
+            imagenes.Columns.Add("NombreFoto");
+            imagenes.Columns.Add("IndexImagen");
+            imagenes.Rows.Add(codigo + "_0.png", 0);
+            imagenes.Rows.Add(codigo + "_2.png", 2);
+            Assert.True(Productos.CrearImagenes(id, imagenes));
+            string chica = Path.Combine(Path.GetTempPath(), codigo + "a.png"), grande = Path.Combine(Path.GetTempPath(), codigo + "b.png");
+            new Bitmap(4, 4).Save(chica, ImageFormat.Png);
+            new Bitmap(40, 40).Save(grande, ImageFormat.Png);
+            using (var forma = new editar_productos(id))
+            {
+                forma.Show();
+                Clic(forma, "btnEditar_Click_1");
+                Action<string> elegir = archivo =>
+                {
+                    using (Responder("Open", dialogo =>
+                    {
+                        dialogo.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = archivo;
+                        dialogo.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+                    }))
+                        Clic(forma, "btnCargarFoto_Click");
+                };
+                Clic(forma, "btnDerecha_Click");
+                Clic(forma, "btnDerecha_Click");
+                elegir(grande);
+                Clic(forma, "btnIzq_Click");
+                Clic(forma, "btnIzq_Click");
+                elegir(chica);
+                using (Responder("", mensaje => mensaje.Close()))
+                    Clic(forma, "btnGuardar_Click_1");
+            }
+            var ftp = new FTPManagerClass(HAgente.USUARIO_FTP, HAgente.PASS_FTP, HAgente.SourceFTP + "/productos");
+            Assert.Equal(new FileInfo(chica).Length, ftp.getFileSize(codigo + "_0.png"));
+            Assert.Equal(new FileInfo(grande).Length, ftp.getFileSize(codigo + "_2.png"));
+            ftp.Delete(codigo + "_0.png");
+            ftp.Delete(codigo + "_2.png");
         }
 
         [Fact]

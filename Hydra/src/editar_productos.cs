@@ -63,6 +63,7 @@ namespace Hydra
                 }
                 btnDetalle.Enabled = false;
             }
+            btnNuevaMarca.Visible = cbMarca.Enabled = HAgente.TipoAbastecimiento.Equals("Surtidora");
             // These two roles get a view-only dialog. The save, duplicate, brand and photo buttons
             // are hidden rather than disabled, so the enabled-state logic elsewhere cannot bring
             // them back.
@@ -75,7 +76,6 @@ namespace Hydra
                 label3.Text = "Visualizar";
                 label18.Visible = false;
             }
-            btnNuevaMarca.Visible = cbMarca.Enabled = HAgente.TipoAbastecimiento.Equals("Surtidora");
             Text += " ---(" + HAgente.LicenciaTitulo + ")";
 
             // Holds photos picked for slots that had no stored image, as pairs of slot index and
@@ -367,13 +367,14 @@ namespace Hydra
         }
 
         /// <summary>
-        /// Hooks every red "x" marker label on the form, so that any change in its visibility
-        /// re-evaluates whether saving is allowed.
+        /// Hooks every red "x" marker label on the form and in its group boxes, so that any change
+        /// in its visibility re-evaluates whether saving is allowed.
         /// </summary>
-        public void EventoDeVisibilidad()
+        public void EventoDeVisibilidad(Control padre = null)
         {
-            foreach (Control control in this.Controls)
+            foreach (Control control in (padre ?? this).Controls)
             {
+                if (control is GroupBox) EventoDeVisibilidad(control);
                 if (control is Label)
                 {
 
@@ -385,13 +386,14 @@ namespace Hydra
 
         }
         /// <summary>
-        /// Saving is allowed only while no red "x" marker is visible. Only labels directly in
-        /// this.Controls are inspected; markers inside group boxes are not.
+        /// Saving is allowed only while no red "x" marker is visible, on the form or in its group
+        /// boxes.
         /// </summary>
-        public bool ValidarBoton()
+        public bool ValidarBoton(Control padre = null)
         {
-            foreach (Control control in this.Controls)
+            foreach (Control control in (padre ?? this).Controls)
             {
+                if (control is GroupBox && !ValidarBoton(control)) return false;
                 if (control is Label)
                 {
 
@@ -436,15 +438,13 @@ namespace Hydra
         }
 
         /// <summary>
-        /// When a product is loaded, MostrarProducto runs whether or not a brand was created. After
-        /// a successful creation, the brand list is reloaded so the new name can be selected.
+        /// After a successful creation, the brand list is reloaded so the new name can be selected;
+        /// the fields being edited keep their values.
         /// </summary>
         private void btnNuevaMarca_Click(object sender, EventArgs e)
         {
             crear_marca frm = new crear_marca();
             frm.ShowDialog();
-            if (htProducto != null)
-                MostrarProducto();
             if (frm.DialogResult == DialogResult.OK)
             {
                 listarMarca();
@@ -604,12 +604,12 @@ namespace Hydra
             // uploaded only after that.
             if (lista.Min() > 0)
             {
-                // Replaced photos on existing slots are uploaded under the same "code_index" name,
-                // then the image rows are updated.
+                // Replaced photos on existing slots are uploaded under each row's own "code_index"
+                // name, then the image rows are updated.
                 if (Imagenes.Rows.Count != 0) {
                     foreach (DataRow rw in Imagenes.Rows) {
                         if (rw["DireccionFoto"].ToString()!= "")
-                            SubirFotoFTP(rw["DireccionFoto"].ToString(),txtPersonalizado.Text,extensionFoto,indeximagen);
+                            SubirFotoFTP(rw["DireccionFoto"].ToString(),txtPersonalizado.Text,Path.GetExtension(rw["NombreFoto"].ToString()),Convert.ToInt32(rw["IndexImagen"]));
                     }
                     Hydra_API.Productos.editarImagenes(Imagenes);
                 }
@@ -717,8 +717,8 @@ namespace Hydra
                 DataRow[] rows = Imagenes.Select("IndexImagen =" + indeximagen);
                 if (rows.Length!=0&&Imagenes.Rows.Count!=0)
                 {
-                    Imagenes.Rows[indeximagen]["DireccionFoto"] = direccionDeFoto;
-                    Imagenes.Rows[indeximagen]["NombreFoto"] = nombrefoto;
+                    rows[0]["DireccionFoto"] = direccionDeFoto;
+                    rows[0]["NombreFoto"] = nombrefoto;
                 }
                 else
                     RutasArchivo.Rows.Add(new object[] { indeximagen, direccionDeFoto.ToString() });
@@ -910,7 +910,7 @@ namespace Hydra
             }
             else if(rows.Length!=0&& rows[0]["DireccionFoto"].ToString()!=""&&Imagenes.Rows.Count!=0)
             {
-                CargarImagenLocal(Imagenes.Rows[indeximagen]["DireccionFoto"].ToString());
+                CargarImagenLocal(rows[0]["DireccionFoto"].ToString());
             }
             else if(RutasArchivo.Rows.Count!=0&& rowslocal.Length!=0)
             {
@@ -946,7 +946,7 @@ namespace Hydra
             }
             else if (rows.Length != 0 && rows[0]["DireccionFoto"].ToString() != "" && Imagenes.Rows.Count != 0)
             {
-                CargarImagenLocal(Imagenes.Rows[indeximagen]["DireccionFoto"].ToString());
+                CargarImagenLocal(rows[0]["DireccionFoto"].ToString());
             }
             else if (RutasArchivo.Rows.Count != 0 && rowslocal.Length != 0)
             {
@@ -1377,7 +1377,7 @@ namespace Hydra
             // rbPPreferente
             // 
             rbPPreferente.AutoSize = true;
-            rbPPreferente.Location = new Point(13, -4);
+            rbPPreferente.Location = new Point(25, 461);
             rbPPreferente.Margin = new Padding(4, 4, 4, 4);
             rbPPreferente.Name = "rbPPreferente";
             rbPPreferente.Size = new Size(153, 21);
@@ -1401,7 +1401,7 @@ namespace Hydra
             gbPreferente.Controls.Add(numericUpDown3a);
             gbPreferente.Controls.Add(label3g);
             gbPreferente.Controls.Add(numericUpDown2c);
-            gbPreferente.Controls.Add(rbPPreferente);
+            Controls.Add(rbPPreferente);
             gbPreferente.Controls.Add(label3f);
             gbPreferente.Controls.Add(numericUpDown2b);
             gbPreferente.Controls.Add(label3e);
@@ -2021,7 +2021,7 @@ namespace Hydra
             // 
             rbPUnico.AutoSize = true;
             rbPUnico.Checked = true;
-            rbPUnico.Location = new Point(8, 0);
+            rbPUnico.Location = new Point(19, 384);
             rbPUnico.Margin = new Padding(4, 4, 4, 4);
             rbPUnico.Name = "rbPUnico";
             rbPUnico.Size = new Size(128, 21);
@@ -2036,7 +2036,7 @@ namespace Hydra
             gbUnico.Controls.Add(label16);
             gbUnico.Controls.Add(nudPrecio);
             gbUnico.Controls.Add(lblPrecioUnico);
-            gbUnico.Controls.Add(rbPUnico);
+            Controls.Add(rbPUnico);
             gbUnico.Location = new Point(11, 384);
             gbUnico.Margin = new Padding(4, 4, 4, 4);
             gbUnico.Name = "gbUnico";
