@@ -163,12 +163,13 @@ namespace Hydra.Tests
         public void ElPrecioPorRangoEsElDelMayorRangoQueAlcanzaLaCantidad()
         {
             Sesion.Iniciar();
-            Producto("R1", 0m, 20, "tipoPrecio = 2, SA = 1, RangoMinA = 1, PrecioA = 100, SB = 1, RangoMinB = 5, PrecioB = 90, SC = 1, RangoMinC = 10, PrecioC = 80");
+            Producto("R1", 0m, 20, "tipoPrecio = 2, SA = 1, RangoMinA = 1, PrecioA = 100, SB = 1, RangoMinB = 5, PrecioB = 90.50, SC = 1, RangoMinC = 10, PrecioC = 80");
             Producto("R2", 0m, 20, "tipoPrecio = 2, SA = 1, RangoMinA = 5, PrecioA = 50");
             var venta = Venta();
 
+            // A tier price keeps its cents.
             Agregar(venta, "R1", 6);
-            Assert.Equal(540m, Celda(venta, 0, "PrecioBruto"));
+            Assert.Equal(543m, Celda(venta, 0, "PrecioBruto"));
             Agregar(venta, "R1", 4);
             Assert.Equal(10, venta.dgProductos.Rows[0].Cells["Cantidad"].Value);
             Assert.Equal(800m, Celda(venta, 0, "PrecioBruto"));

@@ -254,13 +254,13 @@ namespace Hydra
                 {
                     if (Convert.ToDouble(drAlmacenProd["SA"]) == 1)
                         if (CantidadAdquirir >= Convert.ToDouble(drAlmacenProd["RangoMinA"]))
-                            PrecioAMostrar = Convert.ToInt32(drAlmacenProd["PrecioA"]);
+                            PrecioAMostrar = Convert.ToDouble(drAlmacenProd["PrecioA"]);
                     if (Convert.ToDouble(drAlmacenProd["SB"]) == 1)
                         if (CantidadAdquirir >= Convert.ToDouble(drAlmacenProd["RangoMinB"]))
-                            PrecioAMostrar = Convert.ToInt32(drAlmacenProd["PrecioB"]);
+                            PrecioAMostrar = Convert.ToDouble(drAlmacenProd["PrecioB"]);
                     if (Convert.ToDouble(drAlmacenProd["SC"]) == 1)
                         if (CantidadAdquirir >= Convert.ToDouble(drAlmacenProd["RangoMinC"]))
-                            PrecioAMostrar = Convert.ToInt32(drAlmacenProd["PrecioC"]);
+                            PrecioAMostrar = Convert.ToDouble(drAlmacenProd["PrecioC"]);
                 }
             }
             else if (htProductoSeleccionado != null && Convert.ToDouble(htProductoSeleccionado["tipoPrecio"]) == 1)
@@ -290,13 +290,13 @@ namespace Hydra
             {
                 if (Convert.ToBoolean(htProductoSeleccionado["SA"]))
                     if (CantidadAdquirir >= Convert.ToDouble(htProductoSeleccionado["RangoMinA"]))
-                        PrecioAMostrar = Convert.ToInt32(htProductoSeleccionado["PrecioA"]);
+                        PrecioAMostrar = Convert.ToDouble(htProductoSeleccionado["PrecioA"]);
                 if (Convert.ToBoolean(htProductoSeleccionado["SB"]))
                     if (CantidadAdquirir >= Convert.ToDouble(htProductoSeleccionado["RangoMinB"]))
-                        PrecioAMostrar = Convert.ToInt32(htProductoSeleccionado["PrecioB"]);
+                        PrecioAMostrar = Convert.ToDouble(htProductoSeleccionado["PrecioB"]);
                 if (Convert.ToBoolean(htProductoSeleccionado["SC"]))
                     if (CantidadAdquirir >= Convert.ToDouble(htProductoSeleccionado["RangoMinC"]))
-                        PrecioAMostrar = Convert.ToInt32(htProductoSeleccionado["PrecioC"]);
+                        PrecioAMostrar = Convert.ToDouble(htProductoSeleccionado["PrecioC"]);
             }
 
             // Order discounts compound on the displayed price in the same order used in
@@ -414,18 +414,17 @@ namespace Hydra
                         continue;
                     }
                     // The tiers are checked A, then B, then C, and each one whose minimum quantity
-                    // is met sets the price, so the last qualifying tier wins. Prices are
-                    // truncated through Convert.ToInt32, which rounds to the nearest integer.
+                    // is met sets the price, so the last qualifying tier wins.
                     PrecioAplicable = 0;
                     if (Convert.ToDouble(drAlmacenProd["SA"]) == 1)
                         if (cantidadProducto >= Convert.ToDouble(drAlmacenProd["RangoMinA"]))
                         {
-                            PrecioAplicable = Convert.ToInt32(drAlmacenProd["PrecioA"]);
+                            PrecioAplicable = Convert.ToDouble(drAlmacenProd["PrecioA"]);
                         }
                     if (Convert.ToDouble(drAlmacenProd["SB"]) == 1)
                         if (cantidadProducto >= Convert.ToDouble(drAlmacenProd["RangoMinB"]))
                         {
-                            PrecioAplicable = Convert.ToInt32(drAlmacenProd["PrecioB"]);
+                            PrecioAplicable = Convert.ToDouble(drAlmacenProd["PrecioB"]);
                         }
                     // The row is recalculated once, with the last qualifying tier's price, or 0
                     // when no tier minimum is met.
@@ -434,7 +433,7 @@ namespace Hydra
 
                         if (cantidadProducto >= Convert.ToDouble(drAlmacenProd["RangoMinC"]))
                         {
-                            PrecioAplicable = Convert.ToInt32(drAlmacenProd["PrecioC"]);
+                            PrecioAplicable = Convert.ToDouble(drAlmacenProd["PrecioC"]);
                         }
                     }
                     //precio normal producto
