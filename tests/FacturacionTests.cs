@@ -268,19 +268,20 @@ namespace Hydra.Tests
             dt.Columns.Add("CantidadProducto", typeof(int));
             foreach (string c in new[] { "PrecioUnicoProducto", "PrecioBruto", "Importe" }) dt.Columns.Add(c, typeof(decimal));
             dt.Rows.Add("PL-1", "Playera", "53101600", 3, 10m, 27.50m, 31.90m);
-            dt.Rows.Add("PL-2", "Gorra", "53101600", 2, 12.25m, 24.50m, 28.42m);
+            dt.Rows.Add("PL-2", "Gorra", "53101600", 2, 12.50m, 25m, 29m);
 
             Dictionary<string, object> v = CFDi.ObtenerPartidas(new[] { dt }, 0, 0);
             List<Partida> partidas = (List<Partida>)v["Partidas"];
-            Assert.Equal(new[] { 30m, 24.50m }, partidas.Select(p => p.importe));
+            Assert.Equal(new[] { 30m, 25m }, partidas.Select(p => p.importe));
             Assert.Equal(2.50m, partidas[0].descuento);
             Assert.Null(partidas[1].descuento);
-            Assert.Equal(new[] { 4.40m, 3.92m }, partidas.Select(p => p.Impuestos[0].importe));
-            Assert.Equal(27.50m, partidas[0].Impuestos[0].baseImpuesto);
-            Assert.Equal(54.50m, v["subtotal"]);
+            Assert.Equal(new[] { 4.40m, 4m }, partidas.Select(p => p.Impuestos[0].importe));
+            // A whole-number base stays as it is.
+            Assert.Equal(new[] { 27.50m, 25m }, partidas.Select(p => p.Impuestos[0].baseImpuesto));
+            Assert.Equal(55m, v["subtotal"]);
             Assert.Equal(2.50m, v["totalDescuento"]);
-            Assert.Equal(8.32m, v["totalTraslado"]);
-            Assert.Equal(60.32m, v["total"]);
+            Assert.Equal(8.40m, v["totalTraslado"]);
+            Assert.Equal(60.90m, v["total"]);
         }
     }
 }

@@ -82,16 +82,11 @@ namespace efV3
         }
 
         /// <summary>
-        /// A whole-number base gets 0.01 added before rounding, e.g. 50 → base 50.01, VAT
-        /// round(50.01 × 0.16, 2) = 8.00.
+        /// The base is the line amount after its discount, e.g. 50 → base 50.00, VAT
+        /// round(50.00 × 0.16, 2) = 8.00.
         /// </summary>
         public Impuestos(Partida partida, decimal importe)
         {
-            // Math.Truncate drops the fraction, so the remainder is zero only for whole numbers,
-            // negatives included.
-            decimal residuo = (importe - Math.Truncate(importe));
-            if (residuo == 0) importe += 0.01M;
-
             tipo        = "traslado";
             claveImpuesto = "IVA";
             tipoFactor = "tasa";
