@@ -171,6 +171,19 @@ namespace Hydra.Tests
             string cuerpo = Correo("diaria@hydra.test");
             Assert.Contains("VENTA TOTAL CON IVA", cuerpo);
             Assert.Contains(348m.ToString("C"), cuerpo);
+
+            // The top admin's report of another branch names that branch in its subject.
+            Sesion.Iniciar(HAgente.TU_ADMIN_SUPERIOR);
+            int norte = HAgente.CrearSucursal(null, "Norte", "", "", "", "", "", "", "", "", "", true, "", "", "", "", "", "", "", "", "", "", "", "", "", "");
+            using (var forma = new ReporteVentaDiaria())
+            {
+                Poner(forma, "IdSucursal", norte);
+                Llamar(forma, "Refrescar", null, null);
+                Campo<TextBox>(forma, "txtEmail").Text = "norte@hydra.test";
+                Assert.True(Enviar(forma));
+            }
+            Assert.Contains(Directory.GetFiles(Path.Combine(ConfigurationManager.AppSettings["SmtpBuzon"], "new")).Select(File.ReadAllText),
+                m => m.Contains("Subject: Reporte De Ventas Diaria de " + HAgente.LicenciaTitulo + " Norte "));
         }
 
         [Fact]

@@ -360,19 +360,18 @@ namespace Hydra
 
                 mail.CC.Add("usuario9@cliente-a.example");
 
-                // Extra copy recipients depend on the user's first assigned branch, not on the
-                // branch picked in the filter.
-                if (HAgente.IdsSucursalesAsignadas.Rows.Count > 0 && HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString().Equals("67"))
+                // Extra copy recipients depend on the branch whose report is sent.
+                if (IdSucursal == 67)
                 {
                     mail.CC.Add("usuario10@correo.example");
                     mail.CC.Add("usuario11@correo.example");
                 }
 
-                if (HAgente.IdsSucursalesAsignadas.Rows.Count > 0 && HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString().Equals("56")) 
+                if (IdSucursal == 56)
                 {
                     mail.CC.Add("usuario7@grupo-d.example");
                 }
-                if (HAgente.IdsSucursalesAsignadas.Rows.Count > 0 && HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString().Equals("71"))
+                if (IdSucursal == 71)
                 {
                     mail.CC.Add("usuario12@correo.example");
                     mail.CC.Add("usuario13@correo.example");
@@ -387,9 +386,8 @@ namespace Hydra
 
             }
 
-            // The subject also names the first assigned branch, which can differ from the branch
-            // shown in the grid for the top admin.
-            Hashtable Sucursal = HAgente.ObtenerSucursalById(HAgente.IdsSucursalesAsignadas.Rows.Count > 0 ? Convert.ToInt32(HAgente.IdsSucursalesAsignadas.Rows[0]["Id"].ToString()) : IdSucursal);
+            // The subject also names the branch shown in the grid.
+            Hashtable Sucursal = HAgente.ObtenerSucursalById(IdSucursal);
 
             mail.Subject = "Reporte De Ventas Diaria de " + HAgente.LicenciaTitulo + " " + Sucursal["Nombre"] + " " + HAgente.conn.TimeServer();
 
