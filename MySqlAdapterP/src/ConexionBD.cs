@@ -6,6 +6,7 @@ namespace MySqlAdapterP
 {
     public class ConexionBD
     {
+        [ThreadStatic]
         private static MySqlConnection
             bdConexion;
         public static string CadenaConexion = System.Configuration.ConfigurationManager.AppSettings["ConexionBD"];
