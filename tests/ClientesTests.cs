@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Data;
 using System.Linq;
 using System.Reflection;
@@ -147,6 +148,19 @@ namespace Hydra.Tests
             timer.Tick += (s, e) => Application.OpenForms.Cast<Form>().Where(f => titulo == null || f.Text == titulo).ToList().ForEach(respuesta);
             timer.Start();
             return timer;
+        }
+
+        /// <summary>
+        /// Answers the file dialog that opens next with the given path
+        /// </summary>
+        public static Timer ElegirArchivo(string ruta)
+        {
+            return Responder("Open", dialogo =>
+            {
+                IEnumerable<Control> controles = dialogo.Controls.Cast<Control>();
+                controles.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = ruta;
+                controles.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
+            });
         }
 
         public static T Control<T>(Control forma, string nombre) where T : Control

@@ -212,11 +212,7 @@ namespace Hydra.Tests
                 Clic(forma, "btnEditar_Click_1");
                 Action<string> elegir = archivo =>
                 {
-                    using (Responder("Open", dialogo =>
-                    {
-                        dialogo.Controls.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = archivo;
-                        dialogo.Controls.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
-                    }))
+                    using (ElegirArchivo(archivo))
                         Clic(forma, "btnCargarFoto_Click");
                 };
                 Clic(forma, "btnDerecha_Click");

@@ -234,13 +234,7 @@ namespace Hydra.Tests
             origen.SelectedItem = "Matriz";
             Assert.Equal("Destino", hacia.Text);
             // The sheet is picked in the file dialog of the button
-            using (Forma.Responder("Open", dialogo =>
-            {
-                IEnumerable<Control> controles = dialogo.Controls.Cast<Control>();
-                controles.OfType<ComboBox>().Single(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text =
-                    System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Datos", "traspaso.xlsx");
-                controles.OfType<Button>().Single(b => b.Text == "Open").PerformClick();
-            }))
+            using (Forma.ElegirArchivo(System.IO.Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "Datos", "traspaso.xlsx")))
                 Forma.Clic(f, "btnArchivo_Click");
             Label datos = Forma.Campo<Label>(f, "lblDatos");
             Assert.True(Forma.Campo<Button>(f, "btnSubir").Enabled);
